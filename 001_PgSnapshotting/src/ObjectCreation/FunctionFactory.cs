@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Utils;
+
+namespace DatabaseObjects.Postgres
+{
+    public class FunctionFactory
+    {
+        public IFunction CreateFunction(Catalogs.PgCatalog catalog, Catalogs.PgProc pgFunction)
+        {
+
+            Catalogs.PgType returnType = catalog.PgTypes[pgFunction.ProRetType];
+            var function = new Function
+            {
+                BaseName = pgFunction.ProName,
+                Owner = catalog.PgRoles[pgFunction.ProOwner].RolName,
+                SchemaName = catalog.PgNamespaces[pgFunction.ProNamespace].NspName,
+                Oid = pgFunction.Oid.Value,
+                Language = catalog.PgLangs[pgFunction.ProLang].LanName,
+                ReturnType = DataType.GetDataTypeCommonName(returnType.TypName),
+                ReturnTypeSchema = catalog.PgNamespaces[returnType.TypNamespace].NspName,
+                Definition = pgFunction.ProSrc,
+                Strict = pgFunction.ProIsStrict,
+                Cost = pgFunction.ProCost,
+                Rows = pgFunction.ProRows,
+                ReturnsSet = pgFunction.ProRetSet,
+                LeakProof = pgFunction.ProLeakProof,
+                SecurityDefiner = pgFunction.ProSecDef,
+                Window = pgFunction.ProIsWindow,
+                ObjectFileName = pgFunction.ProBin ?? string.Empty,
+                LinkSymbol = pgFunction.ProSrc ?? string.Empty,
+                Procedure = pgFunction.ProKind == 'p',
+                ConfigurationParameters = pgFunction.ProConfig?.ToList() ?? new List<string>(),
+                Comment = pgFunction.Comment ?? string.Empty
+            };
+
+            SetParallel(function, pgFunction);
+            SetVolatility(function, pgFunction);
+
+            function.Privileges = FactoryUtils.CreatePrivileges(pgFunction.ProAcl);
+
+            try
+            {
+                SetArguments(function, catalog, pgFunction);
+            }
+            catch(Exception ex)
+            {
+                throw new Exception(string.Format("Problem setting arguments of function {0} with oid {1}",pgFunction.ProName,pgFunction.Oid),ex);
+            }
+            function.Name = GetFunctionName(pgFunction.ProName, function.Arguments);
+
+            return function;
+        }
+
+        private string GetFunctionName(string proName, List<IFunctionArgument> arguments)
+        {
+            var byArgType = arguments.Where(a=> a.ArgumentMode != ArgMode.t).Select(a => (((a.ArgumentMode == ArgMode.i) ? string.Empty : a.ArgumentMode.ToString()) + " " + (a.Name??string.Empty) + " " + a.ArgumentType).Trim());
+            return proName + "(" + string.Join(", ", byArgType) + ")";
+        }
+
+        private void SetVolatility(Function function, Catalogs.PgProc pgFunction)
+        {
+            if (pgFunction.ProVolatile == "i")
+                function.FunctionVolatility = Volatility.immutable;
+            else if (pgFunction.ProVolatile == "s")
+                function.FunctionVolatility = Volatility.stable;
+            else
+                function.FunctionVolatility = Volatility.volatile_;
+
+        }
+
+        private void SetParallel(Function function, Catalogs.PgProc pgFunction)
+        {
+            if (pgFunction.ProParallel == "s")
+            {
+                function.ParallelMode = ParallelOption.safe;
+            }
+            else if (pgFunction.ProParallel == "r")
+            {
+                function.ParallelMode = ParallelOption.restricted;
+            }
+            else function.ParallelMode = ParallelOption.unsafe_;
+        }
+
+        private void SetArguments(IFunction function, Catalogs.PgCatalog catalog, Catalogs.PgProc pgFunction)
+        {
+            if (pgFunction.ProAllArgTypes == null)
+            {
+                if (!string.IsNullOrWhiteSpace(pgFunction.ProArgTypes))
+                    function.Arguments = pgFunction.ProArgTypes.Split(" ").Select((t, i) =>
+                    {
+                        var pgType = catalog.PgTypes[new Catalogs.Oid(uint.Parse(t))];
+
+                        var argument = new FunctionArgument()
+                        {
+                            ArgumentType = DataType.GetDataTypeCommonName(pgType.TypName),
+                            ArgumentMode = ArgMode.i,
+                            Name = pgFunction.ProArgNames?[i] ?? string.Empty,
+                            SchemaName = catalog.PgNamespaces[pgType.TypNamespace].NspName,
+                            IsArray = pgType.TypArray == Catalogs.Oid.Zero && pgType.TypName.StartsWith('_')
+                        };
+
+                        return argument;
+
+
+                    }).ToList();
+            }
+            else
+                function.Arguments = pgFunction.ProAllArgTypes.Select((t, i) =>
+                {
+                    var pgType = catalog.PgTypes[t];
+                    var argument = new FunctionArgument()
+                        {
+                            ArgumentType = DataType.GetDataTypeCommonName(pgType.TypName),
+                            ArgumentMode = (ArgMode) pgFunction.ProArgModes[i],
+                            Name = pgFunction.ProArgNames?[i],
+                            SchemaName = catalog.PgNamespaces[pgType.TypNamespace].NspName,
+                            IsArray = pgType.TypArray == Catalogs.Oid.Zero && pgType.TypName.StartsWith('_')
+                        }
+                        ;
+
+                    return argument;
+                }).ToList();
+            if(pgFunction.ProNArgDefaults > 0)
+            {
+                //p_nargdefaults is the number of arguments that have defaults.
+                if (pgFunction.ProNArgDefaults == 1)
+                {
+                    //found that if there is only one then the separation by comma does not work. So for that reason test separately.
+                    function.Arguments.FindLast(a => (a.ArgumentMode == ArgMode.i || a.ArgumentMode == ArgMode.b) && string.IsNullOrWhiteSpace(a.Default)).Default = pgFunction.ProArgDefaults.Trim();
+                }
+                else
+                {
+                    var defaults = Regex.Split(pgFunction.ProArgDefaults, @"(?![^)(]*\([^)(]*?\)\)), (?![^\[]*\])").ToList();
+                    for (int i = defaults.Count - 1; i > -1; i--)
+                    {
+                        function.Arguments.FindLast(a => (a.ArgumentMode == ArgMode.i || a.ArgumentMode == ArgMode.b) && string.IsNullOrWhiteSpace(a.Default)).Default = defaults[i].Trim();
+                    }
+                }
+            }
+
+            function.Arguments ??= new List<IFunctionArgument>();// returns null not empty when none
+        }
+
+    }
+}

@@ -1,0 +1,10 @@
+using DatabaseObjects.Catalogs;
+
+namespace DatabaseObjects.Postgres
+{
+    public class MaterializedView : Relation, IMaterializedView
+    {
+        public string Query { get; set; }
+        public bool WithData { get; set; }
+    }
+}

@@ -1,0 +1,40 @@
+using Comparison;
+using Comparison.Comparers.Cluster;
+using Comparison.Difference;
+using Comparing.ComparableDatabaseObjects.Interfaces;
+using Scripting;
+using Scripting.Differences.Interfaces;
+using Scripting.Statements.Alter.Database;
+using Scripting.Statements.Create.Table;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ScriptPlanning
+{
+    public class AlterDatabaseTablespacePlanner : Planner
+    {
+        public override void Plan(ScriptPlan script, ScriptingOptions scriptingOptions)
+        {
+            List<Comparison<IDatabase>> comparisonObjects
+                 = ObjectsToBeAltered<IDatabase>(script).Where(d => d.Differences.Any(diff => diff.PropertyName == "Tablespace" && diff.Status == DiffStatus.Different)).ToList();
+
+            foreach (Comparison<IDatabase> databaseComparison in comparisonObjects)
+            {
+                Difference<DatabaseObjects.IDatabase> tablespaceDifference = databaseComparison.Differences.First(d => d.DifferenceProperty == DifferenceProperty.Tablespace) as Difference<DatabaseObjects.IDatabase>;
+
+                IDatabaseTablespaceDifference alterDatabaseTablespaceDifference
+                    = new DatabaseTablespaceDifference()
+                    {
+                        DatabaseToAlter = databaseComparison.YObject.Name,                        
+                        NewTablespaceName = tablespaceDifference.XValue as string                       
+                    };
+
+                ScriptStatement scriptStatement = new ScriptStatement(
+                    new AlterDatabaseTablespaceStatement().Build(alterDatabaseTablespaceDifference), StatementType.AlterDatabaseTablespace);
+
+                script.AddScriptStatement(scriptStatement, databaseComparison.YObject, databaseComparison, new[] { tablespaceDifference });
+
+            }
+        }       
+    }
+}

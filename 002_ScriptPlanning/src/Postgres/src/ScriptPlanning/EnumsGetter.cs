@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using Catalogs;
+using Comparison.Comparers;
+using DatabaseObjects;
+using DatabaseObjects.Postgres;
+
+namespace ScriptPlanning
+{
+    public static class EnumsGetter
+    {
+        public static List<DatabaseObjectCreator<IEnum>> GetEnums(PgCatalog catalog, string schemaName = null)
+        {
+            return GetEnums(catalog, string.IsNullOrWhiteSpace(schemaName) ? new List<string>() : new List<string> {schemaName});
+        }
+
+        public static List<DatabaseObjectCreator<IEnum>> GetEnums(PgCatalog catalog, List<string> schemaNames = null)
+        {
+            var enums = new List<DatabaseObjectCreator<IEnum>>();
+            
+            foreach (var pgEnumType in catalog.PgEnumTypes)
+            {
+                enums.Add(new DatabaseObjectCreator<IEnum>(() =>
+                    {
+                        return EnumMaker.Create(pgEnumType.Value, catalog.PgEnumLabels);
+                    })
+                    {
+                        Name = pgEnumType.Value.TypName,
+                        SchemaName = pgEnumType.Value.TypNamespace
+                    }
+                    ); 
+            }
+
+            return enums;
+        }
+        
+    }
+}

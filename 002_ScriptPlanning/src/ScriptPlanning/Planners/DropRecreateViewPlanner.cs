@@ -1,0 +1,30 @@
+using System.Linq;
+using Comparison;
+using DatabaseObjects;
+using Scripting;
+using ScriptPlanning.Interfaces;
+using Scripting.Statements.Create.Table;
+using Scripting.Statements.Create.Database;
+using Comparison.Comparers.Cluster;
+using Scripting.Statements.Alter.Table;
+
+namespace ScriptPlanning
+{
+    public class DropRecreateViewPlanner : IAlterPlanner<IView>
+    {
+        public void Plan(ScriptPlan script, ScriptingOptions? scriptingOptions, Comparison<IView> viewComparison)
+        {
+            var statuses = viewComparison.SubComparisons.Where(s => s.ComparisonObjectType == ComparisonObjectType.Column);
+            if (statuses.Count() == 0 || statuses.All(s => s.Status() == DiffStatus.Identical)) return;
+            
+            var targetView = script.Direction == ScriptingDirection.DeployingToY ? viewComparison.Y : viewComparison.X;
+            var sourceView = script.Direction == ScriptingDirection.DeployingToY ? viewComparison.X : viewComparison.Y;
+
+            var dropViewStatement = new ScriptStatement(new DropObjectStatement<IView>(KeyWords.VIEW).Build(targetView), StatementType.DropView);
+            script.AddScriptStatement(dropViewStatement, sourceView, viewComparison);
+
+            var createViewStatement = new ScriptStatement(new CreateViewStatement(scriptingOptions).Build(sourceView), StatementType.CreateView);
+            script.AddScriptStatement(createViewStatement, sourceView, viewComparison);       
+        }
+    }
+}
