@@ -105,7 +105,7 @@ namespace DatabaseObjects.Postgres
                         return argument;
 
 
-                    }).ToList();
+                    }).ToList<IFunctionArgument>();
             }
             else
                 function.Arguments = pgFunction.ProAllArgTypes.Select((t, i) =>
@@ -122,7 +122,7 @@ namespace DatabaseObjects.Postgres
                         ;
 
                     return argument;
-                }).ToList();
+                }).ToList<IFunctionArgument>();
             if(pgFunction.ProNArgDefaults > 0)
             {
                 //p_nargdefaults is the number of arguments that have defaults.
@@ -133,7 +133,7 @@ namespace DatabaseObjects.Postgres
                 }
                 else
                 {
-                    var defaults = Regex.Split(pgFunction.ProArgDefaults, @"(?![^)(]*\([^)(]*?\)\)), (?![^\[]*\])").ToList();
+                    var defaults = Regex.Split(pgFunction.ProArgDefaults, @", (?![^(]*\))(?![^\[]*\])").ToList();
                     for (int i = defaults.Count - 1; i > -1; i--)
                     {
                         function.Arguments.FindLast(a => (a.ArgumentMode == ArgMode.i || a.ArgumentMode == ArgMode.b) && string.IsNullOrWhiteSpace(a.Default)).Default = defaults[i].Trim();

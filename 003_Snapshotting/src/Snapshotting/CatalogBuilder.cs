@@ -1,4 +1,5 @@
 using Catalogs;
+using Scout.DbSchema.Queries;
 using Comparison.Comparers;
 using System;
 using System.Collections.Generic;

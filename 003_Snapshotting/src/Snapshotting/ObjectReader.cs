@@ -1,4 +1,5 @@
 using Catalogs;
+using Scout.DbSchema.Queries;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;

@@ -1,5 +1,5 @@
 using DatabaseObjects;
-using Catalogs = DatabaseObjects.Catalogs;
+using Catalogs;
 
 namespace DatabaseObjects.Postgres
 {

@@ -9,6 +9,7 @@ namespace Scout.DbSchema.Queries
         private static Version Version10 = new Version("10.0");
         private static Version Version11 = new Version("11.0");
         private static Version Version12 = new Version("12.0");
+        private static Version Version15 = new Version("15.0");
         private static Version Version9_6 = new Version("9.6");
         private static Version Version9_5 = new Version("9.5");
         private static Version Version9_4 = new Version("9.4");
@@ -336,7 +337,10 @@ namespace Scout.DbSchema.Queries
 
             m_Queries[typeof(Catalogs.PgDatabase)] = v =>
             {
-                     return new Query(PgDatabase, null);
+                     if (v >= Version15)
+                         return new Query(PgDatabase, null);
+
+                     return new Query(PgDatabasePre15, null);
             };
 
             m_Queries[typeof(Catalogs.PgUserMapping)] = v =>
@@ -421,7 +425,7 @@ namespace Scout.DbSchema.Queries
         internal Query GetQueryForType(Type type, DbConnection connection)
         {
             
-            var serverVersion = new Version(connection.ServerVersion);
+            var serverVersion = new Version(System.Text.RegularExpressions.Regex.Match(connection.ServerVersion, @"^\d+(\.\d+)*").Value);
 
             var query = m_Queries[type].Invoke(serverVersion);
             
@@ -500,6 +504,8 @@ namespace Scout.DbSchema.Queries
         private string PgNamespace => string.Format(m_PgNamespace, string.Empty);
 
         private string PgDatabase => string.Format(m_PgDatabase, string.Empty);
+
+        private string PgDatabasePre15 => string.Format(m_PgDatabasePre15, string.Empty);
 
         private string PgCollationPre10 => m_PgCollationPre10 + IncludeSchemasFilter();
 
@@ -1566,6 +1572,24 @@ where n.nspname not in ('pg_catalog', 'information_schema') and d.deptype = 'n' 
               ,datistemplate
               ,datallowconn
               ,datconnlimit
+              ,0::oid as datlastsysoid
+              ,datfrozenxid
+              ,t.spcname as dattablespace
+              ,datacl::text
+              FROM pg_database d
+              INNER JOIN pg_roles r ON d.datdba=r.oid 
+              INNER JOIN pg_catalog.pg_tablespace t ON d.dattablespace=t.oid";
+
+        private const string m_PgDatabasePre15 = @"SELECT
+               d.oid
+              ,datname
+              ,r.rolname as datdba
+              ,pg_encoding_to_char(encoding) as encoding
+              ,datcollate
+              ,datctype
+              ,datistemplate
+              ,datallowconn
+              ,datconnlimit
               ,datlastsysoid
               ,datfrozenxid
               ,t.spcname as dattablespace
@@ -2305,7 +2329,7 @@ AND n.nspname not like 'pg_%'";
              FROM pg_publication p INNER JOIN pg_roles r ON p.pubowner = r.oid";
 
         private const string m_PgSubscription = @"SELECT
-              oid
+              s.oid
              ,d.datname as subdb
              ,subname
              ,r.rolname as subowner
@@ -2389,7 +2413,7 @@ AND n.nspname not like 'pg_%'";
         private const string m_PgSequencePre10 = @"SELECT
             c.oid as seqrelid,
             c.relname,
-            c.relacl,
+            c.relacl::text,
             r.rolname as relowner,
             n.nspname as relnamespace,
             null as seqtypid,
@@ -2413,7 +2437,7 @@ AND n.nspname not like 'pg_%'";
         private const string m_PgSequence = @"SELECT
               seqrelid
              ,c.relname
-             ,c.relacl
+             ,c.relacl::text
              ,r.rolname as relowner
              ,n.nspname as relnamespace
              ,t.typname as seqtype

@@ -1,0 +1,14 @@
+namespace DatabaseObjects
+{
+    public interface IFunctionName : INameable
+    {
+    }
+
+    public interface IDataTypeName : INameable
+    {
+    }
+
+    public interface IOperatorName : INameable
+    {
+    }
+}

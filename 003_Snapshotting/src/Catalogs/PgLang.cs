@@ -1,0 +1,8 @@
+namespace Catalogs
+{
+    public class PgLang
+    {
+        public Oid Oid { get; set; }
+        public string LanName { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Comparison.Comparers
+{
+    public class SnapshotOptions
+    {
+        public bool IgnoreTablePartitions { get; set; }
+    }
+}

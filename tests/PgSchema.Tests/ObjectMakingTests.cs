@@ -1,0 +1,96 @@
+using System.Linq;
+using DatabaseObjects;
+using DatabaseObjects.Postgres;
+using Utils;
+using Xunit;
+
+namespace PgSchema.Tests
+{
+    public class ObjectMakingTests : IClassFixture<FixtureSnapshot>
+    {
+        private readonly FixtureSnapshot fixture;
+
+        public ObjectMakingTests(FixtureSnapshot fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        private IFunction Function(string name)
+        {
+            var catalog = fixture.Catalog;
+            return new FunctionMaker().CreateFunction(catalog.PgFunctions.Values.Single(f => f.ProName == name), catalog.PgFunctionArgumentTypes);
+        }
+
+        private IIndex Index(string name)
+        {
+            var catalog = fixture.Catalog;
+            return IndexMaker.CreateIndex(catalog.PgClassIndexes.Values.Single(i => i.IndexName == name), catalog.PgClassIndexAttributes, catalog.PgOpClasses);
+        }
+
+        [Fact]
+        public void ObjectsAreMadeFromTheSnapshotRows()
+        {
+            var function = Function("fixture_add");
+            var index = Index("fixture_child_parent_incl_idx");
+            var view = new MaterializedViewMaker().Create(fixture.Catalog.PgClassMaterializedViews.Values.Single());
+
+            Assert.Equal(("fixture", "int4", "sql", Volatility.immutable), (function.SchemaName, function.ReturnType, function.Language, function.FunctionVolatility));
+            Assert.Contains("a + b", function.Definition);
+            Assert.Equal(("fixture_child", "btree", "fixture"), (index.TableName, index.AccessMethod, index.SchemaName));
+            Assert.Equal(("fixture_parent_mv", "fixture", "postgres", true), (view.Name, view.SchemaName, view.Owner, view.WithData));
+            Assert.Contains("fixture_parent", view.Query);
+        }
+
+        [Fact]
+        public void FunctionArgumentsGetTheirNamesModesAndDefaults()
+        {
+            var add = Function("fixture_add");
+            var label = Function("fixture_label");
+            var divmod = Function("fixture_divmod");
+
+            Assert.Equal("fixture_add(a integer, b integer)", add.Name);
+            Assert.Equal(new[] { null, "1" }, add.Arguments.Select(a => a.Default));
+            Assert.Equal(new[] { "concat('a', 'b')", "2", "ARRAY['x'::text, 'y'::text]" }, label.Arguments.Select(a => a.Default));
+            Assert.Equal("text[]", label.Arguments[2].ArgumentType);
+            Assert.Equal(new[] { ArgMode.i, ArgMode.b, ArgMode.o, ArgMode.o }, divmod.Arguments.Select(a => a.ArgumentMode));
+            Assert.Equal(new[] { "a", "b", "q", "r" }, divmod.Arguments.Select(a => a.Name));
+            var granted = Assert.Single(add.Privileges, p => p.Grantee == "fixture_role");
+            Assert.Equal(new[] { "EXECUTE" }, granted.Privileges);
+        }
+
+        [Fact]
+        public void IndexColumnsAreExpressionsIncludedColumnsAndOperatorClasses()
+        {
+            var expression = Assert.Single(Index("fixture_parent_lower_name_idx").Columns);
+            var including = Index("fixture_child_parent_incl_idx");
+            var pattern = Assert.Single(Index("fixture_parent_code_pattern_idx").Columns);
+
+            Assert.True(expression.IsExpression);
+            Assert.Equal("lower(name)", expression.Expression);
+            Assert.Equal(new[] { "parent_id" }, including.Columns.Select(c => c.Name));
+            Assert.Equal(new[] { "qty" }, including.IncludedColumns.Select(c => c.Name));
+            Assert.Equal(("code", "text_pattern_ops"), (pattern.Name, pattern.OperatorClassName));
+        }
+
+        [Theory]
+        [InlineData("int4", "integer")]
+        [InlineData("_text", "text[]")]
+        [InlineData("_int8", "bigint[]")]
+        [InlineData("fixture_mood", "fixture_mood")]
+        public void CatalogTypeNamesBecomeScriptNames(string internalName, string commonName)
+        {
+            Assert.Equal(commonName, DataType.GetDataTypeCommonName(internalName));
+        }
+
+        [Fact]
+        public void AclItemsBecomePrivileges()
+        {
+            var acl = FactoryUtils.CreatePrivileges("{=X/postgres,\"my role\"=r*w/postgres,bob=UC/\"the owner\"}");
+
+            Assert.Equal(new[] { "", "my role", "bob" }, acl.Select(a => a.Grantee));
+            Assert.Equal(new[] { "postgres", "postgres", "the owner" }, acl.Select(a => a.Grantor));
+            Assert.Equal(new[] { "EXECUTE", "SELECT,UPDATE", "USAGE,CREATE" }, acl.Select(a => string.Join(",", a.Privileges)));
+            Assert.Empty(FactoryUtils.CreatePrivileges(null));
+        }
+    }
+}
