@@ -196,6 +196,10 @@ namespace ScriptPlanning
                 {
                     return "schemas";
                 }, "Saving schemas"),
+                new ObjectScriptsFolderCreator<IRange>((pg, schemaNames) => RangeGetter.GetRanges(pg, schemaNames), o =>
+                {
+                    return GetObjectSubDirectory(o, "ranges");
+                }, "Saving ranges"),
             };
         }
 

@@ -20,7 +20,7 @@ namespace Scripting.Formatting
                 Name = scriptChange.AffectedObjects.Count > 0 ? scriptChange.AffectedObjects[scriptChange.AffectedObjects.Count - 1].Name : string.Empty, 
                 Text = formattedStatement, 
                 Description = scriptChange.Statement.StatementType, 
-                ObjectType = scriptChange.Comparison?.ComparisonObjectType, 
+                ObjectType = scriptChange.Comparison?.ComparisonObjectType ?? default, 
                 Comparison = scriptChange.Comparison 
             });
         }
