@@ -1,0 +1,10 @@
+namespace DatabaseObjects
+{
+    public interface IAccessMethod : INameable
+    {
+        uint Oid { get; set; }
+        string Handler { get; set; }
+        string HandlerSchema { get; set; }
+        char Type { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DatabaseObjects
+{
+    public interface IOperatorFamily : INameable
+    {
+        uint Oid { get; set; }
+        string AccessMethod { get; set; }
+        string Owner { get; set; }
+    }
+}

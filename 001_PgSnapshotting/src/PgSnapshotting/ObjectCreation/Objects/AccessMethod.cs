@@ -1,0 +1,12 @@
+namespace DatabaseObjects.Postgres
+{
+    public class AccessMethod : IAccessMethod
+    {
+        public string Name { get; set; }
+        public string SchemaName { get; set; }
+        public uint Oid { get; set; }
+        public string Handler { get; set; }
+        public string HandlerSchema { get; set; }
+        public char Type { get; set; }
+    }
+}

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using Catalogs;
+using Comparison.Comparers;
+using DatabaseObjects;
+using DatabaseObjects.Postgres;
+
+namespace ScriptPlanning
+{
+    public static class AccessMethodsGetter
+    {
+        public static List<DatabaseObjectCreator<IAccessMethod>> GetAccessMethods(PgCatalog catalog, string schemaName = null)
+        {
+            return GetAccessMethods(catalog, string.IsNullOrWhiteSpace(schemaName) ? new List<string>() : new List<string> {schemaName});
+        }
+
+        public static List<DatabaseObjectCreator<IAccessMethod>> GetAccessMethods(PgCatalog catalog, List<string> schemaNames = null)
+        {
+            var accessMethods = new List<DatabaseObjectCreator<IAccessMethod>>();
+
+            var accessMethodMaker = new AccessMethodMaker();
+
+            foreach (var pgAm in catalog.PgAccessMethods)
+            {
+                accessMethods.Add(new DatabaseObjectCreator<IAccessMethod>(() =>
+                    {
+                        return accessMethodMaker.Create(pgAm.Value);
+                    })
+                    {
+                        Name = pgAm.Value.AmName,
+                        SchemaName = string.Empty
+                    }
+                    );
+            }
+
+            return accessMethods;
+        }
+        
+    }
+}

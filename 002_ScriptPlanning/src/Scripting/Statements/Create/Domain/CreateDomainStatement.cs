@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DatabaseObjects;
+using DatabaseObjects.Postgres;
+using Scripting.ParseTree;
+using Scripting.ParseTree.Utils;
+using Scripting.Statements.Create.Table;
+
+namespace Scripting.Statements.Create.Domain
+{
+    /// <summary>CREATE DOMAIN name AS type COLLATE ... DEFAULT ... NOT NULL CHECK ...; with its owner, comment and grants.</summary>
+    public class CreateDomainStatement : Statement<IDomain>
+    {
+        private static readonly Dictionary<int, string> IntervalFields = new Dictionary<int, string>
+        {
+            { 1 << 2, "YEAR" },
+            { 1 << 1, "MONTH" },
+            { 1 << 3, "DAY" },
+            { 1 << 10, "HOUR" },
+            { 1 << 11, "MINUTE" },
+            { 1 << 12, "SECOND" },
+            { (1 << 2) | (1 << 1), "YEAR TO MONTH" },
+            { (1 << 3) | (1 << 10), "DAY TO HOUR" },
+            { (1 << 3) | (1 << 10) | (1 << 11), "DAY TO MINUTE" },
+            { (1 << 3) | (1 << 10) | (1 << 11) | (1 << 12), "DAY TO SECOND" },
+            { (1 << 10) | (1 << 11), "HOUR TO MINUTE" },
+            { (1 << 10) | (1 << 11) | (1 << 12), "HOUR TO SECOND" },
+            { (1 << 11) | (1 << 12), "MINUTE TO SECOND" },
+        };
+
+        private readonly ScriptingOptions m_ScriptingOptions;
+
+        public CreateDomainStatement(ScriptingOptions scriptingOptions)
+        {
+            m_ScriptingOptions = scriptingOptions;
+        }
+
+        public override Node Build(IDomain domain)
+        {
+            var constraints = domain.Constraints ?? new List<IDomainConstraint>();
+            var hasNotNullConstraint = constraints.Any(c => IsNotNull(c.Definition));
+
+            var create = new List<Node>
+            {
+                KeyWords.CREATE,
+                KeyWords.DOMAIN,
+                new Node(NonTerminalType.DOMAIN_NAME, Nodes.Name(domain.SchemaName, domain.Name)),
+                KeyWords.AS,
+                new Node(NonTerminalType.DATATYPE, new Node(DataTypeName(domain.BaseTypeName, domain.BaseTypeSchema, domain.BaseTypeModifier)))
+            };
+
+            var collation = CollationName(domain.CollationName, domain.CollationSchema);
+            if (collation != null)
+            {
+                create.Add(new Node(NonTerminalType.DOMAIN_COLLATION, KeyWords.COLLATE, new Node(collation)));
+            }
+
+            if (!string.IsNullOrEmpty(domain.Default))
+            {
+                create.Add(new Node(NonTerminalType.DEFAULT, KeyWords.DEFAULT, new Node(domain.Default)));
+            }
+
+            if (domain.NotNull && !hasNotNullConstraint)
+            {
+                create.Add(new Node(NonTerminalType.TABLE_CONSTRAINT, KeyWords.NOT, KeyWords.NULL));
+            }
+
+            foreach (var constraint in constraints.Where(c => c.IsValidated))
+            {
+                create.Add(new Node(NonTerminalType.TABLE_CONSTRAINT, KeyWords.CONSTRAINT, Nodes.Name(constraint.Name), new Node(constraint.Definition)));
+            }
+
+            create.Add(Nodes.Terminator());
+
+            var notValidated = constraints.Where(c => !c.IsValidated)
+                .Select(c => new Node(NonTerminalType.ALTER,
+                    KeyWords.ALTER,
+                    KeyWords.DOMAIN,
+                    Nodes.Name(domain.SchemaName, domain.Name),
+                    KeyWords.ADD,
+                    KeyWords.CONSTRAINT,
+                    Nodes.Name(c.Name),
+                    new Node(c.Definition),
+                    Nodes.Terminator()));
+
+            return new Node(NonTerminalType.STATEMENT,
+                create
+                    .Concat(notValidated)
+                    .Concat(new[]
+                    {
+                        Nodes.Owner("DOMAIN", Nodes.Name(domain.SchemaName, domain.Name), domain.Owner, m_ScriptingOptions),
+                        Nodes.Comment("DOMAIN", Nodes.Name(domain.SchemaName, domain.Name), domain.Comment),
+                        RevokeFromPublic("DOMAIN", Nodes.Name(domain.SchemaName, domain.Name), domain.Privileges),
+                        Nodes.Privileges("DOMAIN", Nodes.Name(domain.SchemaName, domain.Name), domain.Privileges, NonTerminalType.DOMAIN_PRIVILEGES, NonTerminalType.DOMAIN_PRIVILEGE)
+                    }));
+        }
+
+        /// <summary>REVOKE ALL ON kind name FROM PUBLIC; where an explicit acl of a type grants PUBLIC nothing (types grant PUBLIC USAGE by default).</summary>
+        public static Node RevokeFromPublic(string objectKind, Node name, List<ObjectAcl> privileges)
+        {
+            if (privileges == null || privileges.Count == 0 || privileges.Any(p => string.IsNullOrEmpty(p.Grantee)))
+            {
+                return null;
+            }
+
+            return new Node(NonTerminalType.REVOKE, KeyWords.REVOKE, KeyWords.ALL, KeyWords.ON, objectKind, name, KeyWords.FROM, KeyWords.PUBLIC, Nodes.Terminator());
+        }
+
+        /// <summary>A collation as SQL writes it, null for none or the default collation.</summary>
+        public static string CollationName(string collationName, string collationSchema)
+        {
+            if (string.IsNullOrEmpty(collationName) || collationName == "default")
+            {
+                return null;
+            }
+
+            return string.IsNullOrEmpty(collationSchema)
+                ? Nodes.QuoteName(collationName)
+                : Nodes.QuoteName(collationSchema) + "." + Nodes.QuoteName(collationName);
+        }
+
+        /// <summary>A type as SQL writes it from its pg_type name, schema and type modifier: varchar 14 is character varying(10), _int4 is integer[].</summary>
+        public static string DataTypeName(string typeName, string typeSchema, int typeModifier)
+        {
+            var isArray = typeName.StartsWith("_", StringComparison.Ordinal);
+            var elementName = isArray ? typeName.Substring(1) : typeName;
+            string name;
+
+            if (string.IsNullOrEmpty(typeSchema) || typeSchema == "pg_catalog")
+            {
+                name = elementName == "char" ? "\"char\"" : WithModifier(elementName, DataType.GetDataTypeCommonName(elementName), typeModifier);
+            }
+            else
+            {
+                name = Nodes.QuoteName(typeSchema) + "." + Nodes.QuoteName(elementName);
+            }
+
+            return isArray ? name + "[]" : name;
+        }
+
+        private static string WithModifier(string internalName, string commonName, int typeModifier)
+        {
+            if (typeModifier < 0)
+            {
+                return commonName;
+            }
+
+            switch (internalName)
+            {
+                case "bpchar":
+                case "varchar":
+                    return typeModifier >= 4 ? $"{commonName}({typeModifier - 4})" : commonName;
+                case "numeric":
+                    if (typeModifier < 4)
+                    {
+                        return commonName;
+                    }
+                    var precision = ((typeModifier - 4) >> 16) & 0xffff;
+                    var scale = (((typeModifier - 4) & 0x7ff) ^ 1024) - 1024;
+                    return $"{commonName}({precision},{scale})";
+                case "bit":
+                case "varbit":
+                    return $"{commonName}({typeModifier})";
+                case "time":
+                case "timetz":
+                case "timestamp":
+                case "timestamptz":
+                    var space = commonName.IndexOf(' ');
+                    return space < 0 ? $"{commonName}({typeModifier})" : $"{commonName.Substring(0, space)}({typeModifier}){commonName.Substring(space)}";
+                case "interval":
+                    var fields = (typeModifier >> 16) & 0x7fff;
+                    var intervalPrecision = typeModifier & 0xffff;
+                    var result = commonName;
+                    if (fields != 0x7fff && IntervalFields.TryGetValue(fields, out var fieldsText))
+                    {
+                        result += " " + fieldsText;
+                    }
+                    if (intervalPrecision != 0xffff)
+                    {
+                        result += $"({intervalPrecision})";
+                    }
+                    return result;
+                default:
+                    return commonName;
+            }
+        }
+
+        private static bool IsNotNull(string definition)
+        {
+            return string.Equals(definition?.Trim(), "NOT NULL", StringComparison.OrdinalIgnoreCase);
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using DatabaseObjects;
+using Scripting.ParseTree;
+using Scripting.ParseTree.Utils;
+using Scripting.Statements.Create.Table;
+
+namespace Scripting.Statements.Create.MaterializedView
+{
+    /// <summary>CREATE MATERIALIZED VIEW ... WITH [NO] DATA with its owner and comment.</summary>
+    public class CreateMaterializedViewStatement : Statement<IMaterializedView>
+    {
+        private readonly ScriptingOptions scriptingOptions;
+
+        public CreateMaterializedViewStatement()
+            : this(null)
+        {
+        }
+
+        public CreateMaterializedViewStatement(ScriptingOptions scriptingOptions)
+        {
+            this.scriptingOptions = scriptingOptions;
+        }
+
+        public override Node Build(IMaterializedView view)
+        {
+            var name = Nodes.Name(view.SchemaName, view.Name);
+            var nodes = new List<Node>
+            {
+                KeyWords.CREATE,
+                KeyWords.MATERIALIZED,
+                KeyWords.VIEW,
+                new Node(NonTerminalType.MATERIALIZED_VIEW_NAME, name)
+            };
+            if (!string.IsNullOrEmpty(view.Tablespace))
+            {
+                nodes.Add(new Node(NonTerminalType.TABLESPACE, KeyWords.TABLESPACE, Nodes.Name(view.Tablespace)));
+            }
+            nodes.Add(KeyWords.AS);
+            nodes.Add(new Node(NonTerminalType.VIEW_QUERY, new Node((view.Query ?? string.Empty).Trim().TrimEnd(';').TrimEnd())));
+            nodes.Add(KeyWords.WITH);
+            if (!view.WithData)
+            {
+                nodes.Add("NO");
+            }
+            nodes.Add("DATA");
+            nodes.Add(Nodes.Terminator());
+
+            nodes.Add(Nodes.Owner("MATERIALIZED VIEW", name, view.Owner, scriptingOptions));
+            nodes.Add(Nodes.Comment("MATERIALIZED VIEW", name, view.Comment));
+
+            return new Node(NonTerminalType.STATEMENT, nodes);
+        }
+    }
+}
