@@ -4,7 +4,6 @@ namespace DatabaseObjects
     {
         uint Oid { get; set; }
         string Handler { get; set; }
-        string HandlerSchema { get; set; }
         char Type { get; set; }
     }
 }

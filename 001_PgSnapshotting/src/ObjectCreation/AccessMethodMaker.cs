@@ -7,10 +7,9 @@ namespace DatabaseObjects.Postgres
             return new AccessMethod
             {
                 Name = pgAm.AmName,
-                SchemaName = string.Empty,
+                SchemaName = pgAm.NspName ?? string.Empty,
                 Oid = pgAm.Oid.Value,
                 Handler = pgAm.AmHandler,
-                HandlerSchema = pgAm.NspName ?? string.Empty,
                 Type = pgAm.AmType
             };
         }

@@ -1,3 +1,4 @@
+using ScriptableDatabaseObjects.Postgres;
 using Utils;
 
 namespace DatabaseObjects.Postgres

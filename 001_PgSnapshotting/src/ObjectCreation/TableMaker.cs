@@ -75,6 +75,7 @@ namespace DatabaseObjects.Postgres
                     .ToList(),
                 PartitionStrategy = PartitionStrategies.TryGetValue(table.PartitionedBy, out var strategy) ? strategy : null,
                 PartitionColumns = ColumnNames(table.PartitioningColumns, columnNames),
+                PartitionBound = table.PartitionBound,
                 StorageParameters = (table.RelOptions ?? new string[0]).ToList(),
                 ClusteredOnIndex = table.ClusteredOnIndex,
                 RowLevelSecurity = table.RelRowSecurity,

@@ -26,5 +26,6 @@ namespace Catalogs.V2
         public bool PrimaryKeyDeferred { get; set; }
         public char PartitionedBy { get; set; }
         public short[] PartitioningColumns { get; set; }
+        public string PartitionBound { get; set; }
     }
 }

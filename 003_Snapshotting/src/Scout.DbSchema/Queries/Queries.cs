@@ -1191,7 +1191,9 @@ ORDER BY a.attnum";
             FROM pg_cast c
             INNER JOIN pg_type t ON c.castsource = t.oid
             INNER JOIN pg_type t2 ON c.casttarget = t2.oid
-            WHERE t.typtype != 'b' OR t2.typtype !='b' 
+            WHERE (t.typtype != 'b' OR t2.typtype !='b')
+            AND c.oid >= 16384
+            AND c.oid NOT IN (select objid from pg_catalog.pg_depend where classid = 'pg_cast'::regclass and deptype = 'i')
             AND c.oid NOT IN (
                           select objid from pg_catalog.pg_depend 
                           where refclassid::regclass::text = 'pg_extension' 
@@ -1220,7 +1222,8 @@ inner join pg_namespace n1 on p1.pronamespace = n1.oid
 inner join pg_type t on a.aggtranstype = t.oid
 inner join pg_namespace n2 on t.typnamespace = n2.oid
             WHERE n.nspname not in ('information_schema')
-            AND n.nspname not like 'pg_%'";
+            AND n.nspname not like 'pg_%'
+            AND p.oid NOT IN (SELECT objid FROM pg_depend WHERE deptype = 'e')";
 
         private const string m_PgOperator = @"SELECT
                 o.oid
@@ -1434,7 +1437,8 @@ where n.nspname not in ('pg_catalog', 'information_schema') and d.deptype = 'n' 
                                 INNER JOIN pg_extension e 
                                 ON d.refobjid = e.oid 
                                 AND e.extname != 'citus' 
-                                WHERE deptype = 'e')";
+                                WHERE deptype = 'e')
+                AND p.oid NOT IN (SELECT objid FROM pg_depend WHERE classid = 'pg_proc'::regclass AND deptype = 'i')";
 
         private const string m_PgFunctionPre96 = @"SELECT
                   p.oid
@@ -1479,7 +1483,8 @@ where n.nspname not in ('pg_catalog', 'information_schema') and d.deptype = 'n' 
                                 INNER JOIN pg_extension e 
                                 ON d.refobjid = e.oid 
                                 AND e.extname != 'citus' 
-                                WHERE deptype = 'e')";
+                                WHERE deptype = 'e')
+                AND p.oid NOT IN (SELECT objid FROM pg_depend WHERE classid = 'pg_proc'::regclass AND deptype = 'i')";
 
         private const string m_PgFunction = @"SELECT
                   p.oid
@@ -1525,7 +1530,8 @@ where n.nspname not in ('pg_catalog', 'information_schema') and d.deptype = 'n' 
                                 INNER JOIN pg_extension e 
                                 ON d.refobjid = e.oid 
                                 AND e.extname != 'citus' 
-                                WHERE deptype = 'e')";
+                                WHERE deptype = 'e')
+                AND p.oid NOT IN (SELECT objid FROM pg_depend WHERE classid = 'pg_proc'::regclass AND deptype = 'i')";
 
         private const string m_PgFunctionArgumentType = @"
     SELECT distinct typoid as oid, typname, t.typarray, n.nspname as typnamespace
@@ -1637,6 +1643,7 @@ where n.nspname not in ('pg_catalog', 'information_schema') and d.deptype = 'n' 
              ,con.condeferred as primaryKeyDeferred
              ,null as partitionedBy
              ,null as partitioningColumns
+             ,null as partitionBound
               FROM pg_class c
               INNER JOIN pg_catalog.pg_namespace n ON c.relnamespace = n.oid
               INNER JOIN pg_catalog.pg_roles r on c.relowner = r.oid
@@ -1687,6 +1694,7 @@ where n.nspname not in ('pg_catalog', 'information_schema') and d.deptype = 'n' 
              ,con.condeferred as primaryKeyDeferred
              ,null as partitionedBy
              ,null as partitioningColumns
+             ,null as partitionBound
               FROM pg_class c
               INNER JOIN pg_catalog.pg_namespace n ON c.relnamespace = n.oid
               INNER JOIN pg_catalog.pg_roles r on c.relowner = r.oid
@@ -1737,6 +1745,7 @@ where n.nspname not in ('pg_catalog', 'information_schema') and d.deptype = 'n' 
              ,con.condeferred as primaryKeyDeferred
              ,null as partitionedBy
              ,null as partitioningColumns
+             ,null as partitionBound
               FROM pg_class c
               INNER JOIN pg_catalog.pg_namespace n ON c.relnamespace = n.oid
               INNER JOIN pg_catalog.pg_roles r on c.relowner = r.oid
@@ -1787,6 +1796,7 @@ where n.nspname not in ('pg_catalog', 'information_schema') and d.deptype = 'n' 
              ,con.condeferred as primaryKeyDeferred
              ,null as partitionedBy
              ,null as partitioningColumns
+             ,null as partitionBound
               FROM pg_class c
               INNER JOIN pg_catalog.pg_namespace n ON c.relnamespace = n.oid
               INNER JOIN pg_catalog.pg_roles r on c.relowner = r.oid
@@ -1837,6 +1847,7 @@ where n.nspname not in ('pg_catalog', 'information_schema') and d.deptype = 'n' 
              ,con.condeferred as primaryKeyDeferred
              ,p.partstrat as partitionedBy
              ,p.partattrs as partitioningColumns
+             ,pg_get_expr(c.relpartbound, c.oid) as partitionBound
               FROM pg_class c
               INNER JOIN pg_catalog.pg_namespace n ON c.relnamespace = n.oid
               INNER JOIN pg_catalog.pg_roles r on c.relowner = r.oid
@@ -1888,6 +1899,7 @@ where n.nspname not in ('pg_catalog', 'information_schema') and d.deptype = 'n' 
              ,con.condeferred as primaryKeyDeferred
              ,p.partstrat as partitionedBy
              ,p.partattrs as partitioningColumns
+             ,pg_get_expr(c.relpartbound, c.oid) as partitionBound
               FROM pg_class c
               INNER JOIN pg_catalog.pg_namespace n ON c.relnamespace = n.oid
               INNER JOIN pg_catalog.pg_roles r on c.relowner = r.oid

@@ -6,7 +6,6 @@ namespace DatabaseObjects.Postgres
         public string SchemaName { get; set; }
         public uint Oid { get; set; }
         public string Handler { get; set; }
-        public string HandlerSchema { get; set; }
         public char Type { get; set; }
     }
 }

@@ -27,7 +27,7 @@ namespace ScriptPlanning
                     })
                     {
                         Name = pgAm.Value.AmName,
-                        SchemaName = string.Empty
+                        SchemaName = pgAm.Value.NspName
                     }
                     );
             }

@@ -21,7 +21,7 @@ namespace Scripting.Statements.Create.Database
                 string.IsNullOrEmpty(database.Encoding) ? null : new Node(NonTerminalType.DATABASE_ENCODING, "ENCODING", "=", Nodes.StringConstant(database.Encoding)),
                 string.IsNullOrEmpty(database.LcCollate) ? null : new Node(NonTerminalType.DATABASE_COLLATION, "LC_COLLATE", "=", Nodes.StringConstant(database.LcCollate)),
                 string.IsNullOrEmpty(database.LcCType) ? null : new Node(NonTerminalType.DATABASE_CTYPE, "LC_CTYPE", "=", Nodes.StringConstant(database.LcCType)),
-                string.IsNullOrEmpty(database.Tablespace) ? null : new Node(NonTerminalType.TABLESPACE, KeyWords.TABLESPACE, "=", Nodes.Name(database.Tablespace)),
+                string.IsNullOrEmpty(database.Tablespace) ? null : new Node(NonTerminalType.Database_TABLESPACE, KeyWords.TABLESPACE, "=", Nodes.Name(database.Tablespace)),
                 new Node(NonTerminalType.DATABASE_ALLOW_CONNECTIONS, "ALLOW_CONNECTIONS", "=", database.AllowConnections ? "true" : "false"),
                 new Node(NonTerminalType.DATABASE_CONNECTION_LIMIT, KeyWords.CONNECTION, "LIMIT", "=", database.ConnectionLimit.ToString(CultureInfo.InvariantCulture)),
                 new Node(NonTerminalType.DATABASE_IS_TEMPLATE, "IS_TEMPLATE", "=", database.IsTemplate ? "true" : "false"),

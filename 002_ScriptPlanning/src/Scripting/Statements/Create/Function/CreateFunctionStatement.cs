@@ -5,11 +5,12 @@ using DatabaseObjects;
 using DatabaseObjects.Postgres;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
+using Scripting.Statements.Create.Procedure;
 using Scripting.Statements.Create.Table;
 
 namespace Scripting.Statements.Create.Function
 {
-    /// <summary>CREATE FUNCTION or CREATE PROCEDURE, then its owner, comment and privileges.</summary>
+    /// <summary>CREATE FUNCTION, then its owner, comment and privileges; a procedure is left to CreateProcedureStatement.</summary>
     public class CreateFunctionStatement : Statement<IFunction>
     {
         private static readonly HashSet<string> ListSettings = new HashSet<string>
@@ -26,66 +27,57 @@ namespace Scripting.Statements.Create.Function
 
         public override Node Build(IFunction function)
         {
-            var kind = function.Procedure ? "PROCEDURE" : "FUNCTION";
+            if (function.Procedure)
+            {
+                return new CreateProcedureStatement(ScriptingOptions).Build(function);
+            }
+
             var arguments = function.Arguments ?? new List<IFunctionArgument>();
             var signature = Signature(function, arguments);
 
             return new Node(NonTerminalType.STATEMENT,
-                Create(function, kind, arguments),
-                Nodes.Owner(kind, signature, function.Owner, ScriptingOptions, NonTerminalType.FUNCTION_OWNER),
-                Nodes.Comment(kind, signature, function.Comment),
-                Privileges(function, kind, signature));
+                Create(function, arguments),
+                Nodes.Owner("FUNCTION", signature, function.Owner, ScriptingOptions, NonTerminalType.FUNCTION_OWNER),
+                Nodes.Comment("FUNCTION", signature, function.Comment),
+                Privileges(function, "FUNCTION", signature));
         }
 
-        private Node Create(IFunction function, string kind, List<IFunctionArgument> arguments)
+        private Node Create(IFunction function, List<IFunctionArgument> arguments)
         {
             var children = new List<Node>
             {
                 KeyWords.CREATE,
-                kind,
+                KeyWords.FUNCTION,
                 new Node(NonTerminalType.FUNCTION_NAME, Nodes.Name(function.SchemaName, function.BaseName)),
                 "("
             };
             children.AddRange(Nodes.CommaSeparated(arguments.Where(a => a.ArgumentMode != ArgMode.t).Select(Argument)));
             children.Add(")");
-
-            if (!function.Procedure)
-            {
-                children.Add(Returns(function, arguments));
-            }
-
+            children.Add(Returns(function, arguments));
             children.Add(new Node(NonTerminalType.FUNCTION_LANGUAGE, KeyWords.LANGUAGE, Nodes.Name(function.Language)));
 
-            if (!function.Procedure)
+            if (function.Window)
             {
-                if (function.Window)
-                {
-                    children.Add("WINDOW");
-                }
-                children.Add(new Node(NonTerminalType.FUNCTION_VOLATILITY, Volatility(function.FunctionVolatility)));
-                if (function.Strict)
-                {
-                    children.Add("STRICT");
-                }
+                children.Add("WINDOW");
             }
-
+            children.Add(new Node(NonTerminalType.FUNCTION_VOLATILITY, Volatility(function.FunctionVolatility)));
+            if (function.Strict)
+            {
+                children.Add("STRICT");
+            }
             if (function.SecurityDefiner)
             {
                 children.Add("SECURITY DEFINER");
             }
-
-            if (!function.Procedure)
+            if (function.LeakProof)
             {
-                if (function.LeakProof)
-                {
-                    children.Add("LEAKPROOF");
-                }
-                children.Add(new Node(NonTerminalType.FUNCTION_PARALLEL, "PARALLEL", Parallel(function.ParallelMode)));
-                children.Add(new Node(NonTerminalType.FUNCTION_COST, "COST", function.Cost.ToString(CultureInfo.InvariantCulture)));
-                if (function.ReturnsSet && function.Rows > 0)
-                {
-                    children.Add(new Node(NonTerminalType.FUNCTION_ROWS, "ROWS", function.Rows.ToString(CultureInfo.InvariantCulture)));
-                }
+                children.Add("LEAKPROOF");
+            }
+            children.Add(new Node(NonTerminalType.FUNCTION_PARALLEL, "PARALLEL", Parallel(function.ParallelMode)));
+            children.Add(new Node(NonTerminalType.FUNCTION_COST, "COST", function.Cost.ToString(CultureInfo.InvariantCulture)));
+            if (function.ReturnsSet && function.Rows > 0)
+            {
+                children.Add(new Node(NonTerminalType.FUNCTION_ROWS, "ROWS", function.Rows.ToString(CultureInfo.InvariantCulture)));
             }
 
             children.AddRange((function.ConfigurationParameters ?? new List<string>()).Select(ConfigurationParameter));
@@ -96,7 +88,7 @@ namespace Scripting.Statements.Create.Function
             return new Node(NonTerminalType.CREATE_FUNCTION, children);
         }
 
-        private static Node Argument(IFunctionArgument argument)
+        internal static Node Argument(IFunctionArgument argument)
         {
             return new Node(NonTerminalType.ARGUMENT,
                 Mode(argument.ArgumentMode),
@@ -180,7 +172,7 @@ namespace Scripting.Statements.Create.Function
             }
         }
 
-        private static Node ConfigurationParameter(string setting)
+        internal static Node ConfigurationParameter(string setting)
         {
             var equals = setting.IndexOf('=');
             var name = equals < 0 ? setting : setting.Substring(0, equals);
@@ -193,7 +185,7 @@ namespace Scripting.Statements.Create.Function
                 ListSettings.Contains(name.ToLowerInvariant()) ? new Node(value) : Nodes.StringConstant(value));
         }
 
-        private static IEnumerable<Node> Body(IFunction function)
+        internal static IEnumerable<Node> Body(IFunction function)
         {
             if (function.Language == "c")
             {
@@ -219,7 +211,7 @@ namespace Scripting.Statements.Create.Function
         }
 
         /// <summary>The name and argument types that ALTER, COMMENT ON and GRANT name the routine by.</summary>
-        private static Node Signature(IFunction function, List<IFunctionArgument> arguments)
+        internal static Node Signature(IFunction function, List<IFunctionArgument> arguments)
         {
             var types = arguments
                 .Where(a => a.ArgumentMode != ArgMode.o && a.ArgumentMode != ArgMode.t)
@@ -227,7 +219,7 @@ namespace Scripting.Statements.Create.Function
             return new Node(Nodes.Name(function.SchemaName, function.BaseName).Value + "(" + string.Join(", ", types) + ")");
         }
 
-        private static Node Privileges(IFunction function, string kind, Node signature)
+        internal static Node Privileges(IFunction function, string kind, Node signature)
         {
             var grants = Nodes.Privileges(kind, signature, function.Privileges, NonTerminalType.FUNCTION_PRIVILEGES, NonTerminalType.FUNCTION_PRIVILEGE);
             if (function.Privileges == null || function.Privileges.Count == 0 || function.Privileges.Any(p => string.IsNullOrEmpty(p.Grantee)))

@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using DatabaseObjects;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
+using Scripting.Statements.Create.MaterializedView.MaterializedViewDefinition;
 using Scripting.Statements.Create.Table;
+using Scripting.Statements.Create.View.ViewDefinition;
 
 namespace Scripting.Statements.Create.MaterializedView
 {
@@ -36,13 +38,8 @@ namespace Scripting.Statements.Create.MaterializedView
                 nodes.Add(new Node(NonTerminalType.TABLESPACE, KeyWords.TABLESPACE, Nodes.Name(view.Tablespace)));
             }
             nodes.Add(KeyWords.AS);
-            nodes.Add(new Node(NonTerminalType.VIEW_QUERY, new Node((view.Query ?? string.Empty).Trim().TrimEnd(';').TrimEnd())));
-            nodes.Add(KeyWords.WITH);
-            if (!view.WithData)
-            {
-                nodes.Add("NO");
-            }
-            nodes.Add("DATA");
+            nodes.Add(ViewQuery.Build(view.Query));
+            nodes.AddRange(MaterializedViewData.Build(view.WithData));
             nodes.Add(Nodes.Terminator());
 
             nodes.Add(Nodes.Owner("MATERIALIZED VIEW", name, view.Owner, scriptingOptions));

@@ -5,7 +5,7 @@ using Scripting.Statements.Create.Table;
 
 namespace Scripting.Statements.Create.Schema
 {
-    /// <summary>CREATE SCHEMA name AUTHORIZATION owner; with the schema's comment and grants.</summary>
+    /// <summary>CREATE SCHEMA IF NOT EXISTS name AUTHORIZATION owner; with the schema's comment and grants (public is in every new database).</summary>
     public class CreateSchemaStatement : Statement<ISchema>
     {
         private readonly ScriptingOptions m_ScriptingOptions;
@@ -25,6 +25,7 @@ namespace Scripting.Statements.Create.Schema
             return new Node(NonTerminalType.STATEMENT,
                 KeyWords.CREATE,
                 KeyWords.SCHEMA,
+                new Node(NonTerminalType.EXISTENCE_CHECK, KeyWords.IF, KeyWords.NOT, KeyWords.EXISTS),
                 new Node(NonTerminalType.SCHEMA_NAME, name),
                 authorization,
                 Nodes.Terminator(),

@@ -19,11 +19,11 @@ namespace Scripting.Statements.Create.Table
         private static string Handler(IAccessMethod accessMethod)
         {
             var handler = accessMethod.Handler ?? string.Empty;
-            if (handler.Contains('.') || string.IsNullOrEmpty(accessMethod.HandlerSchema))
+            if (handler.Contains('.') || string.IsNullOrEmpty(accessMethod.SchemaName))
             {
                 return handler;
             }
-            return Nodes.QuoteName(accessMethod.HandlerSchema) + "." + handler;
+            return Nodes.QuoteName(accessMethod.SchemaName) + "." + handler;
         }
     }
 }

@@ -4,6 +4,7 @@ using DatabaseObjects;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
 using Scripting.Statements.Create.Table;
+using Scripting.Statements.Create.View.ViewDefinition;
 
 namespace Scripting.Statements.Create.View
 {
@@ -48,7 +49,7 @@ namespace Scripting.Statements.Create.View
                 nodes.Add(")");
             }
             nodes.Add(KeyWords.AS);
-            nodes.Add(new Node(NonTerminalType.VIEW_QUERY, new Node((view.Query ?? string.Empty).Trim().TrimEnd(';').TrimEnd())));
+            nodes.Add(ViewQuery.Build(view.Query));
             nodes.Add(Nodes.Terminator());
             return new Node(NonTerminalType.CREATE_VIEW, nodes);
         }

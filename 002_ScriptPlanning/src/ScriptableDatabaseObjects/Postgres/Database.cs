@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using DatabaseObjects;
 
-namespace DatabaseObjects.Postgres
+namespace ScriptableDatabaseObjects.Postgres
 {
-    public class Database : IDatabase
+    /// <summary>One database, as the scripts, the comparisons and the catalog see it.</summary>
+    public class Database : Scripting.ScriptableDatabaseObjects.Interfaces.IDatabase, Comparing.ComparableDatabaseObjects.Interfaces.IDatabase
     {
         public string Name { get; set; }
         public string SchemaName { get; set; }
