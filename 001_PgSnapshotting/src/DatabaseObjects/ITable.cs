@@ -23,6 +23,12 @@ namespace DatabaseObjects
         string ClusteredOnIndex { get; set; }
         bool RowLevelSecurity { get; set; }
         bool ForceRowLevelSecurity { get; set; }
+        /// <summary>The same as RowLevelSecurity: ENABLE ROW LEVEL SECURITY is on.</summary>
+        bool RowLevelSecurityEnabled { get; set; }
+        /// <summary>The same as ForceRowLevelSecurity: FORCE ROW LEVEL SECURITY is on.</summary>
+        bool RowLevelSecurityForced { get; set; }
+        /// <summary>WITH OIDS: always false from PostgreSQL 12 on, which has no OID columns.</summary>
+        bool WithOids { get; set; }
         char ReplicaIdentity { get; set; }
         List<ObjectAcl> Privileges { get; set; }
     }
@@ -50,6 +56,10 @@ namespace DatabaseObjects
         int StatisticsTarget { get; set; }
         string Comment { get; set; }
         List<ObjectAcl> Privileges { get; set; }
+        /// <summary>Whether the column is the table's own (not inherited), so that ALTER TABLE ... ADD COLUMN scripts it.</summary>
+        bool IsScriptable { get; }
+        /// <summary>Whether Storage is the default storage of the column's data type (false where not known).</summary>
+        bool StorageIsDefaultForType { get; set; }
     }
 
     public interface IConstraint : INameable
@@ -63,6 +73,8 @@ namespace DatabaseObjects
     public interface IPrimaryKeyConstraint : IConstraint
     {
         List<string> IndexStorageParameters { get; set; }
+        /// <summary>The same as Name: the name of the primary key constraint.</summary>
+        string ConstraintName { get; set; }
     }
 
     public interface IUniqueConstraint : IConstraint

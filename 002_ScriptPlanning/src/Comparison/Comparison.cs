@@ -28,6 +28,22 @@ namespace Comparison
         }
     }
 
+    /// <summary>A comparison of two objects of one type, X's and Y's.</summary>
+    public class Comparison<T> : Comparison where T : INameable
+    {
+        public T X
+        {
+            get => (T)XObject;
+            set => XObject = value;
+        }
+
+        public T Y
+        {
+            get => (T)YObject;
+            set => YObject = value;
+        }
+    }
+
     public enum DiffStatus
     {
         Identical,
@@ -36,8 +52,34 @@ namespace Comparison
         OnlyInY
     }
 
+    /// <summary>One property that the two objects of a comparison may hold differently.</summary>
     public interface IDifference
     {
         DiffStatus Status { get; }
+        DifferenceProperty DifferenceProperty { get; }
+        string PropertyName { get; }
+        object XValue { get; }
+        object YValue { get; }
+    }
+
+    public enum DifferenceProperty
+    {
+        Name,
+        Comment,
+        Owner,
+        Tablespace,
+        Query,
+        ReturnType,
+        ColumnDatatype,
+        MaxLength,
+        Precision,
+        Default,
+        Nullable,
+        IdentityCol,
+        Statistics,
+        Storage,
+        ConstraintName,
+        Deferrable,
+        InitiallyDeferred
     }
 }

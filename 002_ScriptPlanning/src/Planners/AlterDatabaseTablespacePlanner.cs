@@ -6,6 +6,7 @@ using Scripting;
 using Scripting.Differences.Interfaces;
 using Scripting.Statements.Alter.Database;
 using Scripting.Statements.Create.Table;
+using Scripting.ScriptableDifferences.Interfaces;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,4 +1,5 @@
 using Comparison;
+using Comparison.Comparers.Cluster;
 using DatabaseObjects;
 using Scripting;
 using Scripting.Differences.Interfaces;

@@ -27,7 +27,7 @@ namespace ScriptPlanning
             foreach (var columnComment in differentColumnComment)
             {
                 INameable columnToCreateCommentOn = script.Direction == ScriptingDirection.DeployingToY ? columnComment.YObject : columnComment.XObject;
-                string commentValue = script.Direction == ScriptingDirection.DeployingToY ? columnComment.XObject.Comment : columnComment.YObject.Comment;
+                string commentValue = script.Direction == ScriptingDirection.DeployingToY ? (columnComment.XObject as IColumn).Comment : (columnComment.YObject as IColumn).Comment;
 
                 SetColumnCommentStatement statement = new SetColumnCommentStatement();
 

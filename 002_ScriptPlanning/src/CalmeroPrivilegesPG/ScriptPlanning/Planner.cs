@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Comparison;
-using Scripting.Differences.DatabaseObjects.ModelBuilder;
 using Scripting.Differences.Interfaces;
 using Scripting.Statements.Create.Table;
 using ScriptPlanning.Interfaces;

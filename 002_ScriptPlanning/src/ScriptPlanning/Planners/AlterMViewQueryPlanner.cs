@@ -19,7 +19,7 @@ namespace ScriptPlanning
             script.AddScriptStatement(dropScriptStatement, targetMView, mViewComparison);
             
             var sourceMView = script.Direction == ScriptingDirection.DeployingToY ? mViewComparison.X : mViewComparison.Y;
-            var createMViewStatement = new CreateMaterializedViewStatement().Build(sourceMView);
+            var createMViewStatement = new Scripting.Statements.Create.MaterializedView.CreateMaterializedViewStatement(scriptingOptions).Build(sourceMView);
             var createScriptStatement = new ScriptStatement(createMViewStatement,StatementType.CreateMaterializedView);
             script.AddScriptStatement(createScriptStatement, sourceMView, mViewComparison);
         }

@@ -23,7 +23,7 @@ namespace ScriptPlanning
             var dropViewStatement = new ScriptStatement(new DropObjectStatement<IView>(KeyWords.VIEW).Build(targetView), StatementType.DropView);
             script.AddScriptStatement(dropViewStatement, sourceView, viewComparison);
 
-            var createViewStatement = new ScriptStatement(new CreateViewStatement(scriptingOptions).Build(sourceView), StatementType.CreateView);
+            var createViewStatement = new ScriptStatement(new Scripting.Statements.Create.View.CreateViewStatement(scriptingOptions, false).Build(sourceView), StatementType.CreateView);
             script.AddScriptStatement(createViewStatement, sourceView, viewComparison);       
         }
     }

@@ -24,6 +24,9 @@ namespace DatabaseObjects.Postgres
         public string ClusteredOnIndex { get; set; }
         public bool RowLevelSecurity { get; set; }
         public bool ForceRowLevelSecurity { get; set; }
+        public bool RowLevelSecurityEnabled { get => RowLevelSecurity; set => RowLevelSecurity = value; }
+        public bool RowLevelSecurityForced { get => ForceRowLevelSecurity; set => ForceRowLevelSecurity = value; }
+        public bool WithOids { get; set; }
         public char ReplicaIdentity { get; set; }
         public List<ObjectAcl> Privileges { get; set; } = new List<ObjectAcl>();
     }
@@ -53,6 +56,8 @@ namespace DatabaseObjects.Postgres
         public int StatisticsTarget { get; set; }
         public string Comment { get; set; }
         public List<ObjectAcl> Privileges { get; set; } = new List<ObjectAcl>();
+        public bool IsScriptable => IsLocal;
+        public bool StorageIsDefaultForType { get; set; }
     }
 
     public class PrimaryKeyConstraint : IPrimaryKeyConstraint
@@ -64,6 +69,7 @@ namespace DatabaseObjects.Postgres
         public bool Deferrable { get; set; }
         public bool InitiallyDeferred { get; set; }
         public List<string> IndexStorageParameters { get; set; } = new List<string>();
+        public string ConstraintName { get => Name; set => Name = value; }
     }
 
     public class UniqueConstraint : IUniqueConstraint

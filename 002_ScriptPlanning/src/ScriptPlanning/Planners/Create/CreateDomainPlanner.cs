@@ -1,6 +1,7 @@
 using Comparison;
 using DatabaseObjects;
 using Scripting.Statements.Create.Table;
+using Scripting.Statements.Create.Domain;
 
 namespace ScriptPlanning
 {

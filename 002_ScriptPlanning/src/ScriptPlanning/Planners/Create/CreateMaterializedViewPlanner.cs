@@ -11,7 +11,7 @@ namespace ScriptPlanning
             ObjectsToBeCreated<IMaterializedView>(script).ForEach(c => {
                 var obj = (c.XObject ?? c.YObject) as IMaterializedView;
                 var scriptStatement = new ScriptStatement(
-                    new CreateMaterializedViewStatement().Build(obj), 
+                    new Scripting.Statements.Create.MaterializedView.CreateMaterializedViewStatement(scriptingOptions).Build(obj), 
                     StatementType.CreateMaterializedView);
                 
                 script.AddScriptStatement(scriptStatement, obj, c);

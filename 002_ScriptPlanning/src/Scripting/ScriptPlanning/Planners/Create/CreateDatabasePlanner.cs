@@ -1,11 +1,9 @@
 using Comparison;
-using Comparison.Interfaces;
 using Comparison.Comparers.Cluster;
 using Scripting.Statements.Create.Table;
 using Scripting.Statements.Create.Database;
 using Comparing.ComparableDatabaseObjects.Interfaces;
 using DatabaseObjects.Postgres;
-using DatabaseObjects.Interfaces;
 
 namespace ScriptPlanning
 {
@@ -17,7 +15,7 @@ namespace ScriptPlanning
             foreach (var enumComparison in enums)
             {
                 IDatabase obj = ((enumComparison.XObject ?? enumComparison.YObject) as IDatabase);
-                var scriptableDatabase=new ScriptableDatabase(obj);
+                var scriptableDatabase = new ScriptableDatabase(obj) { Name = obj.Name, Comment = obj.Comment, Privileges = obj.Privileges };
                 var statement = new CreateDatabaseStatement();   
                 script.AddScriptStatement(
                     new ScriptStatement(statement.Build(scriptableDatabase), StatementType.CreateDatabase),

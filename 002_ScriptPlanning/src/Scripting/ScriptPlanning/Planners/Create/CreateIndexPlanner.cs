@@ -11,7 +11,7 @@ namespace ScriptPlanning
             ObjectsToBeCreated<IIndex>(script).ForEach(c => {
                 var obj = (c.XObject ?? c.YObject) as IIndex;
                 var scriptStatement = new ScriptStatement(
-                    new CreateIndexStatement().Build(obj), 
+                    new Scripting.Statements.Create.Index.CreateIndexStatement(scriptingOptions).Build(obj), 
                     StatementType.CreateIndex);
                 
                 script.AddScriptStatement(scriptStatement, obj, c);

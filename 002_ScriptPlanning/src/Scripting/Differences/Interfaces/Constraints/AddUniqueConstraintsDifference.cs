@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using DatabaseObjects;
+
+namespace Scripting.Differences.Interfaces
+{
+    /// <summary>The unique constraints to add to the table Name in SchemaName.</summary>
+    public class AddUniqueConstraintsDifference
+    {
+        public string Name { get; set; }
+        public string SchemaName { get; set; }
+        public List<IUniqueConstraint> ConstraintsToAdd { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using DatabaseObjects;
+
+namespace Scripting.Differences.Interfaces
+{
+    /// <summary>The parent tables that a table is to stop inheriting from.</summary>
+    public class DropParentsDifference
+    {
+        public string Name { get; set; }
+        public string SchemaName { get; set; }
+        public List<DatabaseObjectName> ParentsToDrop { get; set; } = new List<DatabaseObjectName>();
+    }
+}

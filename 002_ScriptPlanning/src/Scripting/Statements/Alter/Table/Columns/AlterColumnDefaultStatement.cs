@@ -1,0 +1,20 @@
+using System.Linq;
+using Scripting.Differences.Interfaces;
+using Scripting.ParseTree;
+
+namespace Scripting.Statements.Alter.Table
+{
+    /// <summary>ALTER TABLE ... ALTER COLUMN ... SET DEFAULT expression (DROP DEFAULT where there is none), one clause a column.</summary>
+    public class AlterColumnDefaultStatement : Statement<ColumnsDefaultDifference>
+    {
+        public override Node Build(ColumnsDefaultDifference difference)
+        {
+            return AlterColumnParts.AlterTable(difference.SchemaName, difference.Name,
+                difference.ColumnsToAlterDefault.Select(c => AlterColumnParts.AlterColumn(c.Name).Concat(
+                    string.IsNullOrEmpty(c.Default)
+                        ? new Node[] { KeyWords.DROP, KeyWords.DEFAULT }
+                        : new Node[] { KeyWords.SET, KeyWords.DEFAULT, c.Default })),
+                NonTerminalType.ALTER_COLUMN_DEFAULT);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using System.Linq;
+using DatabaseObjects;
+using Scripting.Differences.Interfaces;
+using Scripting.ParseTree;
+
+namespace Scripting.Statements.Alter.Table
+{
+    /// <summary>ALTER TABLE ... DROP CONSTRAINT ..., ADD CONSTRAINT ... CHECK (...): the check constraints dropped, then added again as they are in the source.</summary>
+    public class AlterCheckConstraintStatement : Statement<AlterCheckConstraintsDifference>
+    {
+        public override Node Build(AlterCheckConstraintsDifference difference)
+        {
+            var actions = (difference.ConstraintsToDrop ?? new List<ICheckConstraint>())
+                .Where(c => c != null)
+                .Select(ConstraintNodes.Drop)
+                .Concat((difference.ConstraintsToAdd ?? new List<ICheckConstraint>())
+                    .Where(c => c != null)
+                    .Select(ConstraintNodes.Add));
+
+            return ConstraintNodes.AlterTable(difference.SchemaName, difference.Name, actions);
+        }
+    }
+}

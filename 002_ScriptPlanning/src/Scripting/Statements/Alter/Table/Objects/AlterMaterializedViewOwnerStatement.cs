@@ -1,0 +1,24 @@
+using Scripting.Differences.Interfaces;
+using Scripting.ParseTree;
+using Scripting.ParseTree.Utils;
+
+namespace Scripting.Statements.Alter.Table
+{
+    /// <summary>ALTER MATERIALIZED VIEW name OWNER TO new_owner.</summary>
+    public class AlterMaterializedViewOwnerStatement : Statement<MViewOwnerDifference>
+    {
+        public override Node Build(MViewOwnerDifference difference)
+        {
+            return new Node(NonTerminalType.STATEMENT,
+                new Node(NonTerminalType.OBJECT_OWNER,
+                    KeyWords.ALTER,
+                    KeyWords.MATERIALIZED,
+                    KeyWords.VIEW,
+                    new Node(NonTerminalType.MATERIALIZED_VIEW_NAME, Nodes.Name(difference.SchemaName, difference.Name)),
+                    KeyWords.OWNER,
+                    KeyWords.TO,
+                    Nodes.Name(difference.NewOwner),
+                    Nodes.Terminator()));
+        }
+    }
+}
