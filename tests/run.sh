@@ -15,4 +15,5 @@ as_postgres "pg_ctl -D '$dir/data' -l '$dir/server.log' -w -o \"-p $port -k '$di
 as_postgres "mkdir '$dir/space'"
 psql -h 127.0.0.1 -p "$port" -U postgres -qX -c "CREATE TABLESPACE fixture_space LOCATION '$dir/space'"
 export PGSCHEMA_TEST_CONNECTION="Host=127.0.0.1;Port=$port;Username=postgres;Database=postgres"
+dotnet build "$here/../examples/PgSchema.Example/PgSchema.Example.csproj"
 dotnet test "$here/PgSchema.Tests/PgSchema.Tests.csproj" "$@"

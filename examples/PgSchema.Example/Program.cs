@@ -35,10 +35,11 @@ Comparison.Comparison OnlyInX<T>(DatabaseObjectCreator<T> creator) where T : INa
     new Comparison.Comparison<T> { X = creator.CreateObject(), Name = creator.Name, SchemaName = creator.SchemaName };
 
 var comparisons = new List<Comparison.Comparison>();
-comparisons.AddRange(DatabasesGetter.GetDatabases(catalog, new List<string>())
-    .Select(d => new DatabaseObjectCreator<Comparing.ComparableDatabaseObjects.Interfaces.IDatabase>(
-        () => (Comparing.ComparableDatabaseObjects.Interfaces.IDatabase)d.CreateObject()) { Name = d.Name, SchemaName = d.SchemaName })
-    .Select(OnlyInX));
+comparisons.AddRange(DatabasesGetter.GetDatabases(catalog, new List<string>()).Select(d =>
+    new Comparison.Comparison<Comparing.ComparableDatabaseObjects.Interfaces.IDatabase>
+    {
+        X = (Comparing.ComparableDatabaseObjects.Interfaces.IDatabase)d.CreateObject(), Name = d.Name, SchemaName = d.SchemaName
+    }));
 comparisons.AddRange(RolesGetter.GetRoles(catalog, new List<string>()).Select(OnlyInX));
 comparisons.AddRange(SchemasGetter.GetSchemas(catalog, new List<string>()).Select(OnlyInX));
 comparisons.AddRange(ExtensionsGetter.GetExtensions(catalog, new List<string>()).Select(OnlyInX));

@@ -79,7 +79,7 @@ namespace PgSchema.Tests
         [InlineData("14.9", typeof(Catalogs.PgDatabase), ",datlastsysoid")]
         [InlineData("9.5.3", typeof(Catalogs.V2.PgProc), "'u' as proparallel")]
         [InlineData("9.4.1", typeof(Catalogs.V2.PgPolicy), null)]
-        public void QueriesFollowTheServerVersion(string serverVersion, Type rowType, string expectedText)
+        public void QueriesFollowTheServerVersion(string serverVersion, Type rowType, string? expectedText)
         {
             var query = new Queries(new SnapshotOptions()).GetQueryForType(rowType, new VersionOnlyConnection(serverVersion));
 
