@@ -23,7 +23,7 @@ namespace PgSchema.Tests
             var kinds = new (string Kind, bool Found)[]
             {
                 ("database", c.PgDatabases.Count == 1 && c.PgDatabases.Values.Single().DatName == fixture.Database.Name),
-                ("roles", c.PgRoles.Values.Any(r => r.RolName == "fixture_role") && c.PgAuthMembers.Any(m => m.Role == "fixture_role" && m.Member == "fixture_member")),
+                ("roles", c.PgRoles.Values.Any(r => r.RolName == "fixture_role" && r.Comment == "fixture role") && c.PgAuthMembers.Any(m => m.Role == "fixture_role" && m.Member == "fixture_member")),
                 ("tables", c.PgClassOrdinaryTables.Values.Any(t => t.RelName == "fixture_parent" && t.PrimaryKeyName == "fixture_parent_pk")),
                 ("columns", c.PgOrdinaryTableAttributes.Values.SelectMany(a => a).Any(a => a.AttName == "code" && a.Comment == "business code")),
                 ("inheritance", c.PgInheritances.Values.SelectMany(i => i).Any(i => i.ParentName == "fixture_child")),

@@ -23,6 +23,7 @@ BEGIN
     END IF;
 END
 $$;
+COMMENT ON ROLE fixture_role IS 'fixture role';
 
 -- Schema
 CREATE SCHEMA fixture;

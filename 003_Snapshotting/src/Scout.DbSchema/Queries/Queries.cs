@@ -615,7 +615,7 @@ INNER JOIN pg_catalog.pg_namespace n ON n.oid  = c.relnamespace
 
         private const string m_PgRoles = @"SELECT rolname, rolsuper, rolinherit, rolcreaterole, rolcreatedb,
             rolcanlogin, rolreplication, rolconnlimit, rolpassword, false as rolbypassrls, rolvaliduntil,
-            rolconfig, oid, obj_description(oid, 'pg_roles') as comment
+            rolconfig, oid, shobj_description(oid, 'pg_authid') as comment
 
             FROM pg_roles
             WHERE rolname NOT LIKE 'pg_%'";
@@ -1334,7 +1334,7 @@ where n.nspname not in ('pg_catalog', 'information_schema') and d.deptype = 'n' 
             , spcacl::text
             , spcoptions
             , pg_tablespace_location(t.oid) as spclocation
-            , obj_description(t.oid, 'pg_tablespace') as comment
+            , shobj_description(t.oid, 'pg_tablespace') as comment
             FROM pg_tablespace t
             INNER JOIN pg_roles r ON t.spcowner = r.oid
             WHERE spcname NOT LIKE 'pg_%'";
