@@ -6,23 +6,6 @@ namespace DatabaseObjects.Postgres
 {
     public class ForeignTableMaker
     {
-        private static readonly Dictionary<int, string> IntervalRanges = new Dictionary<int, string>
-        {
-            { 1 << 2, "YEAR" },
-            { 1 << 1, "MONTH" },
-            { 1 << 3, "DAY" },
-            { 1 << 10, "HOUR" },
-            { 1 << 11, "MINUTE" },
-            { 1 << 12, "SECOND" },
-            { (1 << 2) | (1 << 1), "YEAR TO MONTH" },
-            { (1 << 3) | (1 << 10), "DAY TO HOUR" },
-            { (1 << 3) | (1 << 10) | (1 << 11), "DAY TO MINUTE" },
-            { (1 << 3) | (1 << 10) | (1 << 11) | (1 << 12), "DAY TO SECOND" },
-            { (1 << 10) | (1 << 11), "HOUR TO MINUTE" },
-            { (1 << 10) | (1 << 11) | (1 << 12), "HOUR TO SECOND" },
-            { (1 << 11) | (1 << 12), "MINUTE TO SECOND" },
-        };
-
         public IForeignTable Create(Catalogs.V2.PgForeignTable pgForeignTable,
             IDictionary<Catalogs.Oid, List<Catalogs.V2.PgOrdinaryForeignTableAttribute>> pgForeignTableAttributes,
             IDictionary<Catalogs.Oid, List<Catalogs.PgForeignTableInheritance>> pgForeignTableInheritances,
@@ -90,56 +73,8 @@ namespace DatabaseObjects.Postgres
 
         private static string GetDataType(Catalogs.V2.PgOrdinaryForeignTableAttribute attribute)
         {
-            var typeName = attribute.DataTypeName;
-            var baseName = IsArray(attribute) ? typeName.Substring(1) : typeName;
-
-            if (attribute.DataTypeSchema != "pg_catalog")
-            {
-                return baseName;
-            }
-
-            var typmod = attribute.AttTypMod;
-            var commonName = DataType.GetDataTypeCommonName(baseName);
-
-            if (typmod < 0)
-            {
-                return (baseName == "bpchar" ? "bpchar" : commonName);
-            }
-
-            switch (baseName)
-            {
-                case "varchar":
-                case "bpchar":
-                    return $"{commonName}({typmod - 4})";
-                case "numeric":
-                    var precision = ((typmod - 4) >> 16) & 0xffff;
-                    var scale = (((typmod - 4) & 0x7ff) ^ 1024) - 1024;
-                    return $"numeric({precision},{scale})";
-                case "bit":
-                case "varbit":
-                    return $"{commonName}({typmod})";
-                case "timestamp":
-                case "timestamptz":
-                case "time":
-                case "timetz":
-                    var space = commonName.IndexOf(' ');
-                    return $"{commonName.Substring(0, space)}({typmod}){commonName.Substring(space)}";
-                case "interval":
-                    var range = (typmod >> 16) & 0x7fff;
-                    var intervalPrecision = typmod & 0xffff;
-                    var text = "interval";
-                    if (range != 0x7fff && IntervalRanges.TryGetValue(range, out var rangeText))
-                    {
-                        text += " " + rangeText;
-                    }
-                    if (intervalPrecision != 0xffff)
-                    {
-                        text += $"({intervalPrecision})";
-                    }
-                    return text;
-                default:
-                    return commonName;
-            }
+            var baseName = IsArray(attribute) ? attribute.DataTypeName.Substring(1) : attribute.DataTypeName;
+            return attribute.DataTypeSchema == "pg_catalog" ? DataType.WithModifier(baseName, attribute.AttTypMod, quoteChar: false) : baseName;
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -29,23 +30,6 @@ namespace DatabaseObjects.Postgres
             { 'r', "RANGE" },
             { 'l', "LIST" },
             { 'h', "HASH" },
-        };
-
-        private static readonly Dictionary<int, string> IntervalFields = new Dictionary<int, string>
-        {
-            { 1 << 2, "YEAR" },
-            { 1 << 1, "MONTH" },
-            { 1 << 3, "DAY" },
-            { 1 << 10, "HOUR" },
-            { 1 << 11, "MINUTE" },
-            { 1 << 12, "SECOND" },
-            { (1 << 2) | (1 << 1), "YEAR TO MONTH" },
-            { (1 << 3) | (1 << 10), "DAY TO HOUR" },
-            { (1 << 3) | (1 << 10) | (1 << 11), "DAY TO MINUTE" },
-            { (1 << 3) | (1 << 10) | (1 << 11) | (1 << 12), "DAY TO SECOND" },
-            { (1 << 10) | (1 << 11), "HOUR TO MINUTE" },
-            { (1 << 10) | (1 << 11) | (1 << 12), "HOUR TO SECOND" },
-            { (1 << 11) | (1 << 12), "MINUTE TO SECOND" },
         };
 
         public ITable CreateTable(Dictionary<Oid, List<PgInheritance>> inheritances,
@@ -97,59 +81,35 @@ namespace DatabaseObjects.Postgres
                 };
             }
 
-            result.UniqueConstraints = Rows(uniqueConstraints, table.Oid)
-                .Where(c => c.ConIsLocal)
-                .OrderBy(c => c.ConName)
-                .Select(c => (IUniqueConstraint)new UniqueConstraint
-                {
-                    Oid = c.Oid.Value,
-                    Name = c.ConName,
-                    SchemaName = table.RelNamespace,
-                    Columns = ColumnNames(c.ConKey, columnNames),
-                    Deferrable = c.ConDeferrable,
-                    InitiallyDeferred = c.ConDeferred,
-                    IndexTablespace = c.IndTablespace,
-                    NullsNotDistinct = (c.ConSrc ?? string.Empty).Contains("NULLS NOT DISTINCT")
-                })
-                .ToList();
+            result.UniqueConstraints = LocalConstraints(uniqueConstraints, table, columnNames, c => new UniqueConstraint
+            {
+                Deferrable = c.ConDeferrable,
+                InitiallyDeferred = c.ConDeferred,
+                IndexTablespace = c.IndTablespace,
+                NullsNotDistinct = (c.ConSrc ?? string.Empty).Contains("NULLS NOT DISTINCT")
+            }).ToList<IUniqueConstraint>();
 
-            result.CheckConstraints = Rows(checkConstraints, table.Oid)
-                .Where(c => c.ConIsLocal)
-                .OrderBy(c => c.ConName)
-                .Select(c => (ICheckConstraint)new CheckConstraint
-                {
-                    Oid = c.Oid.Value,
-                    Name = c.ConName,
-                    SchemaName = table.RelNamespace,
-                    Columns = ColumnNames(c.ConKey, columnNames),
-                    Expression = CheckExpression(c.ConSrc),
-                    NoInherit = c.ConNoInherit,
-                    Validated = c.ConValidated
-                })
-                .ToList();
+            result.CheckConstraints = LocalConstraints(checkConstraints, table, columnNames, c => new CheckConstraint
+            {
+                Expression = CheckExpression(c.ConSrc),
+                NoInherit = c.ConNoInherit,
+                Validated = c.ConValidated
+            }).ToList<ICheckConstraint>();
 
-            result.ForeignKeys = Rows(fkConstraints, table.Oid)
-                .Where(c => c.ConIsLocal)
-                .OrderBy(c => c.ConName)
-                .Select(c => (IForeignKeyConstraint)new ForeignKeyConstraint
-                {
-                    Oid = c.Oid.Value,
-                    Name = c.ConName,
-                    SchemaName = table.RelNamespace,
-                    Columns = ColumnNames(c.ConKey, columnNames),
-                    Deferrable = c.ConDeferrable,
-                    InitiallyDeferred = c.ConDeferred,
-                    ReferencedTableName = c.ReferencedTableName,
-                    ReferencedTableSchema = c.ReferencedTableSchema,
-                    ReferencedColumns = ColumnNames(c.ConFKey, Rows(fkReferencedColumns, c.ConFRelId)
-                        .GroupBy(r => r.AttNum)
-                        .ToDictionary(g => g.Key, g => g.First().AttName)),
-                    OnUpdate = FkActions.TryGetValue(c.ConFUpdType, out var onUpdate) ? onUpdate : "NO ACTION",
-                    OnDelete = FkActions.TryGetValue(c.ConFDelType, out var onDelete) ? onDelete : "NO ACTION",
-                    MatchType = MatchTypes.TryGetValue(c.ConFMatchType, out var matchType) ? matchType : "SIMPLE",
-                    Validated = c.ConValidated
-                })
-                .ToList();
+            result.ForeignKeys = LocalConstraints(fkConstraints, table, columnNames, c => new ForeignKeyConstraint
+            {
+                Deferrable = c.ConDeferrable,
+                InitiallyDeferred = c.ConDeferred,
+                ReferencedTableName = c.ReferencedTableName,
+                ReferencedTableSchema = c.ReferencedTableSchema,
+                ReferencedColumns = ColumnNames(c.ConFKey, Rows(fkReferencedColumns, c.ConFRelId)
+                    .GroupBy(r => r.AttNum)
+                    .ToDictionary(g => g.Key, g => g.First().AttName)),
+                OnUpdate = FkActions.TryGetValue(c.ConFUpdType, out var onUpdate) ? onUpdate : "NO ACTION",
+                OnDelete = FkActions.TryGetValue(c.ConFDelType, out var onDelete) ? onDelete : "NO ACTION",
+                MatchType = MatchTypes.TryGetValue(c.ConFMatchType, out var matchType) ? matchType : "SIMPLE",
+                Validated = c.ConValidated
+            }).ToList<IForeignKeyConstraint>();
 
             return result;
         }
@@ -159,17 +119,22 @@ namespace DatabaseObjects.Postgres
             var isArray = (attribute.DataTypeName ?? string.Empty).StartsWith("_");
             var baseType = isArray ? attribute.DataTypeName.Substring(1) : attribute.DataTypeName;
             var isBuiltIn = attribute.DataTypeSchema == "pg_catalog";
-            var column = new Column
+            return new Column
             {
                 Name = attribute.AttName,
                 SchemaName = table.RelNamespace,
                 Position = attribute.AttNum,
                 DataType = attribute.DataTypeName,
                 DataTypeSchema = attribute.DataTypeSchema,
+                FullDataType = (isBuiltIn ? DataType.WithModifier(baseType, attribute.AttTypMod, scaleOf16Bits: true) : baseType) + (isArray ? "[]" : string.Empty),
                 IsArray = isArray,
+                MaxLength = isBuiltIn ? DataType.MaxLength(baseType, attribute.AttTypMod) : null,
+                Precision = isBuiltIn ? DataType.Precision(baseType, attribute.AttTypMod) : null,
+                Scale = isBuiltIn ? DataType.Scale(baseType, attribute.AttTypMod, scaleOf16Bits: true) : null,
                 Collation = attribute.CollationName == "default" ? null : attribute.CollationName,
                 CollationSchema = attribute.CollationName == "default" ? null : attribute.CollationSchema,
                 NotNull = attribute.AttNotNull,
+                IsSerial = IsSerialDefault(table, attribute, baseType, isArray),
                 Identity = attribute.AttIdentity == 'a' ? "ALWAYS" : attribute.AttIdentity == 'd' ? "BY DEFAULT" : null,
                 GeneratedExpression = attribute.AttGenerated == 's' ? attribute.ColumnDefault : null,
                 Default = attribute.AttGenerated == 's' ? null : attribute.ColumnDefault,
@@ -180,58 +145,6 @@ namespace DatabaseObjects.Postgres
                 Comment = attribute.Comment,
                 Privileges = FactoryUtils.CreatePrivileges(attribute.AttAcl)
             };
-
-            var typeName = !isBuiltIn ? baseType
-                : baseType == "char" ? "\"char\""
-                : baseType == "bpchar" && attribute.AttTypMod < 0 ? "bpchar"
-                : DataType.GetDataTypeCommonName(baseType);
-            var typeModifier = attribute.AttTypMod;
-            if (typeModifier >= 0 && isBuiltIn)
-            {
-                switch (baseType)
-                {
-                    case "varchar":
-                    case "bpchar":
-                        column.MaxLength = typeModifier - 4;
-                        typeName += "(" + column.MaxLength + ")";
-                        break;
-                    case "bit":
-                    case "varbit":
-                        column.MaxLength = typeModifier;
-                        typeName += "(" + column.MaxLength + ")";
-                        break;
-                    case "numeric":
-                        column.Precision = ((typeModifier - 4) >> 16) & 0xffff;
-                        column.Scale = (short)((typeModifier - 4) & 0xffff);
-                        typeName += "(" + column.Precision + "," + column.Scale + ")";
-                        break;
-                    case "time":
-                    case "timetz":
-                    case "timestamp":
-                    case "timestamptz":
-                        column.Precision = typeModifier;
-                        var prefix = baseType.StartsWith("timestamp") ? "timestamp" : "time";
-                        typeName = prefix + "(" + typeModifier + ")" + typeName.Substring(prefix.Length);
-                        break;
-                    case "interval":
-                        var fields = (typeModifier >> 16) & 0x7fff;
-                        var precision = typeModifier & 0xffff;
-                        if (IntervalFields.TryGetValue(fields, out var fieldsName))
-                        {
-                            typeName += " " + fieldsName;
-                        }
-                        if (precision != 0xffff)
-                        {
-                            column.Precision = precision;
-                            typeName += "(" + precision + ")";
-                        }
-                        break;
-                }
-            }
-            column.FullDataType = typeName + (isArray ? "[]" : string.Empty);
-            column.IsSerial = IsSerialDefault(table, attribute, baseType, isArray);
-
-            return column;
         }
 
         private static bool IsSerialDefault(Catalogs.V2.PgClassOrdinaryTable table, Catalogs.V2.PgOrdinaryTableAttribute attribute, string baseType, bool isArray)
@@ -277,6 +190,24 @@ namespace DatabaseObjects.Postgres
                 expression = expression.Substring(1, expression.Length - 2);
             }
             return expression;
+        }
+
+        /// <summary>The table's own constraints of one kind, by name: make gives each its own fields, and the oid, name, schema and columns every constraint has are added.</summary>
+        private static IEnumerable<T> LocalConstraints<T>(Dictionary<Oid, List<PgConstraint>> rows, Catalogs.V2.PgClassOrdinaryTable table,
+            Dictionary<short, string> columnNames, Func<PgConstraint, T> make) where T : TableConstraint
+        {
+            return Rows(rows, table.Oid)
+                .Where(c => c.ConIsLocal)
+                .OrderBy(c => c.ConName)
+                .Select(c =>
+                {
+                    var constraint = make(c);
+                    constraint.Oid = c.Oid.Value;
+                    constraint.Name = c.ConName;
+                    constraint.SchemaName = table.RelNamespace;
+                    constraint.Columns = ColumnNames(c.ConKey, columnNames);
+                    return constraint;
+                });
         }
 
         private static List<string> ColumnNames(short[] attNums, Dictionary<short, string> columnNames)

@@ -9,24 +9,21 @@ using Scripting.Statements.Create.Type;
 namespace ScriptPlanning.Interfaces
 {
     /// <summary>DROP TYPE of EnumToDrop, then CREATE TYPE ... AS ENUM of EnumToCreate with its owner and comment.</summary>
-    public class DropRecreateEnumStatement : Statement<DropAndRecreateEnum>
+    public class DropRecreateEnumStatement : DropRecreateStatement<DropAndRecreateEnum>
     {
-        private readonly ScriptingOptions m_ScriptingOptions;
-
         public DropRecreateEnumStatement(ScriptingOptions scriptingOptions)
+            : base(scriptingOptions)
         {
-            m_ScriptingOptions = scriptingOptions;
         }
 
-        public override Node Build(DropAndRecreateEnum difference)
+        protected override IEnumerable<Node> Dropped(DropAndRecreateEnum difference)
         {
-            var nodes = new List<Node>
-            {
-                new Node(NonTerminalType.DROP, KeyWords.DROP, KeyWords.TYPE, Nodes.Name(difference.EnumToDrop.SchemaName, difference.EnumToDrop.Name), Nodes.Terminator())
-            };
-            nodes.AddRange(new CreateEnumStatement(m_ScriptingOptions).Build(difference.EnumToCreate).Children);
+            return new Node[] { KeyWords.TYPE, Nodes.Name(difference.EnumToDrop.SchemaName, difference.EnumToDrop.Name) };
+        }
 
-            return new Node(NonTerminalType.STATEMENT, nodes);
+        protected override Node Create(DropAndRecreateEnum difference)
+        {
+            return new CreateEnumStatement(ScriptingOptions).Build(difference.EnumToCreate);
         }
     }
 }

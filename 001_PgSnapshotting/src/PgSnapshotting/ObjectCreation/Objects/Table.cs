@@ -2,14 +2,8 @@ using System.Collections.Generic;
 
 namespace DatabaseObjects.Postgres
 {
-    public class Table : ITable
+    public class Table : Relation, ITable
     {
-        public uint Oid { get; set; }
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
-        public string Owner { get; set; }
-        public string Tablespace { get; set; }
-        public string Comment { get; set; }
         public bool Unlogged { get; set; }
         public List<IColumn> Columns { get; set; } = new List<IColumn>();
         public IPrimaryKeyConstraint PrimaryKey { get; set; }
@@ -60,7 +54,8 @@ namespace DatabaseObjects.Postgres
         public bool StorageIsDefaultForType { get; set; }
     }
 
-    public class PrimaryKeyConstraint : IPrimaryKeyConstraint
+    /// <summary>What every table constraint has.</summary>
+    public abstract class TableConstraint : IConstraint
     {
         public uint Oid { get; set; }
         public string Name { get; set; }
@@ -68,43 +63,29 @@ namespace DatabaseObjects.Postgres
         public List<string> Columns { get; set; } = new List<string>();
         public bool Deferrable { get; set; }
         public bool InitiallyDeferred { get; set; }
+    }
+
+    public class PrimaryKeyConstraint : TableConstraint, IPrimaryKeyConstraint
+    {
         public List<string> IndexStorageParameters { get; set; } = new List<string>();
         public string ConstraintName { get => Name; set => Name = value; }
     }
 
-    public class UniqueConstraint : IUniqueConstraint
+    public class UniqueConstraint : TableConstraint, IUniqueConstraint
     {
-        public uint Oid { get; set; }
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
-        public List<string> Columns { get; set; } = new List<string>();
-        public bool Deferrable { get; set; }
-        public bool InitiallyDeferred { get; set; }
         public string IndexTablespace { get; set; }
         public bool NullsNotDistinct { get; set; }
     }
 
-    public class CheckConstraint : ICheckConstraint
+    public class CheckConstraint : TableConstraint, ICheckConstraint
     {
-        public uint Oid { get; set; }
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
-        public List<string> Columns { get; set; } = new List<string>();
-        public bool Deferrable { get; set; }
-        public bool InitiallyDeferred { get; set; }
         public string Expression { get; set; }
         public bool NoInherit { get; set; }
         public bool Validated { get; set; }
     }
 
-    public class ForeignKeyConstraint : IForeignKeyConstraint
+    public class ForeignKeyConstraint : TableConstraint, IForeignKeyConstraint
     {
-        public uint Oid { get; set; }
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
-        public List<string> Columns { get; set; } = new List<string>();
-        public bool Deferrable { get; set; }
-        public bool InitiallyDeferred { get; set; }
         public string ReferencedTableName { get; set; }
         public string ReferencedTableSchema { get; set; }
         public List<string> ReferencedColumns { get; set; } = new List<string>();

@@ -1,6 +1,7 @@
 using DatabaseObjects;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
+using Scripting.Statements.Alter.Table;
 
 namespace Scripting.Statements.Create.Table
 {
@@ -10,11 +11,7 @@ namespace Scripting.Statements.Create.Table
         public override Node Build(IMaterializedView view)
         {
             return new Node(NonTerminalType.STATEMENT,
-                new Node(NonTerminalType.DROP,
-                    KeyWords.DROP,
-                    KeyWords.MATERIALIZED,
-                    KeyWords.VIEW,
-                    new Node(NonTerminalType.MATERIALIZED_VIEW_NAME, Nodes.Name(view.SchemaName, view.Name))),
+                new Node(NonTerminalType.DROP, MaterializedViewParts.Head(KeyWords.DROP, view.SchemaName, view.Name)),
                 Nodes.Terminator());
         }
     }

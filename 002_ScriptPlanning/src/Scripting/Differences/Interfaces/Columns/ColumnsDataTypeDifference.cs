@@ -3,10 +3,8 @@ using System.Collections.Generic;
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>The table whose columns get a new data type, and those columns.</summary>
-    public class ColumnsDataTypeDifference
+    public class ColumnsDataTypeDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public List<ColumnDataTypeDifference> ColumnsToAlterDataType { get; set; }
     }
 }

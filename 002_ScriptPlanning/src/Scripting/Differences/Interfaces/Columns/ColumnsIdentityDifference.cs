@@ -4,10 +4,8 @@ using System.Collections.Generic;
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>The table whose columns get a new identity (or lose it), and those columns as they are to be.</summary>
-    public class ColumnsIdentityDifference
+    public class ColumnsIdentityDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public List<IColumn> ColumnsToAlter { get; set; }
     }
 }

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>The table whose columns get a new nullability, and those columns.</summary>
-    public class ColumnsNullableDifference
+    public class ColumnsNullableDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public List<ColumnNullableDifference> ColumnsToAlter { get; set; }
     }
 }

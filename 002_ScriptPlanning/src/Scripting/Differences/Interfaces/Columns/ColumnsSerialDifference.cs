@@ -4,10 +4,8 @@ using System.Collections.Generic;
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>The table whose columns become serial or stop being serial, and those columns as they are to be.</summary>
-    public class ColumnsSerialDifference
+    public class ColumnsSerialDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public List<IColumn> ColumnsToAlter { get; set; }
     }
 }

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>The table whose columns get a new statistics target, and those columns.</summary>
-    public class ColumnsStatisticsDifference
+    public class ColumnsStatisticsDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public List<ColumnStatisticsDifference> ColumnsToAlter { get; set; }
     }
 }

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>The table whose columns get a new storage, and those columns.</summary>
-    public class ColumnsStorageDifference
+    public class ColumnsStorageDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public List<ColumnStorageDifference> ColumnsToAlter { get; set; }
     }
 }

@@ -4,10 +4,8 @@ using DatabaseObjects;
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>The foreign key constraints to add to the table Name in SchemaName.</summary>
-    public class AddFkConstraintsDifference
+    public class AddFkConstraintsDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public List<IForeignKeyConstraint> ConstraintsToAdd { get; set; }
     }
 }

@@ -4,10 +4,8 @@ using DatabaseObjects;
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>The unique constraints to add to the table Name in SchemaName.</summary>
-    public class AddUniqueConstraintsDifference
+    public class AddUniqueConstraintsDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public List<IUniqueConstraint> ConstraintsToAdd { get; set; }
     }
 }

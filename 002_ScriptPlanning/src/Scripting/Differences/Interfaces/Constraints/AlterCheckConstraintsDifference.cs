@@ -4,10 +4,8 @@ using DatabaseObjects;
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>The check constraints of the table Name in SchemaName to drop and then add again as they are in the source.</summary>
-    public class AlterCheckConstraintsDifference
+    public class AlterCheckConstraintsDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public List<ICheckConstraint> ConstraintsToDrop { get; set; }
         public List<ICheckConstraint> ConstraintsToAdd { get; set; }
     }

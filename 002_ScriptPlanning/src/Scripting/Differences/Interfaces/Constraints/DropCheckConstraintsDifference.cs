@@ -4,10 +4,8 @@ using DatabaseObjects;
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>The check constraints to drop from the table Name in SchemaName.</summary>
-    public class DropCheckConstraintsDifference
+    public class DropCheckConstraintsDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public List<ICheckConstraint> ConstraintsToDrop { get; set; }
     }
 }

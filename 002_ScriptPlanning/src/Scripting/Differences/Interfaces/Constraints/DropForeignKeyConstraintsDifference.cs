@@ -4,10 +4,8 @@ using DatabaseObjects;
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>The foreign key constraints to drop from the table Name in SchemaName.</summary>
-    public class DropForeignKeyConstraintsDifference
+    public class DropForeignKeyConstraintsDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public List<IForeignKeyConstraint> ConstraintsToDrop { get; set; }
     }
 }

@@ -4,10 +4,8 @@ using DatabaseObjects;
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>The unique constraints to drop from the table Name in SchemaName.</summary>
-    public class DropUniqueConstraintsDifference
+    public class DropUniqueConstraintsDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public List<IUniqueConstraint> ConstraintsToDrop { get; set; }
     }
 }

@@ -4,10 +4,8 @@ using DatabaseObjects;
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>The parent tables that a table is to inherit from as well.</summary>
-    public class AddParentsDifference
+    public class AddParentsDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public List<DatabaseObjectName> ParentsToAdd { get; set; } = new List<DatabaseObjectName>();
     }
 }

@@ -4,10 +4,8 @@ using DatabaseObjects;
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>The parent tables that a table is to stop inheriting from.</summary>
-    public class DropParentsDifference
+    public class DropParentsDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public List<DatabaseObjectName> ParentsToDrop { get; set; } = new List<DatabaseObjectName>();
     }
 }

@@ -1,10 +1,8 @@
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>Whether a table's row level security is to be enabled.</summary>
-    public class RowLevelSecurityEnabledDifference
+    public class RowLevelSecurityEnabledDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public bool RowLevelSecurityEnabled { get; set; }
     }
 }

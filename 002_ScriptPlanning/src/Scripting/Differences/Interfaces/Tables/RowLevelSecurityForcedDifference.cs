@@ -1,10 +1,8 @@
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>Whether a table's row level security is to be forced on its owner too.</summary>
-    public class RowLevelSecurityForcedDifference
+    public class RowLevelSecurityForcedDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public bool RowLevelSecurityForced { get; set; }
     }
 }

@@ -1,10 +1,8 @@
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>The index that a table is to be clustered on; null or empty for none.</summary>
-    public class TableClusterDifference
+    public class TableClusterDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public string ClusteredOn { get; set; }
     }
 }

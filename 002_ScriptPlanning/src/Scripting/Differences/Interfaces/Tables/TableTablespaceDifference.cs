@@ -1,10 +1,8 @@
 namespace Scripting.Differences.Interfaces
 {
     /// <summary>The tablespace that a table is to move to.</summary>
-    public class TableTablespaceDifference
+    public class TableTablespaceDifference : TableDifference
     {
-        public string Name { get; set; }
-        public string SchemaName { get; set; }
         public string Tablespace { get; set; }
     }
 }

@@ -9,12 +9,8 @@ namespace Scripting.Statements.Alter.Database
     {
         public override Node Build(IDatabaseNameDifference difference)
         {
-            return new Node(NonTerminalType.STATEMENT,
-                KeyWords.ALTER,
-                KeyWords.DATABASE,
-                Nodes.Name(difference.Name),
-                new Node(NonTerminalType.RENAME, KeyWords.RENAME, KeyWords.TO, Nodes.Name(difference.NewNameValue)),
-                Nodes.Terminator());
+            return new Node(NonTerminalType.STATEMENT, AlterParts.Alter(KeyWords.DATABASE, Nodes.Name(difference.Name),
+                new[] { new Node(NonTerminalType.RENAME, KeyWords.RENAME, KeyWords.TO, Nodes.Name(difference.NewNameValue)) }));
         }
     }
 }

@@ -11,12 +11,8 @@ namespace Scripting.Statements.Alter.Database
         {
             var database = string.IsNullOrEmpty(difference.DatabaseToAlter) ? difference.Name : difference.DatabaseToAlter;
 
-            return new Node(NonTerminalType.STATEMENT,
-                KeyWords.ALTER,
-                KeyWords.DATABASE,
-                Nodes.Name(database),
-                new Node(NonTerminalType.SET, KeyWords.SET, KeyWords.TABLESPACE, Nodes.Name(difference.NewTablespaceName)),
-                Nodes.Terminator());
+            return new Node(NonTerminalType.STATEMENT, AlterParts.Alter(KeyWords.DATABASE, Nodes.Name(database),
+                new[] { new Node(NonTerminalType.SET, KeyWords.SET, KeyWords.TABLESPACE, Nodes.Name(difference.NewTablespaceName)) }));
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using DatabaseObjects;
+using DatabaseObjects.Postgres;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
 using Scripting.Statements.Create.Table;
@@ -22,8 +23,8 @@ namespace Scripting.Statements.Create.Aggregate
             var argumentTypes = aggregate.ArgumentTypes ?? new List<IDataTypeName> { aggregate.StateType };
             var arguments = argumentTypes.Count == 0
                 ? new List<Node> { "*" }
-                : Nodes.CommaSeparated(argumentTypes.Select(t => new Node(NonTerminalType.ARGUMENT, new Node(TypeName(t))))).ToList();
-            var signature = new Node(Nodes.Name(aggregate.SchemaName, aggregate.Name).Value + "(" + (argumentTypes.Count == 0 ? "*" : string.Join(", ", argumentTypes.Select(TypeName))) + ")");
+                : Nodes.CommaSeparated(argumentTypes.Select(t => new Node(NonTerminalType.ARGUMENT, new Node(DataType.QualifiedCommonName(t))))).ToList();
+            var signature = new Node(Nodes.Name(aggregate.SchemaName, aggregate.Name).Value + "(" + (argumentTypes.Count == 0 ? "*" : string.Join(", ", argumentTypes.Select(DataType.QualifiedCommonName))) + ")");
 
             var create = new List<Node> { KeyWords.CREATE, "AGGREGATE", Nodes.Name(aggregate.SchemaName, aggregate.Name), "(" };
             create.AddRange(arguments);
@@ -33,7 +34,7 @@ namespace Scripting.Statements.Create.Aggregate
                 "(",
                 new Node(NonTerminalType.OPTION, "SFUNC", "=", Nodes.Name(aggregate.StateFunction.SchemaName, aggregate.StateFunction.Name)),
                 ",",
-                new Node(NonTerminalType.OPTION, "STYPE", "=", new Node(TypeName(aggregate.StateType))),
+                new Node(NonTerminalType.OPTION, "STYPE", "=", new Node(DataType.QualifiedCommonName(aggregate.StateType))),
                 ")",
                 Nodes.Terminator()
             });
@@ -41,25 +42,6 @@ namespace Scripting.Statements.Create.Aggregate
             return new Node(NonTerminalType.STATEMENT,
                 new Node(NonTerminalType.DEFINITION, create),
                 Nodes.Owner("AGGREGATE", signature, aggregate.Owner, ScriptingOptions));
-        }
-
-        /// <summary>A type as a script writes it: qualified by its schema unless it is in pg_catalog.</summary>
-        private static string TypeName(IDataTypeName type)
-        {
-            var arraySuffix = string.Empty;
-            var baseName = type.Name ?? string.Empty;
-            while (baseName.EndsWith("[]"))
-            {
-                arraySuffix += "[]";
-                baseName = baseName.Substring(0, baseName.Length - 2);
-            }
-
-            if (string.IsNullOrEmpty(type.SchemaName) || type.SchemaName == "pg_catalog")
-            {
-                return (baseName == "char" ? "\"char\"" : baseName) + arraySuffix;
-            }
-
-            return Nodes.QuoteName(type.SchemaName) + "." + Nodes.QuoteName(baseName) + arraySuffix;
         }
     }
 }

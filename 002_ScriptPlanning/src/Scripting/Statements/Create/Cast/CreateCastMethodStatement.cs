@@ -1,4 +1,5 @@
 using DatabaseObjects;
+using DatabaseObjects.Postgres;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
 
@@ -14,9 +15,9 @@ namespace Scripting.Statements.Create.Cast
                     KeyWords.CREATE,
                     "CAST",
                     "(",
-                    new Node(TypeName(cast.SourceType)),
+                    new Node(DataType.QualifiedCommonName(cast.SourceType)),
                     KeyWords.AS,
-                    new Node(TypeName(cast.TargetType)),
+                    new Node(DataType.QualifiedCommonName(cast.TargetType)),
                     ")",
                     Method(cast),
                     Context(cast),
@@ -47,25 +48,6 @@ namespace Scripting.Statements.Create.Cast
                 default:
                     return null;
             }
-        }
-
-        /// <summary>A type as a script writes it: qualified by its schema unless it is in pg_catalog.</summary>
-        private static string TypeName(IDataTypeName type)
-        {
-            var arraySuffix = string.Empty;
-            var baseName = type.Name ?? string.Empty;
-            while (baseName.EndsWith("[]"))
-            {
-                arraySuffix += "[]";
-                baseName = baseName.Substring(0, baseName.Length - 2);
-            }
-
-            if (string.IsNullOrEmpty(type.SchemaName) || type.SchemaName == "pg_catalog")
-            {
-                return (baseName == "char" ? "\"char\"" : baseName) + arraySuffix;
-            }
-
-            return Nodes.QuoteName(type.SchemaName) + "." + Nodes.QuoteName(baseName) + arraySuffix;
         }
     }
 }

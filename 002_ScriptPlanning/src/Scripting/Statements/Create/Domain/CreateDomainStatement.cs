@@ -12,23 +12,6 @@ namespace Scripting.Statements.Create.Domain
     /// <summary>CREATE DOMAIN name AS type COLLATE ... DEFAULT ... NOT NULL CHECK ...; with its owner, comment and grants.</summary>
     public class CreateDomainStatement : Statement<IDomain>
     {
-        private static readonly Dictionary<int, string> IntervalFields = new Dictionary<int, string>
-        {
-            { 1 << 2, "YEAR" },
-            { 1 << 1, "MONTH" },
-            { 1 << 3, "DAY" },
-            { 1 << 10, "HOUR" },
-            { 1 << 11, "MINUTE" },
-            { 1 << 12, "SECOND" },
-            { (1 << 2) | (1 << 1), "YEAR TO MONTH" },
-            { (1 << 3) | (1 << 10), "DAY TO HOUR" },
-            { (1 << 3) | (1 << 10) | (1 << 11), "DAY TO MINUTE" },
-            { (1 << 3) | (1 << 10) | (1 << 11) | (1 << 12), "DAY TO SECOND" },
-            { (1 << 10) | (1 << 11), "HOUR TO MINUTE" },
-            { (1 << 10) | (1 << 11) | (1 << 12), "HOUR TO SECOND" },
-            { (1 << 11) | (1 << 12), "MINUTE TO SECOND" },
-        };
-
         private readonly ScriptingOptions m_ScriptingOptions;
 
         public CreateDomainStatement(ScriptingOptions scriptingOptions)
@@ -47,7 +30,7 @@ namespace Scripting.Statements.Create.Domain
                 KeyWords.DOMAIN,
                 new Node(NonTerminalType.DOMAIN_NAME, Nodes.Name(domain.SchemaName, domain.Name)),
                 KeyWords.AS,
-                new Node(NonTerminalType.DATATYPE, new Node(DataTypeName(domain.BaseTypeName, domain.BaseTypeSchema, domain.BaseTypeModifier)))
+                new Node(NonTerminalType.DATATYPE, new Node(DataType.SqlName(domain.BaseTypeName, domain.BaseTypeSchema, domain.BaseTypeModifier)))
             };
 
             var collation = CollationName(domain.CollationName, domain.CollationSchema);
@@ -118,72 +101,6 @@ namespace Scripting.Statements.Create.Domain
             return string.IsNullOrEmpty(collationSchema)
                 ? Nodes.QuoteName(collationName)
                 : Nodes.QuoteName(collationSchema) + "." + Nodes.QuoteName(collationName);
-        }
-
-        /// <summary>A type as SQL writes it from its pg_type name, schema and type modifier: varchar 14 is character varying(10), _int4 is integer[].</summary>
-        public static string DataTypeName(string typeName, string typeSchema, int typeModifier)
-        {
-            var isArray = typeName.StartsWith("_", StringComparison.Ordinal);
-            var elementName = isArray ? typeName.Substring(1) : typeName;
-            string name;
-
-            if (string.IsNullOrEmpty(typeSchema) || typeSchema == "pg_catalog")
-            {
-                name = elementName == "char" ? "\"char\"" : WithModifier(elementName, DataType.GetDataTypeCommonName(elementName), typeModifier);
-            }
-            else
-            {
-                name = Nodes.QuoteName(typeSchema) + "." + Nodes.QuoteName(elementName);
-            }
-
-            return isArray ? name + "[]" : name;
-        }
-
-        private static string WithModifier(string internalName, string commonName, int typeModifier)
-        {
-            if (typeModifier < 0)
-            {
-                return commonName;
-            }
-
-            switch (internalName)
-            {
-                case "bpchar":
-                case "varchar":
-                    return typeModifier >= 4 ? $"{commonName}({typeModifier - 4})" : commonName;
-                case "numeric":
-                    if (typeModifier < 4)
-                    {
-                        return commonName;
-                    }
-                    var precision = ((typeModifier - 4) >> 16) & 0xffff;
-                    var scale = (((typeModifier - 4) & 0x7ff) ^ 1024) - 1024;
-                    return $"{commonName}({precision},{scale})";
-                case "bit":
-                case "varbit":
-                    return $"{commonName}({typeModifier})";
-                case "time":
-                case "timetz":
-                case "timestamp":
-                case "timestamptz":
-                    var space = commonName.IndexOf(' ');
-                    return space < 0 ? $"{commonName}({typeModifier})" : $"{commonName.Substring(0, space)}({typeModifier}){commonName.Substring(space)}";
-                case "interval":
-                    var fields = (typeModifier >> 16) & 0x7fff;
-                    var intervalPrecision = typeModifier & 0xffff;
-                    var result = commonName;
-                    if (fields != 0x7fff && IntervalFields.TryGetValue(fields, out var fieldsText))
-                    {
-                        result += " " + fieldsText;
-                    }
-                    if (intervalPrecision != 0xffff)
-                    {
-                        result += $"({intervalPrecision})";
-                    }
-                    return result;
-                default:
-                    return commonName;
-            }
         }
 
         private static bool IsNotNull(string definition)

@@ -93,7 +93,7 @@ namespace Scripting.Statements.Create.Function
             return new Node(NonTerminalType.ARGUMENT,
                 Mode(argument.ArgumentMode),
                 string.IsNullOrEmpty(argument.Name) ? null : Nodes.Name(argument.Name),
-                new Node(TypeName(argument.ArgumentType, argument.SchemaName)),
+                new Node(DataType.QualifiedCommonName(argument.ArgumentType, argument.SchemaName)),
                 string.IsNullOrEmpty(argument.Default) ? null : new Node(NonTerminalType.DEFAULT, KeyWords.DEFAULT, new Node(argument.Default)));
         }
 
@@ -117,33 +117,14 @@ namespace Scripting.Statements.Create.Function
             var tableColumns = arguments.Where(a => a.ArgumentMode == ArgMode.t).ToList();
             if (tableColumns.Count > 0)
             {
-                var columns = tableColumns.Select(a => new Node(NonTerminalType.ARGUMENT, Nodes.Name(a.Name), new Node(TypeName(a.ArgumentType, a.SchemaName))));
+                var columns = tableColumns.Select(a => new Node(NonTerminalType.ARGUMENT, Nodes.Name(a.Name), new Node(DataType.QualifiedCommonName(a.ArgumentType, a.SchemaName))));
                 return new Node(NonTerminalType.RETURNS, new Node[] { KeyWords.RETURNS, KeyWords.TABLE, "(" }.Concat(Nodes.CommaSeparated(columns)).Concat(new Node[] { ")" }));
             }
 
             return new Node(NonTerminalType.RETURNS,
                 KeyWords.RETURNS,
                 function.ReturnsSet ? (Node)"SETOF" : null,
-                new Node(TypeName(DataType.GetDataTypeCommonName(function.ReturnType), function.ReturnTypeSchema)));
-        }
-
-        /// <summary>A type as a script writes it: qualified by its schema unless it is in pg_catalog.</summary>
-        private static string TypeName(string commonName, string schemaName)
-        {
-            var arraySuffix = string.Empty;
-            var baseName = commonName ?? string.Empty;
-            while (baseName.EndsWith("[]"))
-            {
-                arraySuffix += "[]";
-                baseName = baseName.Substring(0, baseName.Length - 2);
-            }
-
-            if (string.IsNullOrEmpty(schemaName) || schemaName == "pg_catalog")
-            {
-                return (baseName == "char" ? "\"char\"" : baseName) + arraySuffix;
-            }
-
-            return Nodes.QuoteName(schemaName) + "." + Nodes.QuoteName(baseName) + arraySuffix;
+                new Node(DataType.QualifiedCommonName(DataType.GetDataTypeCommonName(function.ReturnType), function.ReturnTypeSchema)));
         }
 
         private static string Volatility(Volatility volatility)
@@ -215,7 +196,7 @@ namespace Scripting.Statements.Create.Function
         {
             var types = arguments
                 .Where(a => a.ArgumentMode != ArgMode.o && a.ArgumentMode != ArgMode.t)
-                .Select(a => (a.ArgumentMode == ArgMode.v ? "VARIADIC " : string.Empty) + TypeName(a.ArgumentType, a.SchemaName));
+                .Select(a => (a.ArgumentMode == ArgMode.v ? "VARIADIC " : string.Empty) + DataType.QualifiedCommonName(a.ArgumentType, a.SchemaName));
             return new Node(Nodes.Name(function.SchemaName, function.BaseName).Value + "(" + string.Join(", ", types) + ")");
         }
 

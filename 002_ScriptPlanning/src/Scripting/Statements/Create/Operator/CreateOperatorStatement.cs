@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using DatabaseObjects;
+using DatabaseObjects.Postgres;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
 
@@ -14,8 +15,8 @@ namespace Scripting.Statements.Create.Operator
             var options = new List<Node>
             {
                 new Node(NonTerminalType.OPERATOR_FUNCTION, "FUNCTION", "=", FunctionName(op.Function)),
-                op.LeftType == null ? null : new Node(NonTerminalType.OPERATOR_LEFTARG, "LEFTARG", "=", new Node(TypeName(op.LeftType))),
-                op.RightType == null ? null : new Node(NonTerminalType.OPERATOR_RIGHTARG, "RIGHTARG", "=", new Node(TypeName(op.RightType))),
+                op.LeftType == null ? null : new Node(NonTerminalType.OPERATOR_LEFTARG, "LEFTARG", "=", new Node(DataType.QualifiedCommonName(op.LeftType))),
+                op.RightType == null ? null : new Node(NonTerminalType.OPERATOR_RIGHTARG, "RIGHTARG", "=", new Node(DataType.QualifiedCommonName(op.RightType))),
                 op.Commutator == null ? null : new Node(NonTerminalType.OPERATOR_COMMUTATOR, "COMMUTATOR", "=", new Node("OPERATOR(" + OperatorName(op.Commutator) + ")")),
                 op.Negator == null ? null : new Node(NonTerminalType.OPERATOR_NEGATOR, "NEGATOR", "=", new Node("OPERATOR(" + OperatorName(op.Negator) + ")")),
                 op.Restrict == null ? null : new Node(NonTerminalType.OPERATOR_RESTRICT, "RESTRICT", "=", FunctionName(op.Restrict)),
@@ -36,7 +37,7 @@ namespace Scripting.Statements.Create.Operator
             create.Add(")");
             create.Add(Nodes.Terminator());
 
-            var signature = new Node(OperatorName(op) + " (" + (op.LeftType == null ? "NONE" : TypeName(op.LeftType)) + ", " + (op.RightType == null ? "NONE" : TypeName(op.RightType)) + ")");
+            var signature = new Node(OperatorName(op) + " (" + (op.LeftType == null ? "NONE" : DataType.QualifiedCommonName(op.LeftType)) + ", " + (op.RightType == null ? "NONE" : DataType.QualifiedCommonName(op.RightType)) + ")");
 
             return new Node(NonTerminalType.STATEMENT,
                 new Node(NonTerminalType.DEFINITION, create),
@@ -52,25 +53,6 @@ namespace Scripting.Statements.Create.Operator
         private static Node FunctionName(IFunctionName function)
         {
             return Nodes.Name(function.SchemaName, function.Name);
-        }
-
-        /// <summary>A type as a script writes it: qualified by its schema unless it is in pg_catalog.</summary>
-        private static string TypeName(IDataTypeName type)
-        {
-            var arraySuffix = string.Empty;
-            var baseName = type.Name ?? string.Empty;
-            while (baseName.EndsWith("[]"))
-            {
-                arraySuffix += "[]";
-                baseName = baseName.Substring(0, baseName.Length - 2);
-            }
-
-            if (string.IsNullOrEmpty(type.SchemaName) || type.SchemaName == "pg_catalog")
-            {
-                return (baseName == "char" ? "\"char\"" : baseName) + arraySuffix;
-            }
-
-            return Nodes.QuoteName(type.SchemaName) + "." + Nodes.QuoteName(baseName) + arraySuffix;
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using DatabaseObjects;
+using DatabaseObjects.Postgres;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
 using Scripting.Statements.Create.Domain;
@@ -26,7 +27,7 @@ namespace Scripting.Statements.Create.Type
                 var column = new List<Node>
                 {
                     Nodes.Name(a.Name),
-                    new Node(NonTerminalType.COLUMN_DATATYPE, new Node(CreateDomainStatement.DataTypeName(a.DataTypeName, a.DataTypeSchema, a.DataTypeModifier)))
+                    new Node(NonTerminalType.COLUMN_DATATYPE, new Node(DataType.SqlName(a.DataTypeName, a.DataTypeSchema, a.DataTypeModifier)))
                 };
                 var collation = CreateDomainStatement.CollationName(a.CollationName, a.CollationSchema);
                 if (collation != null)

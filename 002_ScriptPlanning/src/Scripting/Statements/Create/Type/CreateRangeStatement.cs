@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using DatabaseObjects;
+using DatabaseObjects.Postgres;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
 using Scripting.Statements.Create.Domain;
@@ -21,7 +22,7 @@ namespace Scripting.Statements.Create.Type
         {
             var options = new List<Node>
             {
-                new Node(NonTerminalType.OPTION, "SUBTYPE", "=", new Node(CreateDomainStatement.DataTypeName(range.SubType, null, -1)))
+                new Node(NonTerminalType.OPTION, "SUBTYPE", "=", new Node(DataType.SqlName(range.SubType, null, -1)))
             };
 
             if (!string.IsNullOrEmpty(range.SubTypeOpClass))

@@ -10,7 +10,7 @@ namespace Scripting.Statements.Alter.Table
     {
         public override Node Build(ColumnsDataTypeMaxLengthDifference difference)
         {
-            return AlterColumnParts.AlterTable(difference.SchemaName, difference.Name,
+            return AlterColumnParts.AlterTable(difference,
                 difference.ColumnsToAlterDataTypeMaxLength.Select(c => AlterColumnParts.AlterColumn(c.Name)
                     .Concat(AlterColumnParts.Type(c.Name, DataType(c), null, null))),
                 NonTerminalType.ALTER_COLUMN_DATATYPE);

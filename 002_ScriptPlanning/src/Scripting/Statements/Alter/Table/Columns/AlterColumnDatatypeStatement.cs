@@ -9,7 +9,7 @@ namespace Scripting.Statements.Alter.Table
     {
         public override Node Build(ColumnsDataTypeDifference difference)
         {
-            return AlterColumnParts.AlterTable(difference.SchemaName, difference.Name,
+            return AlterColumnParts.AlterTable(difference,
                 difference.ColumnsToAlterDataType.Select(c => AlterColumnParts.AlterColumn(c.Name)
                     .Concat(AlterColumnParts.Type(c.Name, AlterColumnParts.DataType(c.ColumnToAlter),
                         c.ColumnToAlter.CollationSchema, c.ColumnToAlter.Collation))),

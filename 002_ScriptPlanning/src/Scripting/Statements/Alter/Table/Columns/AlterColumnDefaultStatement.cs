@@ -9,11 +9,8 @@ namespace Scripting.Statements.Alter.Table
     {
         public override Node Build(ColumnsDefaultDifference difference)
         {
-            return AlterColumnParts.AlterTable(difference.SchemaName, difference.Name,
-                difference.ColumnsToAlterDefault.Select(c => AlterColumnParts.AlterColumn(c.Name).Concat(
-                    string.IsNullOrEmpty(c.Default)
-                        ? new Node[] { KeyWords.DROP, KeyWords.DEFAULT }
-                        : new Node[] { KeyWords.SET, KeyWords.DEFAULT, c.Default })),
+            return AlterColumnParts.AlterTable(difference,
+                difference.ColumnsToAlterDefault.Select(c => AlterColumnParts.AlterColumn(c.Name).Concat(AlterColumnParts.Default(c.Default))),
                 NonTerminalType.ALTER_COLUMN_DEFAULT);
         }
     }

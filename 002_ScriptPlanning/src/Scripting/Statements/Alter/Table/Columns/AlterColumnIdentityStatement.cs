@@ -18,13 +18,10 @@ namespace Scripting.Statements.Alter.Table
             var tableName = Nodes.Name(difference.SchemaName, difference.Name).Value;
             var identityColumns = difference.ColumnsToAlter.Where(c => !string.IsNullOrEmpty(c.Identity)).ToList();
 
-            return AlterColumnParts.AlterTable(difference.SchemaName, difference.Name,
-                difference.ColumnsToAlter.SelectMany(Clauses),
+            return AlterColumnParts.AlterTable(difference, difference.ColumnsToAlter.SelectMany(Clauses),
                 NonTerminalType.ALTER,
-                identityColumns.Select(c => new Node(NonTerminalType.ALTER, KeyWords.SELECT,
-                    "setval(pg_get_serial_sequence('" + tableName.Replace("'", "''") + "', '" + c.Name.Replace("'", "''") + "'), "
-                    + "COALESCE(max(" + Nodes.QuoteName(c.Name) + "), 0) + 1, false)",
-                    KeyWords.FROM, tableName, Nodes.Terminator())).ToArray());
+                identityColumns.Select(c => AlterColumnParts.SetvalPastValues(NonTerminalType.ALTER,
+                    "pg_get_serial_sequence('" + tableName.Replace("'", "''") + "', '" + c.Name.Replace("'", "''") + "')", c.Name, tableName)).ToArray());
         }
 
         private static IEnumerable<IEnumerable<Node>> Clauses(IColumn column)

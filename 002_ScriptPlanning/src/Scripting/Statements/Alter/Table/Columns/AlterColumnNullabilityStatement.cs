@@ -9,9 +9,8 @@ namespace Scripting.Statements.Alter.Table
     {
         public override Node Build(ColumnsNullableDifference difference)
         {
-            return AlterColumnParts.AlterTable(difference.SchemaName, difference.Name,
-                difference.ColumnsToAlter.Select(c => AlterColumnParts.AlterColumn(c.Name)
-                    .Concat(new Node[] { c.Nullable ? KeyWords.DROP : KeyWords.SET, KeyWords.NOT, KeyWords.NULL })),
+            return AlterColumnParts.AlterTable(difference,
+                difference.ColumnsToAlter.Select(c => AlterColumnParts.AlterColumn(c.Name).Concat(AlterColumnParts.NotNull(!c.Nullable))),
                 NonTerminalType.ALTER_COLUMN_NULL);
         }
     }

@@ -1,16 +1,17 @@
 using System.Collections.Generic;
 using System.Linq;
 using DatabaseObjects;
+using Scripting.Differences.Interfaces;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
 
 namespace Scripting.Statements.Alter.Table
 {
-    /// <summary>The parts the ALTER TABLE ... ALTER COLUMN statements share: the statement around the clauses, and a column's data type as ALTER COLUMN ... TYPE writes it.</summary>
+    /// <summary>The parts the ALTER TABLE ... ALTER COLUMN statements share: the statement around the clauses, the clauses they have in common, and a column's data type as ALTER COLUMN ... TYPE writes it.</summary>
     internal static class AlterColumnParts
     {
-        /// <summary>ALTER TABLE schema.table clause, clause, ...; each clause a node of clauseType.</summary>
-        public static Node AlterTable(string schemaName, string tableName, IEnumerable<IEnumerable<Node>> clauses, NonTerminalType clauseType, params Node[] after)
+        /// <summary>ALTER TABLE schema.table clause, clause, ...; each clause a node of clauseType, and the nodes after it.</summary>
+        public static Node AlterTable(TableDifference table, IEnumerable<IEnumerable<Node>> clauses, NonTerminalType clauseType, params Node[] after)
         {
             var clauseNodes = clauses.Select(c => new Node(clauseType, c)).ToList();
             for (var i = 0; i < clauseNodes.Count - 1; i++)
@@ -18,17 +19,35 @@ namespace Scripting.Statements.Alter.Table
                 clauseNodes[i].Children.Add(new Node(","));
             }
 
-            var children = new List<Node> { KeyWords.ALTER, KeyWords.TABLE, new Node(NonTerminalType.TABLE_NAME, Nodes.Name(schemaName, tableName)) };
-            children.AddRange(clauseNodes);
-            children.Add(Nodes.Terminator());
-            children.AddRange(after);
-            return new Node(NonTerminalType.STATEMENT, children);
+            return new Node(NonTerminalType.STATEMENT, AlterParts.AlterTable(table, clauseNodes).Concat(after));
         }
 
         /// <summary>ALTER COLUMN name.</summary>
         public static IEnumerable<Node> AlterColumn(string columnName)
         {
             return new Node[] { KeyWords.ALTER, KeyWords.COLUMN, Nodes.Name(columnName) };
+        }
+
+        /// <summary>SET DEFAULT expression, or DROP DEFAULT where there is none.</summary>
+        public static IEnumerable<Node> Default(string expression)
+        {
+            return string.IsNullOrEmpty(expression)
+                ? new Node[] { KeyWords.DROP, KeyWords.DEFAULT }
+                : new Node[] { KeyWords.SET, KeyWords.DEFAULT, expression };
+        }
+
+        /// <summary>SET NOT NULL, or DROP NOT NULL where the column is to allow NULL.</summary>
+        public static IEnumerable<Node> NotNull(bool notNull)
+        {
+            return new Node[] { notNull ? KeyWords.SET : KeyWords.DROP, KeyWords.NOT, KeyWords.NULL };
+        }
+
+        /// <summary>SELECT setval(sequence, COALESCE(max(column), 0) + 1, false) FROM table; as a node of nodeType: the sequence set past the column's values.</summary>
+        public static Node SetvalPastValues(NonTerminalType nodeType, string sequence, string columnName, string tableName)
+        {
+            return new Node(nodeType, KeyWords.SELECT,
+                "setval(" + sequence + ", COALESCE(max(" + Nodes.QuoteName(columnName) + "), 0) + 1, false)",
+                KeyWords.FROM, tableName, Nodes.Terminator());
         }
 
         /// <summary>The column's data type with its modifiers, e.g. character varying(20), fixture.fixture_mood[], never serial.</summary>

@@ -35,15 +35,11 @@ namespace Scripting.Statements.Alter.Table
                         "nextval('" + sequenceName.Replace("'", "''") + "'::regclass)" }));
                     after.Add(new Node(NonTerminalType.STATEMENT, KeyWords.ALTER, KeyWords.SEQUENCE, sequenceName, "OWNED", KeyWords.BY,
                         tableName + "." + Nodes.QuoteName(column.Name), Nodes.Terminator()));
-                    after.Add(new Node(NonTerminalType.STATEMENT, KeyWords.SELECT,
-                        "setval('" + sequenceName.Replace("'", "''") + "', COALESCE(max(" + Nodes.QuoteName(column.Name) + "), 0) + 1, false)",
-                        KeyWords.FROM, tableName, Nodes.Terminator()));
+                    after.Add(AlterColumnParts.SetvalPastValues(NonTerminalType.STATEMENT, "'" + sequenceName.Replace("'", "''") + "'", column.Name, tableName));
                 }
                 else
                 {
-                    clauses.Add(AlterColumnParts.AlterColumn(column.Name).Concat(string.IsNullOrEmpty(column.Default)
-                        ? new Node[] { KeyWords.DROP, KeyWords.DEFAULT }
-                        : new Node[] { KeyWords.SET, KeyWords.DEFAULT, column.Default }));
+                    clauses.Add(AlterColumnParts.AlterColumn(column.Name).Concat(AlterColumnParts.Default(column.Default)));
                     if (string.IsNullOrEmpty(column.Default) || !column.Default.Contains(column.Name + "_seq"))
                     {
                         after.Add(new Node(NonTerminalType.STATEMENT, KeyWords.DROP, KeyWords.SEQUENCE, KeyWords.IF, KeyWords.EXISTS,
@@ -51,10 +47,10 @@ namespace Scripting.Statements.Alter.Table
                     }
                 }
 
-                clauses.Add(AlterColumnParts.AlterColumn(column.Name).Concat(new Node[] { column.NotNull ? KeyWords.SET : KeyWords.DROP, KeyWords.NOT, KeyWords.NULL }));
+                clauses.Add(AlterColumnParts.AlterColumn(column.Name).Concat(AlterColumnParts.NotNull(column.NotNull)));
             }
 
-            var alterTable = AlterColumnParts.AlterTable(difference.SchemaName, difference.Name, clauses, NonTerminalType.ALTER, after.ToArray());
+            var alterTable = AlterColumnParts.AlterTable(difference, clauses, NonTerminalType.ALTER, after.ToArray());
             return new Node(NonTerminalType.STATEMENT, before.Concat(new[] { alterTable }));
         }
 

@@ -9,7 +9,7 @@ namespace Scripting.Statements.Alter.Table
     {
         public override Node Build(ColumnsStorageDifference difference)
         {
-            return AlterColumnParts.AlterTable(difference.SchemaName, difference.Name,
+            return AlterColumnParts.AlterTable(difference,
                 difference.ColumnsToAlter.Select(c => AlterColumnParts.AlterColumn(c.Name)
                     .Concat(new Node[] { KeyWords.SET, "STORAGE", c.Storage.ToString().ToUpperInvariant() })),
                 NonTerminalType.ALTER_COLUMN_STORAGE);

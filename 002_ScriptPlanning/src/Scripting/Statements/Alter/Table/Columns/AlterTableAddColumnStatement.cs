@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.Linq;
-using DatabaseObjects;
 using DatabaseObjects.Postgres;
 using Scripting.Differences.Interfaces;
 using Scripting.ParseTree;
@@ -24,30 +22,12 @@ namespace Scripting.Statements.Alter.Table
                 Columns = difference.ColumnsToAdd
             });
 
-            var columns = Find(createTable, NonTerminalType.TABLE_COLUMN).ToList();
-            var nodes = new List<Node> { KeyWords.ALTER, KeyWords.TABLE, new Node(NonTerminalType.TABLE_NAME, Nodes.Name(difference.SchemaName, difference.Name)) };
-            for (var i = 0; i < columns.Count; i++)
-            {
-                var definition = columns[i].Children.Where(c => c.IsNonTerminal || c.Value != ",").ToList();
-                nodes.Add(new Node(NonTerminalType.COLUMN, new Node[] { KeyWords.ADD, KeyWords.COLUMN }.Concat(definition)));
-                if (i < columns.Count - 1)
-                {
-                    nodes.Add(new Node(","));
-                }
-            }
-            nodes.Add(Nodes.Terminator());
-            nodes.AddRange(Find(createTable, NonTerminalType.COLUMN_COMMENTS));
+            var columns = AlterParts.Find(createTable, NonTerminalType.TABLE_COLUMN)
+                .Select(column => new Node(NonTerminalType.COLUMN, new Node[] { KeyWords.ADD, KeyWords.COLUMN }
+                    .Concat(column.Children.Where(c => c.IsNonTerminal || c.Value != ","))));
 
-            return new Node(NonTerminalType.STATEMENT, nodes);
-        }
-
-        private static IEnumerable<Node> Find(Node node, NonTerminalType type)
-        {
-            if (!node.IsNonTerminal)
-            {
-                return Enumerable.Empty<Node>();
-            }
-            return node.NonTerminalType == type ? new[] { node } : node.Children.SelectMany(c => Find(c, type));
+            return new Node(NonTerminalType.STATEMENT, AlterParts.AlterTable(difference, Nodes.CommaSeparated(columns))
+                .Concat(AlterParts.Find(createTable, NonTerminalType.COLUMN_COMMENTS)));
         }
     }
 }

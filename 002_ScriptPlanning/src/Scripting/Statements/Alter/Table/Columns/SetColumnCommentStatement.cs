@@ -9,12 +9,9 @@ namespace Scripting.Statements.Alter.Table
     {
         public override Node Build(ColumnCommentDifference difference)
         {
-            return new Node(NonTerminalType.STATEMENT,
-                KeyWords.COMMENT, KeyWords.ON, KeyWords.COLUMN,
+            return new Node(NonTerminalType.STATEMENT, SetCommentStatement.CommentOn(KeyWords.COLUMN,
                 new Node(NonTerminalType.TABLE_NAME, new Node(Nodes.Name(difference.SchemaName, difference.TableName).Value + "." + Nodes.QuoteName(difference.Name))),
-                KeyWords.IS,
-                string.IsNullOrEmpty(difference.Comment) ? KeyWords.NULL : Nodes.StringConstant(difference.Comment),
-                Nodes.Terminator());
+                difference.Comment));
         }
     }
 }

@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
-using DatabaseObjects;
 using Scripting.Differences.Interfaces;
 using Scripting.ParseTree;
 
@@ -11,11 +8,7 @@ namespace Scripting.Statements.Alter.Table
     {
         public override Node Build(AddFkConstraintsDifference difference)
         {
-            var actions = (difference.ConstraintsToAdd ?? new List<IForeignKeyConstraint>())
-                .Where(c => c != null)
-                .Select(ConstraintNodes.Add);
-
-            return ConstraintNodes.AlterTable(difference.SchemaName, difference.Name, actions);
+            return ConstraintNodes.DropAndAdd(difference, null, difference.ConstraintsToAdd);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Scripting.Statements.Alter.Table
                 nodes.Add(constraint.InitiallyDeferred ? "DEFERRED" : "IMMEDIATE");
             }
 
-            return ConstraintNodes.AlterTable(difference.SchemaName, difference.Name, new[] { new Node(NonTerminalType.CONSTRAINT, nodes) });
+            return ConstraintNodes.AlterTable(difference, new[] { new Node(NonTerminalType.CONSTRAINT, nodes) });
         }
     }
 }

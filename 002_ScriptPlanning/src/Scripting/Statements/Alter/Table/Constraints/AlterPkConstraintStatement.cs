@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Scripting.Differences.Interfaces;
 using Scripting.ParseTree;
 
@@ -9,17 +8,7 @@ namespace Scripting.Statements.Alter.Table
     {
         public override Node Build(AlterPrimaryKeyConstraintsDifference difference)
         {
-            var actions = new List<Node>();
-            if (difference.OldConstraint != null)
-            {
-                actions.Add(ConstraintNodes.Drop(difference.OldConstraint));
-            }
-            if (difference.NewConstraint != null)
-            {
-                actions.Add(ConstraintNodes.Add(difference.NewConstraint));
-            }
-
-            return ConstraintNodes.AlterTable(difference.SchemaName, difference.Name, actions);
+            return ConstraintNodes.DropAndAdd(difference, new[] { difference.OldConstraint }, new[] { difference.NewConstraint });
         }
     }
 }

@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
-using DatabaseObjects;
 using Scripting.Differences.Interfaces;
 using Scripting.ParseTree;
 
@@ -11,14 +8,7 @@ namespace Scripting.Statements.Alter.Table
     {
         public override Node Build(AlterUniqueConstraintsDifference difference)
         {
-            var actions = (difference.ConstraintsToDrop ?? new List<IUniqueConstraint>())
-                .Where(c => c != null)
-                .Select(ConstraintNodes.Drop)
-                .Concat((difference.ConstraintsToAdd ?? new List<IUniqueConstraint>())
-                    .Where(c => c != null)
-                    .Select(ConstraintNodes.Add));
-
-            return ConstraintNodes.AlterTable(difference.SchemaName, difference.Name, actions);
+            return ConstraintNodes.DropAndAdd(difference, difference.ConstraintsToDrop, difference.ConstraintsToAdd);
         }
     }
 }

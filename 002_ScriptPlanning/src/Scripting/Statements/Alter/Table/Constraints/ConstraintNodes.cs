@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DatabaseObjects;
+using Scripting.Differences.Interfaces;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
 using Scripting.Statements.Create.Table;
@@ -12,17 +13,21 @@ namespace Scripting.Statements.Alter.Table
     internal static class ConstraintNodes
     {
         /// <summary>ALTER TABLE schema.table action, action, ...; the actions separated by commas.</summary>
-        public static Node AlterTable(string schemaName, string tableName, IEnumerable<Node> actions)
+        public static Node AlterTable(TableDifference table, IEnumerable<Node> actions)
         {
             return new Node(NonTerminalType.STATEMENT,
-                new Node(NonTerminalType.ALTER, new Node[]
-                    {
-                        KeyWords.ALTER,
-                        KeyWords.TABLE,
-                        new Node(NonTerminalType.TABLE_NAME, Nodes.Name(schemaName, tableName))
-                    }
-                    .Concat(Nodes.CommaSeparated(actions.Where(a => a != null)))
-                    .Concat(new Node[] { Nodes.Terminator() })));
+                new Node(NonTerminalType.ALTER, AlterParts.AlterTable(table, Nodes.CommaSeparated(actions.Where(a => a != null)))));
+        }
+
+        /// <summary>ALTER TABLE schema.table DROP CONSTRAINT ..., ADD CONSTRAINT ...: the constraints to drop, then the ones to add; a null list or constraint is left out.</summary>
+        public static Node DropAndAdd<T>(TableDifference table, IEnumerable<T> toDrop, IEnumerable<T> toAdd) where T : IConstraint
+        {
+            return AlterTable(table, (toDrop ?? Enumerable.Empty<T>())
+                .Where(c => c != null)
+                .Select(c => Drop(c))
+                .Concat((toAdd ?? Enumerable.Empty<T>())
+                    .Where(c => c != null)
+                    .Select(c => Add(c))));
         }
 
         /// <summary>DROP CONSTRAINT name.</summary>
@@ -62,26 +67,13 @@ namespace Scripting.Statements.Alter.Table
                     throw new ArgumentException("Unknown kind of constraint: " + constraint?.GetType().Name, nameof(constraint));
             }
 
-            var definition = Find(new CreateTableStatement(new ScriptingOptions()).Build(table), NonTerminalType.TABLE_CONSTRAINT);
+            var definition = AlterParts.Find(new CreateTableStatement(new ScriptingOptions()).Build(table), NonTerminalType.TABLE_CONSTRAINT).FirstOrDefault();
             var last = definition.Children.LastOrDefault();
             if (last != null && !last.IsNonTerminal && last.Value == ",")
             {
                 definition.Children.Remove(last);
             }
             return definition;
-        }
-
-        private static Node Find(Node node, NonTerminalType nodeType)
-        {
-            if (!node.IsNonTerminal)
-            {
-                return null;
-            }
-            if (node.NonTerminalType == nodeType)
-            {
-                return node;
-            }
-            return node.Children.Select(c => Find(c, nodeType)).FirstOrDefault(n => n != null);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Scripting.Statements.Alter.Table
                 KeyWords.TO,
                 Nodes.Name(difference.NewConstraintName));
 
-            return ConstraintNodes.AlterTable(difference.SchemaName, difference.Name, new[] { rename });
+            return ConstraintNodes.AlterTable(difference, new[] { rename });
         }
     }
 }

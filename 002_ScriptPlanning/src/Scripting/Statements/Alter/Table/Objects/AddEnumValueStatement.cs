@@ -9,17 +9,8 @@ namespace Scripting.Statements.Alter.Table
     {
         public override Node Build(AddEnumValueDifference difference)
         {
-            return new Node(NonTerminalType.STATEMENT,
-                KeyWords.ALTER,
-                KeyWords.TYPE,
-                Nodes.Name(difference.SchemaName, difference.Name),
-                KeyWords.ADD,
-                "VALUE",
-                KeyWords.IF,
-                KeyWords.NOT,
-                KeyWords.EXISTS,
-                Nodes.StringConstant(difference.EnumValueToAdd),
-                Nodes.Terminator());
+            return new Node(NonTerminalType.STATEMENT, AlterParts.Alter(KeyWords.TYPE, Nodes.Name(difference.SchemaName, difference.Name),
+                new Node[] { KeyWords.ADD, "VALUE", KeyWords.IF, KeyWords.NOT, KeyWords.EXISTS, Nodes.StringConstant(difference.EnumValueToAdd) }));
         }
     }
 }

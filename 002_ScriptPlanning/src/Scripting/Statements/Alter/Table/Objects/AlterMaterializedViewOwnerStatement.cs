@@ -1,3 +1,4 @@
+using System.Linq;
 using Scripting.Differences.Interfaces;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
@@ -10,15 +11,8 @@ namespace Scripting.Statements.Alter.Table
         public override Node Build(MViewOwnerDifference difference)
         {
             return new Node(NonTerminalType.STATEMENT,
-                new Node(NonTerminalType.OBJECT_OWNER,
-                    KeyWords.ALTER,
-                    KeyWords.MATERIALIZED,
-                    KeyWords.VIEW,
-                    new Node(NonTerminalType.MATERIALIZED_VIEW_NAME, Nodes.Name(difference.SchemaName, difference.Name)),
-                    KeyWords.OWNER,
-                    KeyWords.TO,
-                    Nodes.Name(difference.NewOwner),
-                    Nodes.Terminator()));
+                new Node(NonTerminalType.OBJECT_OWNER, MaterializedViewParts.Head(KeyWords.ALTER, difference.SchemaName, difference.Name)
+                    .Concat(new Node[] { KeyWords.OWNER, KeyWords.TO, Nodes.Name(difference.NewOwner), Nodes.Terminator() })));
         }
     }
 }

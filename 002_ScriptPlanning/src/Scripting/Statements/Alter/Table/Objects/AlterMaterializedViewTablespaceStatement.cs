@@ -1,3 +1,4 @@
+using System.Linq;
 using Scripting.Differences.Interfaces;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
@@ -9,15 +10,8 @@ namespace Scripting.Statements.Alter.Table
     {
         public override Node Build(MViewTablespaceDifference difference)
         {
-            var tablespace = string.IsNullOrEmpty(difference.NewTablespace) ? "pg_default" : difference.NewTablespace;
-
-            return new Node(NonTerminalType.STATEMENT,
-                KeyWords.ALTER,
-                KeyWords.MATERIALIZED,
-                KeyWords.VIEW,
-                new Node(NonTerminalType.MATERIALIZED_VIEW_NAME, Nodes.Name(difference.SchemaName, difference.Name)),
-                new Node(NonTerminalType.TABLESPACE, KeyWords.SET, KeyWords.TABLESPACE, Nodes.Name(tablespace)),
-                Nodes.Terminator());
+            return new Node(NonTerminalType.STATEMENT, MaterializedViewParts.Head(KeyWords.ALTER, difference.SchemaName, difference.Name)
+                .Concat(new[] { new Node(NonTerminalType.TABLESPACE, AlterParts.SetTablespace(difference.NewTablespace)), Nodes.Terminator() }));
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Scripting.Differences.Interfaces;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
@@ -9,13 +10,8 @@ namespace Scripting.Statements.Alter.Table
     {
         public override Node Build(MviewWithDataDifference difference)
         {
-            return new Node(NonTerminalType.STATEMENT,
-                "REFRESH",
-                KeyWords.MATERIALIZED,
-                KeyWords.VIEW,
-                new Node(NonTerminalType.MATERIALIZED_VIEW_NAME, Nodes.Name(difference.SchemaName, difference.Name)),
-                difference.NewWithDataValue ? null : new Node(NonTerminalType.OPTION, KeyWords.WITH, "NO", "DATA"),
-                Nodes.Terminator());
+            return new Node(NonTerminalType.STATEMENT, MaterializedViewParts.Head("REFRESH", difference.SchemaName, difference.Name)
+                .Concat(new[] { difference.NewWithDataValue ? null : new Node(NonTerminalType.OPTION, KeyWords.WITH, "NO", "DATA"), Nodes.Terminator() }));
         }
     }
 }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DatabaseObjects;
 using Scripting.ParseTree;
-using Scripting.ParseTree.Utils;
 using Scripting.Statements.Create.Function;
 
 namespace Scripting.Statements.Alter.Table
@@ -14,14 +13,8 @@ namespace Scripting.Statements.Alter.Table
             var signature = CreateFunctionStatement.Signature(function, function.Arguments ?? new List<IFunctionArgument>());
 
             return new Node(NonTerminalType.STATEMENT,
-                new Node(NonTerminalType.COMMENT,
-                    KeyWords.COMMENT,
-                    KeyWords.ON,
-                    function.Procedure ? KeyWords.PROCEDURE : KeyWords.FUNCTION,
-                    new Node(NonTerminalType.FUNCTION_NAME, signature),
-                    KeyWords.IS,
-                    string.IsNullOrEmpty(function.Comment) ? KeyWords.NULL : Nodes.StringConstant(function.Comment),
-                    Nodes.Terminator()));
+                new Node(NonTerminalType.COMMENT, SetCommentStatement.CommentOn(function.Procedure ? KeyWords.PROCEDURE : KeyWords.FUNCTION,
+                    new Node(NonTerminalType.FUNCTION_NAME, signature), function.Comment)));
         }
     }
 }

@@ -1,16 +1,15 @@
+using System.Collections.Generic;
 using Scripting.Differences.Interfaces;
 using Scripting.ParseTree;
-using Scripting.ParseTree.Utils;
 
 namespace Scripting.Statements.Alter.Table
 {
     /// <summary>ALTER TABLE name INHERIT parent, one INHERIT a parent to add.</summary>
-    public class AddParentsStatement : Statement<AddParentsDifference>
+    public class AddParentsStatement : AlterTableStatement<AddParentsDifference>
     {
-        public override Node Build(AddParentsDifference difference)
+        protected override IEnumerable<Node> Clauses(AddParentsDifference difference)
         {
-            return new Node(NonTerminalType.STATEMENT,
-                ParentsStatements.Build(difference.SchemaName, difference.Name, "INHERIT", difference.ParentsToAdd));
+            return ParentsStatements.Clauses("INHERIT", difference.ParentsToAdd);
         }
     }
 }

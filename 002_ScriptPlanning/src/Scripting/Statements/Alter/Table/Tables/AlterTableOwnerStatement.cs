@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Scripting.Differences.Interfaces;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
@@ -5,15 +6,11 @@ using Scripting.ParseTree.Utils;
 namespace Scripting.Statements.Alter.Table
 {
     /// <summary>ALTER TABLE name OWNER TO role.</summary>
-    public class AlterTableOwnerStatement : Statement<TableOwnerDifference>
+    public class AlterTableOwnerStatement : AlterTableStatement<TableOwnerDifference>
     {
-        public override Node Build(TableOwnerDifference difference)
+        protected override IEnumerable<Node> Clauses(TableOwnerDifference difference)
         {
-            return new Node(NonTerminalType.STATEMENT,
-                KeyWords.ALTER, KeyWords.TABLE,
-                new Node(NonTerminalType.TABLE_NAME, Nodes.Name(difference.SchemaName, difference.Name)),
-                KeyWords.OWNER, KeyWords.TO, Nodes.Name(difference.Owner),
-                Nodes.Terminator());
+            return new Node[] { KeyWords.OWNER, KeyWords.TO, Nodes.Name(difference.Owner) };
         }
     }
 }

@@ -1,19 +1,15 @@
+using System.Collections.Generic;
 using Scripting.Differences.Interfaces;
 using Scripting.ParseTree;
-using Scripting.ParseTree.Utils;
 
 namespace Scripting.Statements.Alter.Table
 {
     /// <summary>ALTER TABLE name ENABLE or DISABLE ROW LEVEL SECURITY.</summary>
-    public class AlterTableRowLevelSecurityEnabled : Statement<RowLevelSecurityEnabledDifference>
+    public class AlterTableRowLevelSecurityEnabled : AlterTableStatement<RowLevelSecurityEnabledDifference>
     {
-        public override Node Build(RowLevelSecurityEnabledDifference difference)
+        protected override IEnumerable<Node> Clauses(RowLevelSecurityEnabledDifference difference)
         {
-            return new Node(NonTerminalType.STATEMENT,
-                KeyWords.ALTER, KeyWords.TABLE,
-                new Node(NonTerminalType.TABLE_NAME, Nodes.Name(difference.SchemaName, difference.Name)),
-                difference.RowLevelSecurityEnabled ? "ENABLE" : "DISABLE", "ROW", "LEVEL", "SECURITY",
-                Nodes.Terminator());
+            return new Node[] { difference.RowLevelSecurityEnabled ? "ENABLE" : "DISABLE", "ROW", "LEVEL", "SECURITY" };
         }
     }
 }

@@ -1,21 +1,16 @@
 using System.Collections.Generic;
-using System.Linq;
 using DatabaseObjects;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
 
 namespace Scripting.Statements.Alter.Table
 {
-    /// <summary>The parts of ALTER TABLE name INHERIT parent, ... and NO INHERIT parent, ...: one action a parent.</summary>
+    /// <summary>The clauses of ALTER TABLE name INHERIT parent, ... and NO INHERIT parent, ...: one action a parent.</summary>
     internal static class ParentsStatements
     {
-        public static IEnumerable<Node> Build(string schemaName, string name, string action, List<DatabaseObjectName> parents)
+        public static IEnumerable<Node> Clauses(string action, List<DatabaseObjectName> parents)
         {
             parents = parents ?? new List<DatabaseObjectName>();
-
-            yield return KeyWords.ALTER;
-            yield return KeyWords.TABLE;
-            yield return new Node(NonTerminalType.TABLE_NAME, Nodes.Name(schemaName, name));
 
             for (var i = 0; i < parents.Count; i++)
             {
@@ -23,8 +18,6 @@ namespace Scripting.Statements.Alter.Table
                 var parentName = Nodes.Name(parents[i].SchemaName, parents[i].Name).Value + (i < parents.Count - 1 ? "," : string.Empty);
                 yield return new Node(NonTerminalType.ALTER_TABLE_INHERIT, new Node(action), new Node(parentName));
             }
-
-            yield return Nodes.Terminator();
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Scripting.Differences.Interfaces;
 using Scripting.ParseTree;
 using Scripting.ParseTree.Utils;
@@ -10,11 +11,19 @@ namespace Scripting.Statements
         public override Node Build(CommentDifference difference)
         {
             return new Node(NonTerminalType.STATEMENT,
-                KeyWords.COMMENT, KeyWords.ON, difference.ObjectType ?? KeyWords.TABLE,
-                new Node(NonTerminalType.TABLE_NAME, Nodes.Name(difference.SchemaName, difference.Name)),
+                CommentOn(difference.ObjectType ?? KeyWords.TABLE, new Node(NonTerminalType.TABLE_NAME, Nodes.Name(difference.SchemaName, difference.Name)), difference.Comment));
+        }
+
+        /// <summary>COMMENT ON objectKind name IS 'comment'; IS NULL where the comment is null or empty: the parts the COMMENT statements share.</summary>
+        internal static IEnumerable<Node> CommentOn(Node objectKind, Node name, string comment)
+        {
+            return new Node[]
+            {
+                KeyWords.COMMENT, KeyWords.ON, objectKind, name,
                 KeyWords.IS,
-                string.IsNullOrEmpty(difference.Comment) ? KeyWords.NULL : Nodes.StringConstant(difference.Comment),
-                Nodes.Terminator());
+                string.IsNullOrEmpty(comment) ? KeyWords.NULL : Nodes.StringConstant(comment),
+                Nodes.Terminator()
+            };
         }
     }
 }
