@@ -82,6 +82,18 @@ namespace PgSchema.Tests
             Assert.Equal(commonName, DataType.GetDataTypeCommonName(internalName));
         }
 
+        [Theory]
+        [InlineData("varchar", "pg_catalog", 14, "character varying(10)")]
+        [InlineData("_numeric", "pg_catalog", 329730, "numeric(5,-2)[]")]
+        [InlineData("timestamptz", "pg_catalog", 3, "timestamp(3) with time zone")]
+        [InlineData("char", "pg_catalog", -1, "\"char\"")]
+        [InlineData("bpchar", "pg_catalog", -1, "bpchar")]
+        [InlineData("fixture_mood", "fixture", -1, "fixture.fixture_mood")]
+        public void CatalogTypesAreWrittenWithModifiersAndSchemas(string typeName, string schemaName, int typeModifier, string sql)
+        {
+            Assert.Equal(sql, DataType.SqlName(typeName, schemaName, typeModifier));
+        }
+
         [Fact]
         public void AclItemsBecomePrivileges()
         {

@@ -59,14 +59,14 @@ namespace DatabaseObjects.Postgres
 
         /// <summary>
         /// A type as SQL writes it from its pg_type name, schema and type modifier: varchar 14 is character varying(10), _int4 is integer[];
-        /// a type outside pg_catalog is qualified by its schema. bpchar without a modifier is written character, as CREATE DOMAIN and CREATE TYPE have always written it.
+        /// a type outside pg_catalog is qualified by its schema.
         /// </summary>
         public static string SqlName(string typeName, string typeSchema, int typeModifier)
         {
             var isArray = typeName.StartsWith('_');
             var elementName = isArray ? typeName.Substring(1) : typeName;
             var name = IsBuiltIn(typeSchema)
-                ? WithModifier(elementName, typeModifier, bareBpcharAsCharacter: true)
+                ? WithModifier(elementName, typeModifier)
                 : Qualified(typeSchema, elementName);
 
             return isArray ? name + "[]" : name;
@@ -99,12 +99,11 @@ namespace DatabaseObjects.Postgres
         /// <summary>
         /// A pg_catalog type, named internally, as SQL writes it with its type modifier: varchar 14 is character varying(10), numeric 327686 is numeric(5,2),
         /// timestamptz 3 is timestamp(3) with time zone, interval 458751 is interval YEAR TO MONTH. "char" is quoted, else it would read as character(1),
-        /// and bpchar without a modifier stays bpchar. The switches keep what each caller has always written: foreign table columns leave "char" unquoted,
-        /// CREATE DOMAIN and CREATE TYPE write bpchar without a modifier as character, and table columns read numeric's scale from 16 bits (see Scale).
+        /// and bpchar without a modifier stays bpchar (character alone would be character(1)).
         /// </summary>
-        public static string WithModifier(string internalName, int typeModifier, bool quoteChar = true, bool bareBpcharAsCharacter = false, bool scaleOf16Bits = false)
+        public static string WithModifier(string internalName, int typeModifier)
         {
-            if (quoteChar && internalName == "char")
+            if (internalName == "char")
             {
                 return "\"char\"";
             }
@@ -112,7 +111,7 @@ namespace DatabaseObjects.Postgres
             var commonName = GetDataTypeCommonName(internalName);
             if (typeModifier < 0)
             {
-                return internalName == "bpchar" && !bareBpcharAsCharacter ? "bpchar" : commonName;
+                return internalName == "bpchar" ? "bpchar" : commonName;
             }
 
             switch (internalName)
@@ -125,7 +124,7 @@ namespace DatabaseObjects.Postgres
                     return maxLength == null ? commonName : $"{commonName}({maxLength})";
                 case "numeric":
                     var precision = Precision(internalName, typeModifier);
-                    return precision == null ? commonName : $"{commonName}({precision},{Scale(internalName, typeModifier, scaleOf16Bits)})";
+                    return precision == null ? commonName : $"{commonName}({precision},{Scale(internalName, typeModifier)})";
                 case "time":
                 case "timetz":
                 case "timestamp":
@@ -182,16 +181,15 @@ namespace DatabaseObjects.Postgres
 
         /// <summary>
         /// The scale a type modifier gives numeric: its low 11 bits, signed, since PostgreSQL 15 allows a negative scale; null for other types or no modifier.
-        /// With scaleOf16Bits the low 16 bits are read instead, as table columns have always read them (a negative scale then reads as 2048 more).
         /// </summary>
-        public static int? Scale(string internalName, int typeModifier, bool scaleOf16Bits = false)
+        public static int? Scale(string internalName, int typeModifier)
         {
             if (internalName != "numeric" || typeModifier < 4)
             {
                 return null;
             }
 
-            return scaleOf16Bits ? (short)((typeModifier - 4) & 0xffff) : (((typeModifier - 4) & 0x7ff) ^ 1024) - 1024;
+            return (((typeModifier - 4) & 0x7ff) ^ 1024) - 1024;
         }
 
         private static bool IsBuiltIn(string typeSchema)

@@ -74,7 +74,7 @@ namespace DatabaseObjects.Postgres
         private static string GetDataType(Catalogs.V2.PgOrdinaryForeignTableAttribute attribute)
         {
             var baseName = IsArray(attribute) ? attribute.DataTypeName.Substring(1) : attribute.DataTypeName;
-            return attribute.DataTypeSchema == "pg_catalog" ? DataType.WithModifier(baseName, attribute.AttTypMod, quoteChar: false) : baseName;
+            return attribute.DataTypeSchema == "pg_catalog" ? DataType.WithModifier(baseName, attribute.AttTypMod) : baseName;
         }
     }
 }
