@@ -31,6 +31,7 @@ COMMENT ON SCHEMA fixture IS 'fixture schema';
 
 -- Extension (contrib) installed in the fixture schema
 CREATE EXTENSION citext SCHEMA fixture;
+CREATE EXTENSION postgres_fdw SCHEMA fixture;
 
 -- Enum, composite type, domain, range
 CREATE TYPE fixture.fixture_mood AS ENUM ('sad', 'ok', 'happy');

@@ -1124,7 +1124,8 @@ ORDER BY a.attnum";
             FROM pg_foreign_data_wrapper f 
             INNER JOIN pg_roles r ON f.fdwowner = r.oid 
             LEFT JOIN pg_catalog.pg_proc p ON f.fdwhandler=p.oid
-            LEFT JOIN pg_catalog.pg_proc p1 ON f.fdwvalidator=p1.oid";
+            LEFT JOIN pg_catalog.pg_proc p1 ON f.fdwvalidator=p1.oid
+            WHERE f.oid NOT IN (SELECT objid FROM pg_depend WHERE deptype = 'e')";
 
         private const string m_PgExtension = @"SELECT
             e.oid
