@@ -8,11 +8,8 @@ namespace Scripting
         public static readonly KeyWords ADD = new KeyWords(0, "ADD");
         public static readonly KeyWords ALL = new KeyWords(1, "ALL");
         public static readonly KeyWords ALTER = new KeyWords(2, "ALTER");
-        public static readonly KeyWords AND = new KeyWords(3, "AND");
         public static readonly KeyWords AS = new KeyWords(4, "AS");
-        public static readonly KeyWords ASC = new KeyWords(5, "ASC");
         public static readonly KeyWords BY = new KeyWords(6, "BY");
-        public static readonly KeyWords CASCADE = new KeyWords(7, "CASCADE");
         public static readonly KeyWords CHECK = new KeyWords(8, "CHECK");
         public static readonly KeyWords COLLATE = new KeyWords(9, "COLLATE");
         public static readonly KeyWords COLUMN = new KeyWords(10, "COLUMN");
@@ -24,7 +21,6 @@ namespace Scripting
         public static readonly KeyWords DEFAULT = new KeyWords(16, "DEFAULT");
         public static readonly KeyWords DEFERRABLE = new KeyWords(17, "DEFERRABLE");
         public static readonly KeyWords DELETE = new KeyWords(18, "DELETE");
-        public static readonly KeyWords DESC = new KeyWords(19, "DESC");
         public static readonly KeyWords DOMAIN = new KeyWords(20, "DOMAIN");
         public static readonly KeyWords DROP = new KeyWords(21, "DROP");
         public static readonly KeyWords EXECUTE = new KeyWords(22, "EXECUTE");
@@ -42,7 +38,6 @@ namespace Scripting
         public static readonly KeyWords INHERITS = new KeyWords(34, "INHERITS");
         public static readonly KeyWords INIT = new KeyWords(35, "INIT");
         public static readonly KeyWords INITIALLY = new KeyWords(36, "INITIALLY");
-        public static readonly KeyWords INSERT = new KeyWords(37, "INSERT");
         public static readonly KeyWords IS = new KeyWords(38, "IS");
         public static readonly KeyWords KEY = new KeyWords(39, "KEY");
         public static readonly KeyWords LANGUAGE = new KeyWords(40, "LANGUAGE");
