@@ -143,6 +143,20 @@ namespace PgSchema.Tests
             Assert.Empty(ownerPlanner.Plan(new[] { otherOwner }, ScriptingDirection.DeployingToY, new ScriptingOptions { IgnoreOwner = true }).Changes);
         }
 
+        [Fact]
+        public void RoutineCommentsNameTheirKind()
+        {
+            var procedure = ProceduresGetter.GetProcedures(fixture.Catalog, "fixture").Single().CreateObject();
+            var commented = ProceduresGetter.GetProcedures(fixture.Catalog, "fixture").Single().CreateObject();
+            commented.Comment = "touches a parent";
+            var comparison = new Comparison<IFunction> { X = commented, Y = procedure, Name = procedure.Name, SchemaName = procedure.SchemaName };
+            comparison.Differences.Add(new Difference<IFunction> { X = commented, Y = procedure, DifferenceProperty = DifferenceProperty.Comment, XValue = commented.Comment, YValue = procedure.Comment });
+
+            var plan = new ScriptPlanner(new Planner[] { new AlterPlanner<IFunction>(new SetFunctionCommentPlaner()) }).Plan(new[] { comparison });
+
+            Assert.Contains("COMMENT ON PROCEDURE fixture.fixture_touch(text)", new PgScriptFormatter().Format(plan).ScriptText());
+        }
+
         private static ITable Table(PgCatalog catalog) =>
             TablesGetter.GetTables(catalog, "fixture").Single(t => t.Name == "fixture_parent").CreateObject();
 

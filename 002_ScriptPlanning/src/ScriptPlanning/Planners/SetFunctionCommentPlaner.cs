@@ -23,6 +23,7 @@ namespace ScriptPlanning
                 BaseName = targetFunction.BaseName,
                 SchemaName = targetFunction.SchemaName,
                 Arguments = targetFunction.Arguments,
+                Procedure = targetFunction.Procedure,
                 Comment = newComment
             };
 
