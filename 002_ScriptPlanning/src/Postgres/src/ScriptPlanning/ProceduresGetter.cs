@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using System.Linq;
 using Catalogs;
 using Comparison.Comparers;
 using DatabaseObjects;
-using DatabaseObjects.Postgres;
 
 namespace ScriptPlanning
 {
@@ -14,36 +12,16 @@ namespace ScriptPlanning
             return GetProcedures(catalog, string.IsNullOrWhiteSpace(schemaName) ? new List<string>() : new List<string> {schemaName});
         }
 
+        /// <summary>Procedures are made as functions are: FunctionsGetter over a catalog whose functions are the procedures.</summary>
         public static List<DatabaseObjectCreator<IFunction>> GetProcedures(PgCatalog catalog, List<string> schemaNames = null)
         {
-            var procedures = new List<DatabaseObjectCreator<IFunction>>();
-
-            var functionMaker = new FunctionMaker();
-
-            foreach (var pgProcedure in catalog.PgProcedures)
+            var procedures = new PgCatalog
             {
-                var args = !string.IsNullOrWhiteSpace(pgProcedure.Value.ProArgTypes)
-                    ? pgProcedure.Value.ProArgTypes?.Split(" ")
-                        .Select(oid => DataType.GetDataTypeCommonName(
-                            catalog.PgFunctionArgumentTypes[new Oid(uint.Parse(oid))].TypName))
-                    : new List<string>();
-                    
-                procedures.Add(new DatabaseObjectCreator<IFunction>(
-                    () =>
-                    {
-                        return functionMaker.CreateFunction(pgProcedure.Value, catalog.PgFunctionArgumentTypes);
-                    }
-                    )
-                    {
-                        SchemaName = pgProcedure.Value.ProNamespace,
-                        Name = pgProcedure.Value.ProName + " " + string.Join(',', args)
-                    }
-                );
-                
-            }
+                PgFunctions = catalog.PgProcedures,
+                PgFunctionArgumentTypes = catalog.PgFunctionArgumentTypes
+            };
 
-            return procedures;
+            return FunctionsGetter.GetFunctions(procedures, schemaNames);
         }
-        
     }
 }
