@@ -64,12 +64,25 @@ namespace PgSchema.Tests
             var expression = Assert.Single(Index("fixture_parent_lower_name_idx").Columns);
             var including = Index("fixture_child_parent_incl_idx");
             var pattern = Assert.Single(Index("fixture_parent_code_pattern_idx").Columns);
+            var calls = Index("fixture_parent_coalesce_idx");
 
             Assert.True(expression.IsExpression);
             Assert.Equal("lower(name)", expression.Expression);
             Assert.Equal(new[] { "parent_id" }, including.Columns.Select(c => c.Name));
             Assert.Equal(new[] { "qty" }, including.IncludedColumns.Select(c => c.Name));
             Assert.Equal(("code", "text_pattern_ops"), (pattern.Name, pattern.OperatorClassName));
+            Assert.Equal(new[] { "COALESCE(name, code)", "lower(code)" }, calls.Columns.Select(c => c.Expression));
+
+            var catalog = new Catalogs.PgCatalog();
+            catalog.PgClasses[new Catalogs.Oid(1)] = new Catalogs.PgClass { Oid = new Catalogs.Oid(1), RelName = "t" };
+            catalog.PgAttributes[new Catalogs.Oid(1)] = new() { new Catalogs.PgAttribute { AttName = "id", AttNum = 1 } };
+            catalog.PgNamespaces[new Catalogs.Oid(3)] = new Catalogs.PgNamespace { NspName = "s" };
+            catalog.PgIndexes[new Catalogs.Oid(2)] = new Catalogs.PgIndex { IndRelId = new Catalogs.Oid(1), IndKey = "1", IndIsUnique = true, IndIsPrimary = true };
+            catalog.PgIndexes[new Catalogs.Oid(4)] = new Catalogs.PgIndex { IndRelId = new Catalogs.Oid(1), IndKey = "0 0", IndExpr = "COALESCE(b, c), lower(c)" };
+            var primary = IndexFactory.CreateIndex(catalog, new Catalogs.PgClass { Oid = new Catalogs.Oid(2), RelName = "t_pk", RelNamespace = new Catalogs.Oid(3) });
+            var made = IndexFactory.CreateIndex(catalog, new Catalogs.PgClass { Oid = new Catalogs.Oid(4), RelName = "t_idx", RelNamespace = new Catalogs.Oid(3) });
+            Assert.True(primary.IsPrimary);
+            Assert.Equal(new[] { "COALESCE(b, c)", "lower(c)" }, made.Columns.Select(c => c.Expression));
         }
 
         [Theory]
@@ -97,11 +110,11 @@ namespace PgSchema.Tests
         [Fact]
         public void AclItemsBecomePrivileges()
         {
-            var acl = FactoryUtils.CreatePrivileges("{=X/postgres,\"my role\"=r*w/postgres,bob=UC/\"the owner\"}");
+            var acl = FactoryUtils.CreatePrivileges(@"{=X/postgres,""\""my role\""=r*w/postgres"",""bob=UC/\""the owner\"""",""\""a\""\""b,c\""=w/postgres""}");
 
-            Assert.Equal(new[] { "", "my role", "bob" }, acl.Select(a => a.Grantee));
-            Assert.Equal(new[] { "postgres", "postgres", "the owner" }, acl.Select(a => a.Grantor));
-            Assert.Equal(new[] { "EXECUTE", "SELECT,UPDATE", "USAGE,CREATE" }, acl.Select(a => string.Join(",", a.Privileges)));
+            Assert.Equal(new[] { "", "my role", "bob", "a\"b,c" }, acl.Select(a => a.Grantee));
+            Assert.Equal(new[] { "postgres", "postgres", "the owner", "postgres" }, acl.Select(a => a.Grantor));
+            Assert.Equal(new[] { "EXECUTE", "SELECT,UPDATE", "USAGE,CREATE", "UPDATE" }, acl.Select(a => string.Join(",", a.Privileges)));
             Assert.Empty(FactoryUtils.CreatePrivileges(null));
         }
     }

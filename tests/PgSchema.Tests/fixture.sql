@@ -82,6 +82,7 @@ CREATE SEQUENCE fixture.fixture_counter START 100 INCREMENT 5;
 CREATE INDEX fixture_parent_lower_name_idx ON fixture.fixture_parent (lower(name));
 CREATE INDEX fixture_child_parent_incl_idx ON fixture.fixture_child (parent_id) INCLUDE (qty);
 CREATE INDEX fixture_parent_code_pattern_idx ON fixture.fixture_parent (code text_pattern_ops);
+CREATE INDEX fixture_parent_coalesce_idx ON fixture.fixture_parent (coalesce(name, code), lower(code));
 
 -- Functions (IN args with default; OUT/INOUT args), procedure
 CREATE FUNCTION fixture.fixture_add(a integer, b integer DEFAULT 1)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Utils;
 
 namespace DatabaseObjects.Postgres
 {
@@ -37,7 +38,7 @@ namespace DatabaseObjects.Postgres
         {
             var attributesNums = pgClassIndex.IndKey?.Split(" ") ?? new string[]{};
             var oprClassOids = pgClassIndex.IndClass?.Split(" ") ?? new string[]{};
-            var expressions = pgClassIndex.IndExpr?.Split(new string[] { ",\n", ",\r\n", ", " }, StringSplitOptions.None).ToList() ?? new List<string>();
+            var expressions = FactoryUtils.SplitExpressions(pgClassIndex.IndExpr);
             var pgColumns = pgIndexAttributes.ContainsKey(pgClassIndex.Oid) ? pgIndexAttributes[pgClassIndex.Oid] : new List<Catalogs.V2.PgClassIndexAttribute>();
             index.Columns = new List<IColumnName>();
             index.IncludedColumns = new List<IColumnName>();

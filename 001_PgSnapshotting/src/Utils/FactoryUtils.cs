@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using DatabaseObjects;
 
 namespace Utils
@@ -59,26 +60,82 @@ namespace Utils
             return privileges;
         }
 
+        /// <summary>
+        /// Splits the items of an array's text at the commas outside quotes, taking off the array's quotes and
+        /// backslash escapes: "\"my role\"=r/postgres" is the item "my role"=r/postgres.
+        /// </summary>
         private static IEnumerable<string> SplitItems(string aclItems)
         {
             var inQuotes = false;
-            var start = 0;
+            var item = new StringBuilder();
             for (int i = 0; i < aclItems.Length; i++)
             {
-                if (aclItems[i] == '"')
+                if (aclItems[i] == '\\')
+                {
+                    item.Append(aclItems[++i]);
+                }
+                else if (aclItems[i] == '"')
                 {
                     inQuotes = !inQuotes;
                 }
                 else if (aclItems[i] == ',' && !inQuotes)
                 {
-                    yield return aclItems.Substring(start, i - start);
+                    yield return item.ToString();
+                    item.Clear();
+                }
+                else
+                {
+                    item.Append(aclItems[i]);
+                }
+            }
+            if (item.Length > 0)
+            {
+                yield return item.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Splits a list of expressions as pg_get_expr writes it, such as COALESCE(b, c), lower(c),
+        /// at the commas outside parentheses, brackets and quotes.
+        /// </summary>
+        public static List<string> SplitExpressions(string expressions)
+        {
+            var items = new List<string>();
+            if (string.IsNullOrEmpty(expressions))
+            {
+                return items;
+            }
+
+            var depth = 0;
+            var quote = '\0';
+            var start = 0;
+            for (int i = 0; i < expressions.Length; i++)
+            {
+                var c = expressions[i];
+                if (quote != '\0')
+                {
+                    quote = c == quote ? '\0' : quote;
+                }
+                else if (c == '\'' || c == '"')
+                {
+                    quote = c;
+                }
+                else if (c == '(' || c == '[')
+                {
+                    depth++;
+                }
+                else if (c == ')' || c == ']')
+                {
+                    depth--;
+                }
+                else if (c == ',' && depth == 0)
+                {
+                    items.Add(expressions.Substring(start, i - start).Trim());
                     start = i + 1;
                 }
             }
-            if (start < aclItems.Length)
-            {
-                yield return aclItems.Substring(start);
-            }
+            items.Add(expressions.Substring(start).Trim());
+            return items;
         }
 
         private static string Unquote(string name)

@@ -5,6 +5,7 @@ namespace Catalogs
         public Oid IndexRelId { get; set; }
         public Oid IndRelId { get; set; }
         public bool IndIsUnique { get; set; }
+        public bool IndIsPrimary { get; set; }
         public bool IndIsExclusion { get; set; }
         public bool IndImmediate { get; set; }
         public string IndKey { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Utils;
 using DatabaseObjects;
 
 namespace DatabaseObjects.Postgres
@@ -19,6 +20,7 @@ namespace DatabaseObjects.Postgres
                 Oid = pgClass.Oid.Value,
                 SchemaName = schema,
                 IsUnique = pgIndex.IndIsUnique,
+                IsPrimary = pgIndex.IndIsPrimary,
                 IsImmediate = pgIndex.IndImmediate,
                 IsExclusion = pgIndex.IndIsExclusion,
                 AccessMethod = accessMethod,
@@ -35,7 +37,7 @@ namespace DatabaseObjects.Postgres
         private static void BuildColumns(Catalogs.PgCatalog pgCatalog, Catalogs.PgClass tableIndexIsOn, Catalogs.PgIndex pgIndex, Index index)
         {
             var attributesNums = pgIndex.IndKey?.Split(" ") ?? new string[]{};
-            var expressions = pgIndex.IndExpr?.Split(new string[] { ",\n", ",\r\n", ", " }, StringSplitOptions.None).ToList() ?? new List<string>();
+            var expressions = FactoryUtils.SplitExpressions(pgIndex.IndExpr);
             var pgColumns = pgCatalog.PgAttributes[tableIndexIsOn.Oid];
             index.Columns = new List<IColumnName>();
             for (int i = 0; i < attributesNums.Count(); i++)
