@@ -122,7 +122,7 @@ namespace PgSchema.Tests
         }
 
         [Fact]
-        public void CreatePlannersFollowTheDirectionAndOwnerPlannersTheOptions()
+        public void PlannersFollowTheDirectionAndOwnerPlannersTheOptions()
         {
             var schema = SchemasGetter.GetSchemas(fixture.Catalog, "fixture").Single().CreateObject();
             var onlyInX = new List<Comparison> { new Comparison<ISchema> { X = schema, Name = schema.Name } };
@@ -141,6 +141,16 @@ namespace PgSchema.Tests
 
             Assert.Contains("OWNER", new PgScriptFormatter().Format(ownerPlanner.Plan(new[] { otherOwner })).ScriptText());
             Assert.Empty(ownerPlanner.Plan(new[] { otherOwner }, ScriptingDirection.DeployingToY, new ScriptingOptions { IgnoreOwner = true }).Changes);
+
+            var database = (Comparing.ComparableDatabaseObjects.Interfaces.IDatabase)DatabasesGetter.GetDatabases(fixture.Catalog, new List<string>()).Single().CreateObject();
+            var otherSpace = new Comparison<Comparing.ComparableDatabaseObjects.Interfaces.IDatabase> { X = database, Y = database, Name = database.Name };
+            otherSpace.Differences.Add(new Difference<IDatabase> { X = database, Y = database, DifferenceProperty = DifferenceProperty.Tablespace, XValue = "fixture_space", YValue = "pg_default" });
+            var spacePlanner = new ScriptPlanner(new Planner[] { new AlterDatabaseTablespacePlanner() });
+            var toY = spacePlanner.Plan(new[] { otherSpace }, ScriptingDirection.DeployingToY);
+
+            Assert.Equal(otherSpace.Differences, toY.Changes.Single().Differences);
+            Assert.Contains("SET TABLESPACE fixture_space", new PgScriptFormatter().Format(toY).ScriptText());
+            Assert.Contains("SET TABLESPACE pg_default", new PgScriptFormatter().Format(spacePlanner.Plan(new[] { otherSpace }, ScriptingDirection.DeployingToX)).ScriptText());
         }
 
         [Fact]

@@ -46,6 +46,11 @@ namespace PgSchema.Tests
 
             var recreated = Snapshots.Take(copy);
             Assert.Equal(ObjectNames(fixture.Catalog), ObjectNames(recreated));
+
+            var publicOnly = new ScriptsFolderOptions();
+            publicOnly.SchemaNames.Add("public");
+            new ScriptsFolderCreator().Create(fixture.Catalog, publicOnly, output.Directory);
+            Assert.Equal(new[] { "public.sql" }, Directory.GetFileSystemEntries(Path.Combine(folder, "schemas")).Select(Path.GetFileName));
         }
 
         private static List<string> Replay(string folder, TestDatabase database)

@@ -22,18 +22,19 @@ namespace ScriptPlanning
             foreach (Comparison<IDatabase> databaseComparison in comparisonObjects)
             {
                 Difference<DatabaseObjects.IDatabase> tablespaceDifference = databaseComparison.Differences.First(d => d.DifferenceProperty == DifferenceProperty.Tablespace) as Difference<DatabaseObjects.IDatabase>;
+                var databaseToAlter = script.Direction == ScriptingDirection.DeployingToY ? databaseComparison.YObject : databaseComparison.XObject;
 
                 IDatabaseTablespaceDifference alterDatabaseTablespaceDifference
                     = new DatabaseTablespaceDifference()
                     {
-                        DatabaseToAlter = databaseComparison.YObject.Name,                        
-                        NewTablespaceName = tablespaceDifference.XValue as string                       
+                        DatabaseToAlter = databaseToAlter.Name,
+                        NewTablespaceName = (script.Direction == ScriptingDirection.DeployingToY ? tablespaceDifference.XValue : tablespaceDifference.YValue) as string
                     };
 
                 ScriptStatement scriptStatement = new ScriptStatement(
                     new AlterDatabaseTablespaceStatement().Build(alterDatabaseTablespaceDifference), StatementType.AlterDatabaseTablespace);
 
-                script.AddScriptStatement(scriptStatement, databaseComparison.YObject, databaseComparison, new[] { tablespaceDifference });
+                script.AddScriptStatement(scriptStatement, databaseToAlter, databaseComparison, new[] { tablespaceDifference });
 
             }
         }       

@@ -22,6 +22,11 @@ namespace ScriptPlanning
 
             foreach (var pgType in catalog.PgClassCompositeTypes)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgType.Value.TypNamespace))
+                {
+                    continue;
+                }
+
                 result.Add(new DatabaseObjectCreator<ICompositeType>(() => compositeTypeMaker.CreateCompositeType(pgType.Value, catalog.PgCompositeTypeAttributes))
                 {
                     Name = pgType.Value.TypName,

@@ -43,13 +43,13 @@ namespace ScriptPlanning
 
         public void AddScriptStatement(ScriptStatement statement, INameable affectedObject, Comparison.Comparison relatedComparison, IEnumerable<IDifference> relatedDifferences = null)
         {
-            var diff = new List<IDifference>();
+            var diff = relatedDifferences?.ToList() ?? new List<IDifference>();
             Changes.Add(new ScriptChange(statement, relatedComparison, affectedObject, diff));
         }
 
         public void AddScriptStatement(ScriptStatement statement, List<INameable> affectedObjects, Comparison.Comparison relatedComparison, IEnumerable<IDifference> relatedDifferences = null)
         {
-            var diff = new List<IDifference>();
+            var diff = relatedDifferences?.ToList() ?? new List<IDifference>();
             Changes.Add(new ScriptChange(statement, relatedComparison, affectedObjects, diff));
         }
     }

@@ -15,12 +15,18 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<IAccessMethod>> GetAccessMethods(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var accessMethods = new List<DatabaseObjectCreator<IAccessMethod>>();
 
             var accessMethodMaker = new AccessMethodMaker();
 
             foreach (var pgAm in catalog.PgAccessMethods)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgAm.Value.NspName))
+                {
+                    continue;
+                }
+
                 accessMethods.Add(new DatabaseObjectCreator<IAccessMethod>(() =>
                     {
                         return accessMethodMaker.Create(pgAm.Value);

@@ -15,12 +15,18 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<IAggregate>> GetAggregates(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var aggregates = new List<DatabaseObjectCreator<IAggregate>>();
 
             var aggregateMaker = new AggregateMaker();
 
             foreach (var pgAggregate in catalog.PgAggregates)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgAggregate.AggSchema))
+                {
+                    continue;
+                }
+
                 aggregates.Add(new DatabaseObjectCreator<IAggregate>(() =>
                     {
                         return aggregateMaker.Create(pgAggregate, catalog.PgFunctions, catalog.PgFunctionArgumentTypes);

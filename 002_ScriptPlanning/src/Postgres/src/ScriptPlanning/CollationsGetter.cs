@@ -15,12 +15,18 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<ICollation>> GetCollations(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var collations = new List<DatabaseObjectCreator<ICollation>>();
 
             var collationMaker = new CollationMaker();
 
             foreach (var pgCollation in catalog.PgCollations)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgCollation.Value.SchemaName))
+                {
+                    continue;
+                }
+
                 collations.Add(new DatabaseObjectCreator<ICollation>(() =>
                     {
                         return collationMaker.Create(pgCollation.Value);

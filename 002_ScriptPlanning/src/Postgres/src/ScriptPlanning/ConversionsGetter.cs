@@ -15,12 +15,18 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<IConversion>> GetConversions(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var conversions = new List<DatabaseObjectCreator<IConversion>>();
 
             var conversionMaker = new ConversionMaker();
 
             foreach (var pgConversion in catalog.PgConversions)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgConversion.Value.SchemaName))
+                {
+                    continue;
+                }
+
                 conversions.Add(new DatabaseObjectCreator<IConversion>(() =>
                     {
                         return conversionMaker.Create(pgConversion.Value);

@@ -20,6 +20,11 @@ namespace ScriptPlanning
 
             foreach (var pgDomain in catalog.PgDomains)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgDomain.Value.TypNamespace))
+                {
+                    continue;
+                }
+
                 domains.Add(new DatabaseObjectCreator<IDomain>(() =>
                         {
                             return DomainMaker.CreateDomain(pgDomain.Value, catalog.PgDomainCheckConstraints);

@@ -15,10 +15,16 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<IEnum>> GetEnums(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var enums = new List<DatabaseObjectCreator<IEnum>>();
             
             foreach (var pgEnumType in catalog.PgEnumTypes)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgEnumType.Value.TypNamespace))
+                {
+                    continue;
+                }
+
                 enums.Add(new DatabaseObjectCreator<IEnum>(() =>
                     {
                         return EnumMaker.Create(pgEnumType.Value, catalog.PgEnumLabels);

@@ -15,11 +15,17 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<IForeignTable>> GetForeignTables(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var maker = new ForeignTableMaker();
             var objects = new List<DatabaseObjectCreator<IForeignTable>>();
 
             foreach (var pgForeignTable in catalog.PgForeignTables)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgForeignTable.Value.RelNamespace))
+                {
+                    continue;
+                }
+
                 objects.Add(new DatabaseObjectCreator<IForeignTable>(() =>
                     {
                         return maker.Create(pgForeignTable.Value, catalog.PgOrdinaryForeignTableAttributes, catalog.PgForeignTableInheritances, catalog.PgCheckConstraints);

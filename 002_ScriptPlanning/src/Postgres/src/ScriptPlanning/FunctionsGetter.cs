@@ -16,12 +16,18 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<IFunction>> GetFunctions(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var functions = new List<DatabaseObjectCreator<IFunction>>();
 
             var functionMaker = new FunctionMaker();
 
             foreach (var pgFunction in catalog.PgFunctions)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgFunction.Value.ProNamespace))
+                {
+                    continue;
+                }
+
                 var args = !string.IsNullOrWhiteSpace(pgFunction.Value.ProArgTypes)
                     ? pgFunction.Value.ProArgTypes?.Split(" ")
                         .Select(oid => DataType.GetDataTypeCommonName(

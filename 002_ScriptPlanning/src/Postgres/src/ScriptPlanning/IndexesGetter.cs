@@ -21,6 +21,11 @@ namespace ScriptPlanning
 
             foreach (var pgClassIndex in catalog.PgClassIndexes)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgClassIndex.Value.SchemaName))
+                {
+                    continue;
+                }
+
                 indexes.Add(
                     new DatabaseObjectCreator<IIndex>(() =>
                         {

@@ -15,12 +15,18 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<IMaterializedView>> GetMViews(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var mViews = new List<DatabaseObjectCreator<IMaterializedView>>();
 
             var materializedViewMaker = new MaterializedViewMaker();
 
             foreach (var pgClassMView in catalog.PgClassMaterializedViews)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgClassMView.Value.RelNamespace))
+                {
+                    continue;
+                }
+
                 mViews.Add(new DatabaseObjectCreator<IMaterializedView>(() =>
                     {
                         return materializedViewMaker.Create(pgClassMView.Value);

@@ -15,12 +15,18 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<IOperatorFamily>> GetOperatorFamilies(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var operatorFamilies = new List<DatabaseObjectCreator<IOperatorFamily>>();
 
             var operatorFamilyMaker = new OperatorFamilyMaker();
 
             foreach (var pgOpFamily in catalog.PgOpFamilies)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgOpFamily.Value.OpfNamespace))
+                {
+                    continue;
+                }
+
                 operatorFamilies.Add(new DatabaseObjectCreator<IOperatorFamily>(() =>
                     {
                         return operatorFamilyMaker.Create(pgOpFamily.Value);

@@ -15,12 +15,18 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<IOperator>> GetOperators(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var operators = new List<DatabaseObjectCreator<IOperator>>();
 
             var operatorMaker = new OperatorMaker();
 
             foreach (var pgOperator in catalog.PgOperators)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgOperator.Value.OprNamespace))
+                {
+                    continue;
+                }
+
                 operators.Add(new DatabaseObjectCreator<IOperator>(() =>
                     {
                         return operatorMaker.Create(pgOperator.Value);

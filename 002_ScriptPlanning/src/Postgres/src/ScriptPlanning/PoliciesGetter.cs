@@ -15,12 +15,18 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<IPolicy>> GetPolicies(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var policies = new List<DatabaseObjectCreator<IPolicy>>();
 
             var policyMaker = new PolicyMaker();
 
             foreach (var pgPolicy in catalog.PgPolicies)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgPolicy.Value.PolicyNamespace))
+                {
+                    continue;
+                }
+
                 policies.Add(new DatabaseObjectCreator<IPolicy>(() =>
                     {
                         return policyMaker.Create(pgPolicy.Value, catalog.PgPolicyRoles);

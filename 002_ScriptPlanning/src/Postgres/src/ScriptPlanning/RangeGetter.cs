@@ -20,6 +20,11 @@ namespace ScriptPlanning
             
             foreach (var pgRange in catalog.PgRanges)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgRange.NspName))
+                {
+                    continue;
+                }
+
                 ranges.Add(new DatabaseObjectCreator<IRange>(() =>
                     {
                         return RangeFactory.Create(pgRange);

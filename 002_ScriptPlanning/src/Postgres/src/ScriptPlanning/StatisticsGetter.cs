@@ -15,12 +15,18 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<IStatistics>> GetStatistics(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var statistics = new List<DatabaseObjectCreator<IStatistics>>();
 
             var statisticsMaker = new StatisticsMaker();
 
             foreach (var pgStatisticExt in catalog.PgStatisticExts)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgStatisticExt.StxNamespace))
+                {
+                    continue;
+                }
+
                 statistics.Add(new DatabaseObjectCreator<IStatistics>(() =>
                     {
                         return statisticsMaker.Create(pgStatisticExt, catalog.PgStatisticsTableAttributes, catalog.PgStatisticExts);

@@ -25,6 +25,11 @@ namespace ScriptPlanning
             {
                 var table = pgTable.Value;
 
+                if (schemaNames.Count != 0 && !schemaNames.Contains(table.RelNamespace))
+                {
+                    continue;
+                }
+
                 tables.Add(new DatabaseObjectCreator<ITable>(() =>
                     {
                         return tableMaker.CreateTable(catalog.PgInheritances, catalog.PgOrdinaryTableAttributes,

@@ -15,11 +15,17 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<ITextSearchConfiguration>> GetTextSearchConfigurations(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var maker = new TextSearchConfigurationMaker();
             var objects = new List<DatabaseObjectCreator<ITextSearchConfiguration>>();
 
             foreach (var pgTsConfig in catalog.PgTsConfigs)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgTsConfig.Value.CfgNamespace))
+                {
+                    continue;
+                }
+
                 objects.Add(new DatabaseObjectCreator<ITextSearchConfiguration>(() =>
                     {
                         return maker.Create(pgTsConfig.Value);

@@ -15,11 +15,17 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<ITextSearchDictionary>> GetTextSearchDictionaries(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var maker = new TextSearchDictionaryMaker();
             var objects = new List<DatabaseObjectCreator<ITextSearchDictionary>>();
 
             foreach (var pgTsDict in catalog.PgTsDicts)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgTsDict.Value.DictNamespace))
+                {
+                    continue;
+                }
+
                 objects.Add(new DatabaseObjectCreator<ITextSearchDictionary>(() =>
                     {
                         return maker.Create(pgTsDict.Value);

@@ -15,11 +15,17 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<ITextSearchParser>> GetTextSearchParsers(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var maker = new TextSearchParserMaker();
             var objects = new List<DatabaseObjectCreator<ITextSearchParser>>();
 
             foreach (var pgTsParser in catalog.PgTsParsers)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgTsParser.Value.PrsNamespace))
+                {
+                    continue;
+                }
+
                 objects.Add(new DatabaseObjectCreator<ITextSearchParser>(() =>
                     {
                         return maker.Create(pgTsParser.Value);

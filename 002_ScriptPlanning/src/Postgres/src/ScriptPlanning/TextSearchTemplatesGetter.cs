@@ -15,11 +15,17 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<ITextSearchTemplate>> GetTextSearchTemplates(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var maker = new TextSearchTemplateMaker();
             var objects = new List<DatabaseObjectCreator<ITextSearchTemplate>>();
 
             foreach (var pgTsTemplate in catalog.PgTsTemplates)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgTsTemplate.Value.TmplNamespace))
+                {
+                    continue;
+                }
+
                 objects.Add(new DatabaseObjectCreator<ITextSearchTemplate>(() =>
                     {
                         return maker.Create(pgTsTemplate.Value);

@@ -15,12 +15,18 @@ namespace ScriptPlanning
 
         public static List<DatabaseObjectCreator<ITrigger>> GetTriggers(PgCatalog catalog, List<string> schemaNames = null)
         {
+            schemaNames = schemaNames ?? new List<string>();
             var triggers = new List<DatabaseObjectCreator<ITrigger>>();
 
             var triggerMaker = new TriggerMaker();
 
             foreach (var pgTrigger in catalog.PgTriggers)
             {
+                if (schemaNames.Count != 0 && !schemaNames.Contains(pgTrigger.Value.RelationNspName))
+                {
+                    continue;
+                }
+
                 triggers.Add(new DatabaseObjectCreator<ITrigger>(() =>
                     {
                         return triggerMaker.Create(pgTrigger.Value);

@@ -25,6 +25,11 @@ namespace ScriptPlanning
             {
                 var view = classView.Value;
 
+                if (schemaNames.Count != 0 && !schemaNames.Contains(view.RelNamespace))
+                {
+                    continue;
+                }
+
                 views.Add(new DatabaseObjectCreator<IView>(() =>
                     {
                         return viewMaker.CreateView(view, catalog.ViewDependencies, catalog.PgViewAttributes);
