@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using Comparison.Comparers;
+using Npgsql;
 using Scout.DbSchema.Queries;
 using Xunit;
 
@@ -79,6 +80,7 @@ namespace PgSchema.Tests
         [InlineData("14.9", typeof(Catalogs.PgDatabase), ",datlastsysoid")]
         [InlineData("9.5.3", typeof(Catalogs.V2.PgProc), "'u' as proparallel")]
         [InlineData("9.4.1", typeof(Catalogs.V2.PgPolicy), null)]
+        [InlineData("9.6.24", typeof(Catalogs.V2.PgForeignTable), "null as partitionedBy")]
         public void QueriesFollowTheServerVersion(string serverVersion, Type rowType, string? expectedText)
         {
             var query = new Queries(new SnapshotOptions()).GetQueryForType(rowType, new VersionOnlyConnection(serverVersion));
@@ -88,6 +90,19 @@ namespace PgSchema.Tests
             {
                 Assert.Contains(expectedText, query.QueryText);
             }
+        }
+
+        [Fact]
+        public void TriggerConditionsAreReadBareOnOlderServersToo()
+        {
+            var query = new Queries(new SnapshotOptions()).GetQueryForType(typeof(Catalogs.V2.PgTrigger), new VersionOnlyConnection("9.6.24"));
+            using var connection = fixture.Database.Open();
+            using var reader = new NpgsqlCommand(query.QueryText, connection).ExecuteReader();
+            var conditions = new Dictionary<string, object>();
+            while (reader.Read()) conditions[(string)reader["tgname"]] = reader["tgqual"];
+
+            Assert.Equal("(old.code IS DISTINCT FROM new.code)", fixture.Catalog.PgTriggers.Values.Single(t => t.TgName == "fixture_parent_bu").TgQual);
+            Assert.Equal(fixture.Catalog.PgTriggers.Values.ToDictionary(t => t.TgName, t => (object)t.TgQual ?? DBNull.Value), conditions);
         }
 
         [Fact]

@@ -117,6 +117,8 @@ END
 $$;
 CREATE TRIGGER fixture_parent_bi BEFORE INSERT ON fixture.fixture_parent
     FOR EACH ROW EXECUTE FUNCTION fixture.fixture_set_created();
+CREATE TRIGGER fixture_parent_bu BEFORE UPDATE ON fixture.fixture_parent
+    FOR EACH ROW WHEN (OLD.code IS DISTINCT FROM NEW.code) EXECUTE FUNCTION fixture.fixture_set_created();
 
 -- Views and materialized view
 CREATE VIEW fixture.fixture_parent_v AS

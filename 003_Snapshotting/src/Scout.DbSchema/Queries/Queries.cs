@@ -291,7 +291,8 @@ namespace Scout.DbSchema.Queries
 
             m_Queries[typeof(Catalogs.V2.PgForeignTable)] = v =>
             {
-                     return new Query(PgForeignTable, e => { });
+                     return v >= Version10 ? new Query(PgForeignTable, e => { }) :
+                            new Query(PgForeignTablePre10, e => { });
             };
 
             m_Queries[typeof(Catalogs.V2.PgOrdinaryForeignTableAttribute)] = v =>
@@ -539,6 +540,8 @@ namespace Scout.DbSchema.Queries
 
         private string PgForeignTable => m_PgForeignTable + IncludeSchemasFilter();
 
+        private string PgForeignTablePre10 => m_PgForeignTablePre10 + IncludeSchemasFilter();
+
         private string PgForeignTableAttribute => string.Format(m_PgForeignTableAttribute, IncludeSchemasFilter());
 
         private string PgForeignTableAttributePre10 => string.Format(m_PgForeignTableAttributePre10, IncludeSchemasFilter());
@@ -735,7 +738,7 @@ AND n.nspname not like 'pg_%'";
             n.nspname as relationnspname,
             p.proname as functionname,
             n1.nspname as functionnspname,
-            (SELECT ((regexp_matches(pg_get_triggerdef(t.oid), '.{35,} WHEN \((.+)\) EXECUTE [PROCEDURE|FUNCTION]'::text))::information_schema.character_data)) AS tgqual,
+            (SELECT (regexp_matches(pg_get_triggerdef(t.oid), '.{35,} WHEN \((.+)\) EXECUTE [PROCEDURE|FUNCTION]'::text))[1]::information_schema.character_data) AS tgqual,
             NULL AS tgoldtable,
             NULL AS tgnewtable
             FROM pg_trigger t
@@ -978,6 +981,54 @@ WHERE n.nspname NOT LIKE 'pg_%' AND n.nspname != 'information_schema'";
               LEFT JOIN pg_catalog.pg_constraint con ON  con.conrelid = c.oid AND con.contype = 'p'
               LEFT JOIN pg_catalog.pg_class c2 ON c2.oid = con.conindid
               LEFT JOIN pg_catalog.pg_partitioned_table p ON p.partrelid = c.oid
+              WHERE c.relkind in ('f')
+              AND n.nspname NOT IN ('pg_catalog', 'information_schema')
+              AND n.nspname NOT LIKE 'pg_%'
+              AND c.relname NOT LIKE 'pg_%'
+";
+
+        private const string m_PgForeignTablePre10 = @"   SELECT
+            ftrelid
+            , fs.srvname as ftserver
+            , ftoptions
+                         ,c.relname
+             ,n.nspname as relnamespace
+             ,t.typname as reloftype
+             ,r.rolname as relowner
+             ,coalesce(tab.spcname, (SELECT tab1.spcname
+                                     FROM pg_catalog.pg_database d
+                                     INNER JOIN pg_catalog.pg_tablespace tab1
+                                     ON d.dattablespace = tab1.oid
+                                     WHERE d.datname = current_database())) as reltablespace
+             ,c1.relname as clusteredonindex
+             ,c.relpersistence
+             ,c.relkind
+             ,false as relhasoids
+             ,false as relrowsecurity
+             ,false as relforcerowsecurity
+             ,true as relispopulated
+             ,'n' as relreplident
+             ,c.relacl::text
+             ,c.reloptions
+             ,obj_description(c.oid, 'pg_class') as comment
+             ,con.conname as primaryKeyName
+             ,con.conkey as primaryKeyCols
+             ,c2.reloptions as primaryKeyOptions
+             ,con.condeferrable as primaryKeyDeferrable
+             ,con.condeferred as primaryKeyDeferred
+             ,null as partitionedBy
+             ,null as partitioningColumns
+            FROM pg_foreign_table f
+            INNER JOIN pg_class c ON f.ftrelid = c.oid
+            INNER JOIN pg_catalog.pg_foreign_server fs on fs.oid = f.ftserver
+              INNER JOIN pg_catalog.pg_namespace n ON c.relnamespace = n.oid
+              INNER JOIN pg_catalog.pg_roles r on c.relowner = r.oid
+              LEFT JOIN pg_catalog.pg_type t ON c.reloftype = t.oid
+              LEFT JOIN pg_catalog.pg_tablespace tab ON c.reltablespace = tab.oid
+              left join pg_catalog.pg_index i on c.oid = i.indrelid and i.indisclustered = true
+              left join pg_catalog.pg_class c1 on i.indexrelid = c1.oid
+              LEFT JOIN pg_catalog.pg_constraint con ON  con.conrelid = c.oid AND con.contype = 'p'
+              LEFT JOIN pg_catalog.pg_class c2 ON c2.oid = con.conindid
               WHERE c.relkind in ('f')
               AND n.nspname NOT IN ('pg_catalog', 'information_schema')
               AND n.nspname NOT LIKE 'pg_%'
