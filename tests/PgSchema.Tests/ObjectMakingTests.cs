@@ -50,7 +50,7 @@ namespace PgSchema.Tests
 
             Assert.Equal("fixture_add(a integer, b integer)", add.Name);
             Assert.Equal(new[] { null, "1" }, add.Arguments.Select(a => a.Default));
-            Assert.Equal(new[] { "concat('a', 'b')", "2", "ARRAY['x'::text, 'y'::text]" }, label.Arguments.Select(a => a.Default));
+            Assert.Equal(new[] { "concat('a', 'b')", "COALESCE(2, abs(3))", "ARRAY['x'::text, 'y'::text]" }, label.Arguments.Select(a => a.Default));
             Assert.Equal("text[]", label.Arguments[2].ArgumentType);
             Assert.Equal(new[] { ArgMode.i, ArgMode.b, ArgMode.o, ArgMode.o }, divmod.Arguments.Select(a => a.ArgumentMode));
             Assert.Equal(new[] { "a", "b", "q", "r" }, divmod.Arguments.Select(a => a.Name));

@@ -97,7 +97,7 @@ BEGIN
 END
 $$;
 
-CREATE FUNCTION fixture.fixture_label(p_name text DEFAULT concat('a', 'b'), p_count integer DEFAULT 2, p_tags text[] DEFAULT ARRAY['x', 'y'])
+CREATE FUNCTION fixture.fixture_label(p_name text DEFAULT concat('a', 'b'), p_count integer DEFAULT coalesce(2, abs(3)), p_tags text[] DEFAULT ARRAY['x', 'y'])
 RETURNS text LANGUAGE sql AS $$ SELECT p_name || p_count || array_to_string(p_tags, ',') $$;
 
 CREATE PROCEDURE fixture.fixture_touch(p_code text)

@@ -133,7 +133,7 @@ namespace DatabaseObjects.Postgres
                 }
                 else
                 {
-                    var defaults = Regex.Split(pgFunction.ProArgDefaults, @", (?![^(]*\))(?![^\[]*\])").ToList();
+                    var defaults = FactoryUtils.SplitExpressions(pgFunction.ProArgDefaults);
                     for (int i = defaults.Count - 1; i > -1; i--)
                     {
                         function.Arguments.FindLast(a => (a.ArgumentMode == ArgMode.i || a.ArgumentMode == ArgMode.b) && string.IsNullOrWhiteSpace(a.Default)).Default = defaults[i].Trim();
