@@ -107,7 +107,7 @@ BEGIN
 END
 $$;
 
--- Trigger function and trigger
+-- Trigger function and triggers, one with a WHEN condition
 CREATE FUNCTION fixture.fixture_set_created() RETURNS trigger
 LANGUAGE plpgsql AS $$
 BEGIN
