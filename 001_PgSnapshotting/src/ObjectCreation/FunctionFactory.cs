@@ -92,7 +92,7 @@ namespace DatabaseObjects.Postgres
                     {
                         var pgType = catalog.PgTypes[new Catalogs.Oid(uint.Parse(t))];
 
-                        var argument = new FunctionArgument()
+                        return new FunctionArgument()
                         {
                             ArgumentType = DataType.GetDataTypeCommonName(pgType.TypName),
                             ArgumentMode = ArgMode.i,
@@ -100,17 +100,13 @@ namespace DatabaseObjects.Postgres
                             SchemaName = catalog.PgNamespaces[pgType.TypNamespace].NspName,
                             IsArray = pgType.TypArray == Catalogs.Oid.Zero && pgType.TypName.StartsWith('_')
                         };
-
-                        return argument;
-
-
                     }).ToList<IFunctionArgument>();
             }
             else
                 function.Arguments = pgFunction.ProAllArgTypes.Select((t, i) =>
                 {
                     var pgType = catalog.PgTypes[t];
-                    var argument = new FunctionArgument()
+                    return new FunctionArgument()
                         {
                             ArgumentType = DataType.GetDataTypeCommonName(pgType.TypName),
                             ArgumentMode = (ArgMode) pgFunction.ProArgModes[i],
@@ -119,8 +115,6 @@ namespace DatabaseObjects.Postgres
                             IsArray = pgType.TypArray == Catalogs.Oid.Zero && pgType.TypName.StartsWith('_')
                         }
                         ;
-
-                    return argument;
                 }).ToList<IFunctionArgument>();
             if(pgFunction.ProNArgDefaults > 0)
             {

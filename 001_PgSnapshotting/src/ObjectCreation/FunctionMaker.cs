@@ -90,7 +90,7 @@ namespace DatabaseObjects.Postgres
                     {
                         var pgType = pgFunctionArgumentTypes[new Catalogs.Oid(uint.Parse(t))];
 
-                        var argument = new FunctionArgument()
+                        return new FunctionArgument()
                         {
                             ArgumentType = DataType.GetDataTypeCommonName(pgType.TypName),
                             ArgumentMode = ArgMode.i,
@@ -98,17 +98,13 @@ namespace DatabaseObjects.Postgres
                             SchemaName = pgType.TypNamespace,
                             IsArray = pgType.TypArray == Catalogs.Oid.Zero && pgType.TypName.StartsWith('_')
                         };
-
-                        return argument;
-
-
                     }).ToList<IFunctionArgument>();
             }
             else
                 function.Arguments = pgFunction.ProAllArgTypes.Select((t, i) =>
                 {
                     var pgType = pgFunctionArgumentTypes[t];
-                    var argument = new FunctionArgument()
+                    return new FunctionArgument()
                         {
                             ArgumentType = DataType.GetDataTypeCommonName(pgType.TypName),
                             ArgumentMode = (ArgMode) pgFunction.ProArgModes[i],
@@ -117,8 +113,6 @@ namespace DatabaseObjects.Postgres
                             IsArray = pgType.TypArray == Catalogs.Oid.Zero && pgType.TypName.StartsWith('_')
                         }
                         ;
-
-                    return argument;
                 }).ToList<IFunctionArgument>();
             if(pgFunction.ProNArgDefaults > 0)
             {
