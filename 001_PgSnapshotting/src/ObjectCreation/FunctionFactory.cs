@@ -55,8 +55,8 @@ namespace DatabaseObjects.Postgres
 
         private string GetFunctionName(string proName, List<IFunctionArgument> arguments)
         {
-            var byArgType = arguments.Where(a=> a.ArgumentMode != ArgMode.t).Select(a => (((a.ArgumentMode == ArgMode.i) ? string.Empty : a.ArgumentMode.ToString()) + " " + (a.Name??string.Empty) + " " + a.ArgumentType).Trim());
-            return proName + "(" + string.Join(", ", byArgType) + ")";
+            var argumentDeclarations = arguments.Where(a=> a.ArgumentMode != ArgMode.t).Select(a => (((a.ArgumentMode == ArgMode.i) ? string.Empty : a.ArgumentMode.ToString()) + " " + (a.Name??string.Empty) + " " + a.ArgumentType).Trim());
+            return proName + "(" + string.Join(", ", argumentDeclarations) + ")";
         }
 
         private void SetVolatility(Function function, Catalogs.PgProc pgFunction)
