@@ -118,7 +118,7 @@ namespace DatabaseObjects.Postgres
                 }).ToList<IFunctionArgument>();
             if(pgFunction.ProNArgDefaults > 0)
             {
-                //p_nargdefaults is the number of arguments that have defaults.
+                //pronargdefaults is the number of arguments that have defaults.
                 if (pgFunction.ProNArgDefaults == 1)
                 {
                     //found that if there is only one then the separation by comma does not work. So for that reason test separately.
