@@ -113,8 +113,7 @@ namespace DatabaseObjects.Postgres
                             Name = pgFunction.ProArgNames?[i],
                             SchemaName = catalog.PgNamespaces[pgType.TypNamespace].NspName,
                             IsArray = pgType.TypArray == Catalogs.Oid.Zero && pgType.TypName.StartsWith('_')
-                        }
-                        ;
+                        };
                 }).ToList<IFunctionArgument>();
             if(pgFunction.ProNArgDefaults > 0)
             {

@@ -111,8 +111,7 @@ namespace DatabaseObjects.Postgres
                             Name = pgFunction.ProArgNames?[i],
                             SchemaName = pgType.TypNamespace,
                             IsArray = pgType.TypArray == Catalogs.Oid.Zero && pgType.TypName.StartsWith('_')
-                        }
-                        ;
+                        };
                 }).ToList<IFunctionArgument>();
             if(pgFunction.ProNArgDefaults > 0)
             {
