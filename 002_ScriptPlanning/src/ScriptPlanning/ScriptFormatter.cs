@@ -37,9 +37,9 @@ namespace Scripting.Formatting
 
             foreach (var statement in statements)
             {
-                foreach (var formater in m_Formatters)
+                foreach (var formatter in m_Formatters)
                 {
-                    formater.Format(statement, formattedScript);
+                    formatter.Format(statement, formattedScript);
                 }
             }
 
@@ -50,11 +50,11 @@ namespace Scripting.Formatting
         {
             foreach (var formatter in m_Formatters)
             {
-                var formattedStamtement = formatter.Format(statement);
+                var formattedStatement = formatter.Format(statement);
 
-                if (!string.IsNullOrWhiteSpace(formattedStamtement))
+                if (!string.IsNullOrWhiteSpace(formattedStatement))
                 {
-                    return formattedStamtement;
+                    return formattedStatement;
                 }
             }
 
