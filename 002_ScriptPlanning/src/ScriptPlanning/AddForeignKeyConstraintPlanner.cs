@@ -24,7 +24,7 @@ namespace ScriptPlanning
 
             script.AddScriptStatement(
                 new ScriptStatement(
-                    new Scripting.Statements.Alter.Table.AddForeignKEyConstraintsStatement().Build(
+                    new Scripting.Statements.Alter.Table.AddForeignKeyConstraintsStatement().Build(
                         new AddFkConstraintsDifference()
                         {
                             Name = table.Name,

@@ -4,7 +4,7 @@ using Scripting.ParseTree;
 namespace Scripting.Statements.Alter.Table
 {
     /// <summary>ALTER TABLE ... ADD CONSTRAINT ... FOREIGN KEY (...) REFERENCES ..., one ADD a foreign key constraint.</summary>
-    public class AddForeignKEyConstraintsStatement : Statement<AddFkConstraintsDifference>
+    public class AddForeignKeyConstraintsStatement : Statement<AddFkConstraintsDifference>
     {
         public override Node Build(AddFkConstraintsDifference difference)
         {
