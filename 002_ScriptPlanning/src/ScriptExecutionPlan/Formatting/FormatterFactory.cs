@@ -396,7 +396,7 @@ namespace Scripting.Formatting
                     FormattingRules.NewLineIndent(NonTerminalType.USER_MAPPING_OPTIONS),
                 };
 
-                var valueFormattingRule = new List<ValueFormattingRule>
+                var valueFormattingRules = new List<ValueFormattingRule>
                 {
                     new ValueFormattingRule
                     {
@@ -406,7 +406,7 @@ namespace Scripting.Formatting
                     }
                 };
 
-                return new Formatter(StatementType.CreateUserMapping, sequence, valueFormattingRule);
+                return new Formatter(StatementType.CreateUserMapping, sequence, valueFormattingRules);
             }
         }
         
@@ -416,7 +416,7 @@ namespace Scripting.Formatting
             {
                 var sequence = new List<IFormattingRule>();
                 
-                var valueFormattingRule = new List<ValueFormattingRule>
+                var valueFormattingRules = new List<ValueFormattingRule>
                 {
                     new ValueFormattingRule
                     {
@@ -426,7 +426,7 @@ namespace Scripting.Formatting
                     }
                 };
 
-                return new Formatter(StatementType.CreateTextSearchDictionary, sequence, valueFormattingRule);
+                return new Formatter(StatementType.CreateTextSearchDictionary, sequence, valueFormattingRules);
             }
         }
         
@@ -436,7 +436,7 @@ namespace Scripting.Formatting
             {
                 var sequence = new List<IFormattingRule>();
                 
-                var valueFormattingRule = new List<ValueFormattingRule>
+                var valueFormattingRules = new List<ValueFormattingRule>
                 {
                     new ValueFormattingRule
                     {
@@ -446,7 +446,7 @@ namespace Scripting.Formatting
                     }
                 };
 
-                return new Formatter(StatementType.CreateTextSearchConfiguration, sequence, valueFormattingRule);
+                return new Formatter(StatementType.CreateTextSearchConfiguration, sequence, valueFormattingRules);
             }
         }
         
@@ -456,7 +456,7 @@ namespace Scripting.Formatting
             {
                 var sequence = new List<IFormattingRule>();
                 
-                var valueFormattingRule = new List<ValueFormattingRule>
+                var valueFormattingRules = new List<ValueFormattingRule>
                 {
                     new ValueFormattingRule
                     {
@@ -472,7 +472,7 @@ namespace Scripting.Formatting
                     }
                 };
 
-                return new Formatter(StatementType.CreateTextSearchTemplate, sequence, valueFormattingRule);
+                return new Formatter(StatementType.CreateTextSearchTemplate, sequence, valueFormattingRules);
             }
         }
         
@@ -732,7 +732,7 @@ namespace Scripting.Formatting
             {
                 var sequence = new List<IFormattingRule>();
                 
-                var valueFormattingRule = new List<ValueFormattingRule>
+                var valueFormattingRules = new List<ValueFormattingRule>
                 {
                     new ValueFormattingRule
                     {
@@ -742,7 +742,7 @@ namespace Scripting.Formatting
                     }
                 };
 
-                return new Formatter(StatementType.CreateConversion, sequence, valueFormattingRule);
+                return new Formatter(StatementType.CreateConversion, sequence, valueFormattingRules);
             }
         }
         
@@ -752,7 +752,7 @@ namespace Scripting.Formatting
             {
                 var sequence = new List<IFormattingRule>();
                 
-                var valueFormattingRule = new List<ValueFormattingRule>
+                var valueFormattingRules = new List<ValueFormattingRule>
                 {
                     new ValueFormattingRule
                     {
@@ -768,7 +768,7 @@ namespace Scripting.Formatting
                     }
                 };
 
-                return new Formatter(StatementType.CreateEventTrigger, sequence, valueFormattingRule);
+                return new Formatter(StatementType.CreateEventTrigger, sequence, valueFormattingRules);
             }
         }
         
@@ -781,7 +781,7 @@ namespace Scripting.Formatting
                     FormattingRules.NewLineIndent(NonTerminalType.ACCESS_METHOD_HANDLER)
                 };
                 
-                var valueFormattingRule = new List<ValueFormattingRule>
+                var valueFormattingRules = new List<ValueFormattingRule>
                 {
                     new ValueFormattingRule
                     {
@@ -791,7 +791,7 @@ namespace Scripting.Formatting
                     },
                 };
 
-                return new Formatter(StatementType.CreateAccessMethod, sequence, valueFormattingRule);
+                return new Formatter(StatementType.CreateAccessMethod, sequence, valueFormattingRules);
             }
         } 
         
