@@ -65,11 +65,11 @@ namespace Scripting.Formatting
         public static IEnumerable<string> Concat(IEnumerable<string> tokens)
         {
             var tmpTokens = new List<string>(tokens);
-            var whiteSpaceInTmp = tmpTokens.TakeWhile(string.IsNullOrWhiteSpace).ToList();
+            var leadingWhiteSpace = tmpTokens.TakeWhile(string.IsNullOrWhiteSpace).ToList();
             var otherTokens = tmpTokens.Where(c => !string.IsNullOrWhiteSpace(c)).ToList();
 
             tmpTokens.Clear();
-            tmpTokens.AddRange(whiteSpaceInTmp);
+            tmpTokens.AddRange(leadingWhiteSpace);
             tmpTokens.AddRange(otherTokens);
 
             return tmpTokens;
