@@ -38,7 +38,7 @@ namespace ScriptPlanning
 {
     public class PgCreateScriptCreator : ICreateScriptCreator
     {
-        public ScriptStatement CreateChangeScript(Scripting.Statements.Create.Table.ScriptingOptions scriptingOptions, INameable objectToScript)
+        public ScriptStatement CreateChangeScript(ScriptingOptions scriptingOptions, INameable objectToScript)
         {
             var createScripters = new List<ICreateObjectScripter>
             {
