@@ -162,7 +162,7 @@ namespace PgSchema.Tests
             var comparison = new Comparison<IFunction> { X = commented, Y = procedure, Name = procedure.Name, SchemaName = procedure.SchemaName };
             comparison.Differences.Add(new Difference<IFunction> { X = commented, Y = procedure, DifferenceProperty = DifferenceProperty.Comment, XValue = commented.Comment, YValue = procedure.Comment });
 
-            var plan = new ScriptPlanner(new Planner[] { new AlterPlanner<IFunction>(new SetFunctionCommentPlaner()) }).Plan(new[] { comparison });
+            var plan = new ScriptPlanner(new Planner[] { new AlterPlanner<IFunction>(new SetFunctionCommentPlanner()) }).Plan(new[] { comparison });
 
             Assert.Contains("COMMENT ON PROCEDURE fixture.fixture_touch(text)", new PgScriptFormatter().Format(plan).ScriptText());
         }

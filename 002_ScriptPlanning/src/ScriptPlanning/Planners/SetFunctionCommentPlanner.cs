@@ -8,7 +8,7 @@ using DatabaseObjects.Postgres;
 
 namespace ScriptPlanning
 {
-    public class SetFunctionCommentPlaner : IAlterPlanner<IFunction>
+    public class SetFunctionCommentPlanner : IAlterPlanner<IFunction>
     {
         public void Plan(ScriptPlan script, ScriptingOptions? scriptingOptions, Comparison<IFunction> functionComparison)
         {
