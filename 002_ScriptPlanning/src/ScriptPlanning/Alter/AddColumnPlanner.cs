@@ -10,7 +10,7 @@ namespace ScriptPlanning
 {
     public class AddColumnPlanner : IAlterPlanner<ITable>
     {
-        public void Plan(ScriptPlan script, ScriptingOptions scriptingOptiona, Comparison<ITable> tableToBeAltered)
+        public void Plan(ScriptPlan script, ScriptingOptions scriptingOptions, Comparison<ITable> tableToBeAltered)
         {
             var newColumnStatus = script.Direction == ScriptingDirection.DeployingToX
                 ? DiffStatus.OnlyInY
@@ -20,28 +20,28 @@ namespace ScriptPlanning
                 ? tableToBeAltered.YObject
                 : tableToBeAltered.XObject) as ITable;
 
-            var newColumnNames = sourceTable.Columns
+            var newColumns = sourceTable.Columns
                 .Where(c => c.IsScriptable && tableToBeAltered.SubComparisons.Any(s =>
                                 s.ComparisonObjectType == ComparisonObjectType.Column &&
                                 s.Status() == newColumnStatus &&
                                 s.Name == c.Name));
 
-            var columnsToAdd = newColumnNames.ToList();
+            var columnsToAdd = newColumns.ToList();
             if (columnsToAdd.Count == 0)
             {
                 return;
             }
 
-            var adc = new AddColumnDifference
+            var addColumnDifference = new AddColumnDifference
             {
                 Name = sourceTable.Name,
                 SchemaName = sourceTable.SchemaName,
                 ColumnsToAdd = columnsToAdd
             };
 
-            var createScriptStatement = new AlterTableAddColumnStatement();
-            var script2Run = createScriptStatement.Build(adc);
-            var scriptAddColumns = new ScriptStatement(script2Run, StatementType.AddColumn);
+            var addColumnStatement = new AlterTableAddColumnStatement();
+            var parsedStatement = addColumnStatement.Build(addColumnDifference);
+            var scriptAddColumns = new ScriptStatement(parsedStatement, StatementType.AddColumn);
 
             script.AddScriptStatement(scriptAddColumns, sourceTable, tableToBeAltered);
         }

@@ -12,9 +12,9 @@ namespace ScriptPlanning
     {
         public void Plan(ScriptPlan script, ScriptingOptions scriptingOptions, Comparison<ITable> tableComparison)
         {
-            var parentsToAddStatus = FindNewParents(tableComparison, script.Direction);
+            var parentsToAdd = FindNewParents(tableComparison, script.Direction);
 
-            if (parentsToAddStatus.Count() == 0)
+            if (parentsToAdd.Count() == 0)
             {
                 return;
             }
@@ -23,20 +23,20 @@ namespace ScriptPlanning
                 ? tableComparison.Y
                 : tableComparison.X;
 
-            var apd = new AddParentsDifference
+            var addParentsDifference = new AddParentsDifference
             {
                 Name = targetTable.Name,
                 SchemaName = targetTable.SchemaName,
-                ParentsToAdd = parentsToAddStatus.Select(p => new DatabaseObjectName
+                ParentsToAdd = parentsToAdd.Select(p => new DatabaseObjectName
                 {
                     SchemaName = p.SchemaName,
                     Name = p.Name
                 }).ToList()
             };
 
-            var createScriptStatement = new AddParentsStatement();
-            var script2Run = createScriptStatement.Build(apd);
-            var scriptAddParents = new ScriptStatement(script2Run, StatementType.AlterTableInherit);
+            var addParentsStatement = new AddParentsStatement();
+            var parsedStatement = addParentsStatement.Build(addParentsDifference);
+            var scriptAddParents = new ScriptStatement(parsedStatement, StatementType.AlterTableInherit);
 
             script.AddScriptStatement(scriptAddParents, targetTable, tableComparison);
         }

@@ -13,40 +13,40 @@ namespace ScriptPlanning
     {
         public void Plan(ScriptPlan script, ScriptingOptions scriptingOptions, Comparison<ITable> tableComparison)
         {
-            var renamablePrimaryKeyConstraintes = FindRenamablePrimaryKeyConstraints(tableComparison, script.Direction);
+            var renamablePrimaryKeyConstraints = FindRenamablePrimaryKeyConstraints(tableComparison, script.Direction);
 
-            if (renamablePrimaryKeyConstraintes.Count() == 0)
+            if (renamablePrimaryKeyConstraints.Count() == 0)
             {
                 return;
             }
 
-            var comparison = renamablePrimaryKeyConstraintes[0];
+            var comparison = renamablePrimaryKeyConstraints[0];
 
             var targetTable = script.Direction == ScriptingDirection.DeployingToY
                 ? tableComparison.Y
                 : tableComparison.X;
 
-            var sourcePkConstraint = script.Direction == ScriptingDirection.DeployingToY
+            var oldPkConstraint = script.Direction == ScriptingDirection.DeployingToY
                 ? comparison.YObject as IPrimaryKeyConstraint
                 : comparison.XObject as IPrimaryKeyConstraint;
 
-            var targetPKConstraint = script.Direction == ScriptingDirection.DeployingToY
+            var newPkConstraint = script.Direction == ScriptingDirection.DeployingToY
                 ? comparison.XObject as IPrimaryKeyConstraint
                 : comparison.YObject as IPrimaryKeyConstraint;
             
-            var rpkd = new RenamePrimaryKeyConstraintsDifference
+            var renamePrimaryKeyDifference = new RenamePrimaryKeyConstraintsDifference
             {
                 Name = targetTable.Name,
                 SchemaName = targetTable.SchemaName,
-                NewConstraintName = targetPKConstraint.ConstraintName,
-                OldConstraintName = sourcePkConstraint.ConstraintName
+                NewConstraintName = newPkConstraint.ConstraintName,
+                OldConstraintName = oldPkConstraint.ConstraintName
             };
 
-            var createScriptStatement = new RenamePkConstraintStatement();
-            var script2Run = createScriptStatement.Build(rpkd);
-            var scriptAddParents = new ScriptStatement(script2Run, StatementType.RenamePrimaryKeyConstraint);
+            var renamePkConstraintStatement = new RenamePkConstraintStatement();
+            var parsedStatement = renamePkConstraintStatement.Build(renamePrimaryKeyDifference);
+            var scriptRenamePrimaryKey = new ScriptStatement(parsedStatement, StatementType.RenamePrimaryKeyConstraint);
 
-            script.AddScriptStatement(scriptAddParents, targetTable, tableComparison);
+            script.AddScriptStatement(scriptRenamePrimaryKey, targetTable, tableComparison);
         }
 
         private List<Comparison.Comparison> FindRenamablePrimaryKeyConstraints(Comparison.Comparison<ITable> tableComparison, ScriptingDirection direction)
