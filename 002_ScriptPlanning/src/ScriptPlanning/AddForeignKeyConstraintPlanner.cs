@@ -38,9 +38,9 @@ namespace ScriptPlanning
 
         private List<Comparison.Comparison> FindNewForeignKeys(Comparison.Comparison<ITable> tableComparison, ScriptingDirection direction)
         {
-            var newUniqueConstraintStatus = direction == ScriptingDirection.DeployingToY ? Comparison.DiffStatus.OnlyInX : Comparison.DiffStatus.OnlyInY;
+            var newForeignKeyStatus = direction == ScriptingDirection.DeployingToY ? Comparison.DiffStatus.OnlyInX : Comparison.DiffStatus.OnlyInY;
 
-            var foreignKeys = tableComparison.SubComparisons.Where(s => s.ComparisonObjectType == Comparison.Comparers.Cluster.ComparisonObjectType.ForeignKeyConstraint && s.Status() == newUniqueConstraintStatus)
+            var foreignKeys = tableComparison.SubComparisons.Where(s => s.ComparisonObjectType == Comparison.Comparers.Cluster.ComparisonObjectType.ForeignKeyConstraint && s.Status() == newForeignKeyStatus)
                 .ToList();
 
             return foreignKeys;

@@ -30,10 +30,10 @@ namespace ScriptPlanning
                 return;
             }
             var table = script.Direction == ScriptingDirection.DeployingToY ? tableComparison.Y : tableComparison.X;
-            var addColumnsStatement = new AlterColumnStorageStatement();
+            var alterColumnStorageStatement = new AlterColumnStorageStatement();
 
-            var addColumnsScriptStatement = new ScriptStatement(
-                addColumnsStatement.Build(
+            var scriptStatement = new ScriptStatement(
+                alterColumnStorageStatement.Build(
                                         new ColumnsStorageDifference()
                                         {
                                             Name = table.Name,
@@ -42,7 +42,7 @@ namespace ScriptPlanning
                                         }),
                 StatementType.AlterColumnStorage);
 
-            script.AddScriptStatement(addColumnsScriptStatement, table, tableComparison);
+            script.AddScriptStatement(scriptStatement, table, tableComparison);
         }
 
         private List<Comparison.Comparison> FindColumnDifferences(Comparison.Comparison<ITable> tableComparison)
@@ -56,12 +56,12 @@ namespace ScriptPlanning
                                                                     && c.Differences.Any(d => d.Status == Comparison.DiffStatus.Different && d.DifferenceProperty == DifferenceProperty.ColumnDatatype))
                                                             .Select(c =>
                                                             {
-                                                                var StorageDifference = c.Differences.First(d => d.DifferenceProperty == DifferenceProperty.Storage);
+                                                                var storageDifference = c.Differences.First(d => d.DifferenceProperty == DifferenceProperty.Storage);
 
                                                                 return  new ColumnStorageDifference()
                                                                         {
                                                                             Name = c.Name,
-                                                                            Storage = (StorageType)(direction == ScriptingDirection.DeployingToY ? Convert.ToInt32(StorageDifference.XValue) : Convert.ToInt32(StorageDifference.YValue))
+                                                                            Storage = (StorageType)(direction == ScriptingDirection.DeployingToY ? Convert.ToInt32(storageDifference.XValue) : Convert.ToInt32(storageDifference.YValue))
                                                                         };
 
                                                             })

@@ -24,10 +24,10 @@ namespace ScriptPlanning
 
             var table = script.Direction == ScriptingDirection.DeployingToY ? tableComparison.Y : tableComparison.X;
 
-            var addParentsStatement = new DropParentsStatement();
+            var statementBuilder = new DropParentsStatement();
 
             var dropParentsStatement = new ScriptStatement(
-                addParentsStatement.Build(
+                statementBuilder.Build(
                                         new DropParentsDifference()
                                         {
                                             Name = table.Name,

@@ -20,16 +20,16 @@ namespace ScriptPlanning
             differentObjects
                 .ForEach(d =>
                 {
-                    var onlyXSubComparison = d.SubComparisons
+                    var aclItemsToRevoke = d.SubComparisons
                     .Where(s => 
                         s.ComparisonObjectType == ComparisonObjectType.AclItem
                         && (s.Status() == DiffStatus.OnlyInY
                          || s.Status() == DiffStatus.Different))
                          .ToList();
 
-                    if (onlyXSubComparison.Count > 0)
+                    if (aclItemsToRevoke.Count > 0)
                     {
-                        onlyXSubComparison
+                        aclItemsToRevoke
                             .ForEach(p =>
                             {
                                 RevokePrivilegesStatement statement = new RevokePrivilegesStatement();

@@ -43,16 +43,16 @@ namespace ScriptPlanning
 
         protected List<Comparison.Comparison> ObjectsToBeDropped<T>(ScriptPlan script)
         {
-            DiffStatus createStatus = script.Direction == ScriptingDirection.DeployingToX ? DiffStatus.OnlyInX : DiffStatus.OnlyInY;
-            var differentObjects = script.FullComparison.Where(c => c.Status() == createStatus)
+            DiffStatus dropStatus = script.Direction == ScriptingDirection.DeployingToX ? DiffStatus.OnlyInX : DiffStatus.OnlyInY;
+            var differentObjects = script.FullComparison.Where(c => c.Status() == dropStatus)
                 .ToList();
 
             List<Comparison.Comparison> result = new List<Comparison.Comparison>(differentObjects);
 
             foreach (var diff in differentObjects)
             {
-                if ((createStatus == DiffStatus.OnlyInX && !(diff.XObject is T))
-                 || (createStatus == DiffStatus.OnlyInY && !(diff.YObject is T)))
+                if ((dropStatus == DiffStatus.OnlyInX && !(diff.XObject is T))
+                 || (dropStatus == DiffStatus.OnlyInY && !(diff.YObject is T)))
                 {
                     result.Remove(diff);
                 }

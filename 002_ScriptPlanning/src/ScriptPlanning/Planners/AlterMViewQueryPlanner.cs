@@ -14,8 +14,8 @@ namespace ScriptPlanning
 
             var targetMView = script.Direction == ScriptingDirection.DeployingToY ? mViewComparison.Y : mViewComparison.X;
 
-            var dropMViewstatement = new DropMaterializedViewStatement().Build(targetMView);
-            var dropScriptStatement = new ScriptStatement(dropMViewstatement,StatementType.DropMaterializedView);
+            var dropMViewStatement = new DropMaterializedViewStatement().Build(targetMView);
+            var dropScriptStatement = new ScriptStatement(dropMViewStatement,StatementType.DropMaterializedView);
             script.AddScriptStatement(dropScriptStatement, targetMView, mViewComparison);
             
             var sourceMView = script.Direction == ScriptingDirection.DeployingToY ? mViewComparison.X : mViewComparison.Y;

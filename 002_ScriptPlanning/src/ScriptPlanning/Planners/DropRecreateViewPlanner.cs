@@ -14,8 +14,8 @@ namespace ScriptPlanning
     {
         public void Plan(ScriptPlan script, ScriptingOptions? scriptingOptions, Comparison<IView> viewComparison)
         {
-            var statuses = viewComparison.SubComparisons.Where(s => s.ComparisonObjectType == ComparisonObjectType.Column);
-            if (statuses.Count() == 0 || statuses.All(s => s.Status() == DiffStatus.Identical)) return;
+            var columns = viewComparison.SubComparisons.Where(s => s.ComparisonObjectType == ComparisonObjectType.Column);
+            if (columns.Count() == 0 || columns.All(s => s.Status() == DiffStatus.Identical)) return;
             
             var targetView = script.Direction == ScriptingDirection.DeployingToY ? viewComparison.Y : viewComparison.X;
             var sourceView = script.Direction == ScriptingDirection.DeployingToY ? viewComparison.X : viewComparison.Y;

@@ -11,15 +11,15 @@ namespace ScriptPlanning
     {
         public override void Plan(ScriptPlan script, ScriptingOptions? scriptingOptions)
         {
-            var enums = ObjectsToBeCreated<IDatabase>(script);
-            foreach (var enumComparison in enums)
+            var databases = ObjectsToBeCreated<IDatabase>(script);
+            foreach (var databaseComparison in databases)
             {
-                IDatabase obj = ((enumComparison.XObject ?? enumComparison.YObject) as IDatabase);
+                IDatabase obj = ((databaseComparison.XObject ?? databaseComparison.YObject) as IDatabase);
                 var scriptableDatabase = new ScriptableDatabase(obj) { Name = obj.Name, Comment = obj.Comment, Privileges = obj.Privileges };
                 var statement = new CreateDatabaseStatement();   
                 script.AddScriptStatement(
                     new ScriptStatement(statement.Build(scriptableDatabase), StatementType.CreateDatabase),
-                    obj, enumComparison
+                    obj, databaseComparison
                 );
             }
         }
