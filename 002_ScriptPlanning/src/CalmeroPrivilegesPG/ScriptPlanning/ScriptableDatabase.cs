@@ -6,27 +6,27 @@ namespace ScriptPlanning
 {
     class ScriptableDatabase : Scripting.ScriptableDatabaseObjects.Interfaces.IDatabase
     {
-        Comparing.ComparableDatabaseObjects.Interfaces.IDatabase createDatabaseComparison;
+        Comparing.ComparableDatabaseObjects.Interfaces.IDatabase database;
 
         public string Name { get; set; }
 
         public string SchemaName { get; set; }
 
-        public string Owner => createDatabaseComparison.Owner;
+        public string Owner => database.Owner;
 
-        public string Encoding => createDatabaseComparison.Encoding;
+        public string Encoding => database.Encoding;
 
-        public string LcCollate => createDatabaseComparison.LcCollate;
+        public string LcCollate => database.LcCollate;
 
-        public string LcCType => createDatabaseComparison.LcCType;
+        public string LcCType => database.LcCType;
 
-        public string Tablespace => createDatabaseComparison.Tablespace;
+        public string Tablespace => database.Tablespace;
 
-        public int ConnectionLimit => createDatabaseComparison.ConnectionLimit;
+        public int ConnectionLimit => database.ConnectionLimit;
 
-        public bool IsTemplate => createDatabaseComparison.IsTemplate;
+        public bool IsTemplate => database.IsTemplate;
 
-        public bool AllowConnections => createDatabaseComparison.AllowConnections;
+        public bool AllowConnections => database.AllowConnections;
 
         public string Comment { get; set; }
 
@@ -34,9 +34,9 @@ namespace ScriptPlanning
 
         public List<ObjectAcl> Privileges { get; set; }
 
-        public ScriptableDatabase(Comparing.ComparableDatabaseObjects.Interfaces.IDatabase createDatabaseComparison)
+        public ScriptableDatabase(Comparing.ComparableDatabaseObjects.Interfaces.IDatabase database)
         {
-            this.createDatabaseComparison = createDatabaseComparison;
+            this.database = database;
         }
     }
 }

@@ -33,9 +33,9 @@ namespace ScriptPlanning
             var objectCreators = ObjectsGetter.Invoke(pgCatalog, scriptsFolderOptions.SchemaNames);
             var createScriptCreator = new PgCreateScriptCreator();
             var formatter = new PgScriptFormatter();
-            objectCreators.ForEach(dbObject =>
+            objectCreators.ForEach(objectCreator =>
             {
-                var obj = dbObject.CreateObject();
+                var obj = objectCreator.CreateObject();
                 var dir = ObjectDirectoryGetter(obj);
                 var objDir = string.IsNullOrWhiteSpace(dir) ? outputDirectory : outputDirectory.CreateSubdirectory(dir);
 
