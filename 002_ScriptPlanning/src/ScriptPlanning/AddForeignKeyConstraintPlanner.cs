@@ -40,10 +40,8 @@ namespace ScriptPlanning
         {
             var newForeignKeyStatus = direction == ScriptingDirection.DeployingToY ? Comparison.DiffStatus.OnlyInX : Comparison.DiffStatus.OnlyInY;
 
-            var foreignKeys = tableComparison.SubComparisons.Where(s => s.ComparisonObjectType == Comparison.Comparers.Cluster.ComparisonObjectType.ForeignKeyConstraint && s.Status() == newForeignKeyStatus)
+            return tableComparison.SubComparisons.Where(s => s.ComparisonObjectType == Comparison.Comparers.Cluster.ComparisonObjectType.ForeignKeyConstraint && s.Status() == newForeignKeyStatus)
                 .ToList();
-
-            return foreignKeys;
         }
 
     }

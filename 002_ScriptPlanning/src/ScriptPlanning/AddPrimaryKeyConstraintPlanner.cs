@@ -41,10 +41,8 @@ namespace ScriptPlanning
         {
             var newPkConstraintStatus = direction == ScriptingDirection.DeployingToY ? Comparison.DiffStatus.OnlyInX : Comparison.DiffStatus.OnlyInY;
 
-            var pkConstraints = tableComparison.SubComparisons.Where(s => s.ComparisonObjectType == ComparisonObjectType.PrimaryKeyConstraint && s.Status() == newPkConstraintStatus)
+            return tableComparison.SubComparisons.Where(s => s.ComparisonObjectType == ComparisonObjectType.PrimaryKeyConstraint && s.Status() == newPkConstraintStatus)
                 .ToList();
-
-            return pkConstraints;
         }
 
     }

@@ -41,10 +41,8 @@ namespace ScriptPlanning
         {
             var newUniqueConstraintStatus = direction == ScriptingDirection.DeployingToY ? Comparison.DiffStatus.OnlyInX : Comparison.DiffStatus.OnlyInY;
 
-            var uniqueConstraints = tableComparison.SubComparisons.Where(s => s.ComparisonObjectType == ComparisonObjectType.UniqueConstraint && s.Status() == newUniqueConstraintStatus)
+            return tableComparison.SubComparisons.Where(s => s.ComparisonObjectType == ComparisonObjectType.UniqueConstraint && s.Status() == newUniqueConstraintStatus)
                 .ToList();
-
-            return uniqueConstraints;
         }
 
     }

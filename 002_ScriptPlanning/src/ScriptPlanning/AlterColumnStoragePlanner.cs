@@ -52,7 +52,7 @@ namespace ScriptPlanning
 
         public List<ColumnStorageDifference> FindColumnsToAlter(IEnumerable<Comparison.Comparison> columnDifferences, ScriptingDirection direction)
         {
-            var alterableColumns = columnDifferences.Where(c => !(direction == ScriptingDirection.DeployingToY ? c.XObject as IColumn : c.YObject as IColumn).StorageIsDefaultForType
+            return columnDifferences.Where(c => !(direction == ScriptingDirection.DeployingToY ? c.XObject as IColumn : c.YObject as IColumn).StorageIsDefaultForType
                                                                     && c.Differences.Any(d => d.Status == Comparison.DiffStatus.Different && d.DifferenceProperty == DifferenceProperty.ColumnDatatype))
                                                             .Select(c =>
                                                             {
@@ -66,7 +66,6 @@ namespace ScriptPlanning
 
                                                             })
                                                             .ToList();
-            return alterableColumns;
         }
 
     }

@@ -35,14 +35,12 @@ namespace ScriptPlanning
 
         private List<Comparison.Comparison> FindAlterablePrimaryKeyConstraints(Comparison.Comparison<ITable> tableComparison, ScriptingDirection direction)
         {
-            var pkConstraints = tableComparison.SubComparisons
+            return tableComparison.SubComparisons
                             .Where(s => s.ComparisonObjectType == ComparisonObjectType.PrimaryKeyConstraint
                                         && s.Status() == Comparison.DiffStatus.Different
                                         && s.SubComparisons.Any(d => d.ComparisonObjectType == ComparisonObjectType.ColumnName
                                                   && d.Status() != Comparison.DiffStatus.Identical))
                             .ToList();
-
-            return pkConstraints;
         }
 
     }

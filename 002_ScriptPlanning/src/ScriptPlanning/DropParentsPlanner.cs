@@ -47,9 +47,7 @@ namespace ScriptPlanning
         {
             var droppedParentStatus = direction == ScriptingDirection.DeployingToY ? Comparison.DiffStatus.OnlyInY : Comparison.DiffStatus.OnlyInX;
 
-            var newParents = tableComparison.SubComparisons.Where(s => s.ComparisonObjectType == ComparisonObjectType.ParentTable && s.Status() == droppedParentStatus).ToList();
-
-            return newParents;
+            return tableComparison.SubComparisons.Where(s => s.ComparisonObjectType == ComparisonObjectType.ParentTable && s.Status() == droppedParentStatus).ToList();
         }
 
     }
