@@ -16,10 +16,10 @@ namespace ScriptPlanning
     {
         public override void Plan(ScriptPlan script, ScriptingOptions scriptingOptions)
         {
-            List<Comparison<IDatabase>> comparisonObjects
+            List<Comparison<IDatabase>> databaseComparisons
                  = ObjectsToBeAltered<IDatabase>(script).Where(d => d.Differences.Any(diff => diff.PropertyName == "Tablespace" && diff.Status == DiffStatus.Different)).ToList();
 
-            foreach (Comparison<IDatabase> databaseComparison in comparisonObjects)
+            foreach (Comparison<IDatabase> databaseComparison in databaseComparisons)
             {
                 Difference<DatabaseObjects.IDatabase> tablespaceDifference = databaseComparison.Differences.First(d => d.DifferenceProperty == DifferenceProperty.Tablespace) as Difference<DatabaseObjects.IDatabase>;
                 var databaseToAlter = script.Direction == ScriptingDirection.DeployingToY ? databaseComparison.YObject : databaseComparison.XObject;

@@ -20,13 +20,13 @@ namespace ScriptPlanning
                 return;
             }
 
-            var pkConstraint = pkConstraints[0];
+            var pkComparison = pkConstraints[0];
 
 
             var table = script.Direction == ScriptingDirection.DeployingToY ? tableComparison.Y : tableComparison.X;
 
-            var newPkConstraint = script.Direction == ScriptingDirection.DeployingToY ? pkConstraint.XObject as IPrimaryKeyConstraint : pkConstraint.YObject as IPrimaryKeyConstraint;
-            var oldPkConstraint = script.Direction == ScriptingDirection.DeployingToY ? pkConstraint.YObject as IPrimaryKeyConstraint : pkConstraint.XObject as IPrimaryKeyConstraint;
+            var newPkConstraint = script.Direction == ScriptingDirection.DeployingToY ? pkComparison.XObject as IPrimaryKeyConstraint : pkComparison.YObject as IPrimaryKeyConstraint;
+            var oldPkConstraint = script.Direction == ScriptingDirection.DeployingToY ? pkComparison.YObject as IPrimaryKeyConstraint : pkComparison.XObject as IPrimaryKeyConstraint;
             var statementBuilder = new AlterPkConstraintStatement();
             var statement = new ScriptStatement(statementBuilder.Build(new Scripting.Differences.Interfaces.AlterPrimaryKeyConstraintsDifference() { Name = table.Name, SchemaName = table.SchemaName, NewConstraint = newPkConstraint, OldConstraint = oldPkConstraint }), StatementType.AlterPrimaryKeyConstraint);
 

@@ -15,19 +15,19 @@ namespace ScriptPlanning
     {
         public void Plan(ScriptPlan script, ScriptingOptions scriptingOptions, Comparison<ITable> tableComparison)
         {
-            var differentColumnComment = FindColumnsWithDifferentComment(tableComparison);
+            var columnsWithDifferentComment = FindColumnsWithDifferentComment(tableComparison);
 
-            if(differentColumnComment.Count == 0)
+            if(columnsWithDifferentComment.Count == 0)
             {
                 return;
             }
 
             ITable objectToCreateCommentOn = script.Direction == ScriptingDirection.DeployingToY ? tableComparison.Y : tableComparison.X;
 
-            foreach (var columnComment in differentColumnComment)
+            foreach (var columnComparison in columnsWithDifferentComment)
             {
-                INameable columnToCreateCommentOn = script.Direction == ScriptingDirection.DeployingToY ? columnComment.YObject : columnComment.XObject;
-                string commentValue = script.Direction == ScriptingDirection.DeployingToY ? (columnComment.XObject as IColumn).Comment : (columnComment.YObject as IColumn).Comment;
+                INameable columnToCreateCommentOn = script.Direction == ScriptingDirection.DeployingToY ? columnComparison.YObject : columnComparison.XObject;
+                string commentValue = script.Direction == ScriptingDirection.DeployingToY ? (columnComparison.XObject as IColumn).Comment : (columnComparison.YObject as IColumn).Comment;
 
                 SetColumnCommentStatement statement = new SetColumnCommentStatement();
 
@@ -38,7 +38,7 @@ namespace ScriptPlanning
                     SchemaName = objectToCreateCommentOn.SchemaName,
                     Comment = commentValue
                 }), StatementType.ObjectComment);
-                script.AddScriptStatement(scriptStatement, columnToCreateCommentOn, columnComment);
+                script.AddScriptStatement(scriptStatement, columnToCreateCommentOn, columnComparison);
             }
         }
 
