@@ -18,9 +18,9 @@ public class ObjectReader<T> : IObjectReader
 
     public void Read(DbConnection connection, Action<object> objectCreated, Action<string> progressReporter, Func<bool>? shouldCancel = null)
     {
-        Type DomainType = typeof(T);
+        Type rowType = typeof(T);
 
-        Query query = Queries.GetQueryForType(DomainType, connection);
+        Query query = Queries.GetQueryForType(rowType, connection);
 
         if (query.NoOp)
         {
@@ -43,7 +43,7 @@ public class ObjectReader<T> : IObjectReader
             using var reader = command.ExecuteReader();
 
             List<System.Reflection.PropertyInfo> propertyInfos =
-                DomainType.GetProperties()
+                rowType.GetProperties()
                 .Where(p => !p.GetCustomAttributes(false).Any(a => a is NotASystemFieldAttribute))
                 .ToList();
 
@@ -54,7 +54,7 @@ public class ObjectReader<T> : IObjectReader
                     return;
                 }
 
-                object createdObject = Activator.CreateInstance(DomainType);
+                object createdObject = Activator.CreateInstance(rowType);
 
                 foreach (var propertyInfo in propertyInfos)
                 {
