@@ -428,10 +428,7 @@ namespace Scout.DbSchema.Queries
             
             var serverVersion = new Version(System.Text.RegularExpressions.Regex.Match(connection.ServerVersion, @"^\d+(\.\d+)*").Value);
 
-            var query = m_Queries[type].Invoke(serverVersion);
-            
-
-            return query;
+            return m_Queries[type].Invoke(serverVersion);
         }
         
         private string PgSequence => m_PgSequence + IncludeSchemasFilter();
