@@ -24,12 +24,12 @@ namespace ScriptPlanning
             where T : DatabaseObjects.INameable
         {
             DiffStatus createStatus = script.Direction == ScriptingDirection.DeployingToX ? DiffStatus.OnlyInY : DiffStatus.OnlyInX;
-            var differentObjects = script.FullComparison.Where(c => c.Status() == createStatus)
+            var comparisonsToCreate = script.FullComparison.Where(c => c.Status() == createStatus)
                 .ToList();
 
             List<Comparison<T>> result = new List<Comparison<T>>();
 
-            foreach (var diff in differentObjects)
+            foreach (var diff in comparisonsToCreate)
             {
                 if ((createStatus == DiffStatus.OnlyInX && diff.XObject is T)
                 || (createStatus == DiffStatus.OnlyInY && diff.YObject is T))
@@ -44,12 +44,12 @@ namespace ScriptPlanning
         protected List<Comparison.Comparison> ObjectsToBeDropped<T>(ScriptPlan script)
         {
             DiffStatus dropStatus = script.Direction == ScriptingDirection.DeployingToX ? DiffStatus.OnlyInX : DiffStatus.OnlyInY;
-            var differentObjects = script.FullComparison.Where(c => c.Status() == dropStatus)
+            var comparisonsToDrop = script.FullComparison.Where(c => c.Status() == dropStatus)
                 .ToList();
 
-            List<Comparison.Comparison> result = new List<Comparison.Comparison>(differentObjects);
+            List<Comparison.Comparison> result = new List<Comparison.Comparison>(comparisonsToDrop);
 
-            foreach (var diff in differentObjects)
+            foreach (var diff in comparisonsToDrop)
             {
                 if ((dropStatus == DiffStatus.OnlyInX && !(diff.XObject is T))
                  || (dropStatus == DiffStatus.OnlyInY && !(diff.YObject is T)))

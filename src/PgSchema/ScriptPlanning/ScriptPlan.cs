@@ -43,14 +43,14 @@ namespace ScriptPlanning
 
         public void AddScriptStatement(ScriptStatement statement, INameable affectedObject, Comparison.Comparison relatedComparison, IEnumerable<IDifference> relatedDifferences = null)
         {
-            var diff = relatedDifferences?.ToList() ?? new List<IDifference>();
-            Changes.Add(new ScriptChange(statement, relatedComparison, affectedObject, diff));
+            var differences = relatedDifferences?.ToList() ?? new List<IDifference>();
+            Changes.Add(new ScriptChange(statement, relatedComparison, affectedObject, differences));
         }
 
         public void AddScriptStatement(ScriptStatement statement, List<INameable> affectedObjects, Comparison.Comparison relatedComparison, IEnumerable<IDifference> relatedDifferences = null)
         {
-            var diff = relatedDifferences?.ToList() ?? new List<IDifference>();
-            Changes.Add(new ScriptChange(statement, relatedComparison, affectedObjects, diff));
+            var differences = relatedDifferences?.ToList() ?? new List<IDifference>();
+            Changes.Add(new ScriptChange(statement, relatedComparison, affectedObjects, differences));
         }
     }
 }
