@@ -119,14 +119,14 @@ namespace DatabaseObjects.Postgres
                 if (pgFunction.ProNArgDefaults == 1)
                 {
                     //found that if there is only one then the separation by comma does not work. So for that reason test separately.
-                    function.Arguments.FindLast(a => (a.ArgumentMode == ArgMode.i || a.ArgumentMode == ArgMode.b) && string.IsNullOrWhiteSpace(a.Default)).Default = pgFunction.ProArgDefaults.Trim();
+                    function.Arguments.FindLast(a => (a.ArgumentMode == ArgMode.i || a.ArgumentMode == ArgMode.b || a.ArgumentMode == ArgMode.v) && string.IsNullOrWhiteSpace(a.Default)).Default = pgFunction.ProArgDefaults.Trim();
                 }
                 else
                 {
                     var defaults = FactoryUtils.SplitExpressions(pgFunction.ProArgDefaults);
                     for (int i = defaults.Count - 1; i > -1; i--)
                     {
-                        function.Arguments.FindLast(a => (a.ArgumentMode == ArgMode.i || a.ArgumentMode == ArgMode.b) && string.IsNullOrWhiteSpace(a.Default)).Default = defaults[i].Trim();
+                        function.Arguments.FindLast(a => (a.ArgumentMode == ArgMode.i || a.ArgumentMode == ArgMode.b || a.ArgumentMode == ArgMode.v) && string.IsNullOrWhiteSpace(a.Default)).Default = defaults[i].Trim();
                     }
                 }
             }
