@@ -110,7 +110,8 @@ namespace ScriptPlanning
         public static readonly StatementType CreateRange = new StatementType(98,"Create Range");
         
         
-        public bool IsDropStatement => this == DropMaterializedView;
+        public bool IsDropStatement => new List<StatementType>() {DropTable, DropColumn, DropFunction, DropMaterializedView, DropEnum, DropTrigger, DropType, DropSequence,
+            DropView, DropUniqueConstraint, DropCheckConstraint, DropFkConstraint, DropIndex, DropPolicy, DropPublication, DropSchema, DropAggregate}.Contains(this);
         public bool IsTriggerCreateOrAlter => new List<StatementType>(){CreateTrigger}.Contains(this);
         public bool IsFunctionDrop => new List<StatementType>() {DropFunction}.Contains(this);
         public bool IsTriggerDrop => new List<StatementType>() {DropTrigger}.Contains(this);
