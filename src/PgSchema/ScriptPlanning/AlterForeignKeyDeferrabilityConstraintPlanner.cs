@@ -36,8 +36,8 @@ namespace ScriptPlanning
                         SchemaName= targetTable.SchemaName,
                         ConstraintToAlter = (script.Direction == ScriptingDirection.DeployingToY ?
                              comparison.XObject : comparison.YObject) as IForeignKeyConstraint,
-                        DeferrableDifferent = comparison.Differences.Any(diff => diff.DifferenceProperty == DifferenceProperty.Deferrable),
-                        InitiallyDeferredDifferent = comparison.Differences.Any(diff => diff.DifferenceProperty == DifferenceProperty.InitiallyDeferred)
+                        DeferrableDifferent = comparison.Differences.Any(diff => diff.Status == DiffStatus.Different && diff.DifferenceProperty == DifferenceProperty.Deferrable),
+                        InitiallyDeferredDifferent = comparison.Differences.Any(diff => diff.Status == DiffStatus.Different && diff.DifferenceProperty == DifferenceProperty.InitiallyDeferred)
                     }), StatementType.AlterForeignKeyDeferrabilityConstraint);
 
                 // Add the script statement to the plan.
